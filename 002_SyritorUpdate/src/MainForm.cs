@@ -67,7 +67,7 @@ namespace SyritorUpdate
 
         private string status = "";
 
-        private const string m_AddressPrefix = "http://updates.example:28080/syriTor/";
+        private readonly string m_AddressPrefix = File.ReadAllText(Application.StartupPath + "\\UpdateAddress.txt").Trim();
 
         private bool m_Download = true;
 
@@ -545,6 +545,11 @@ namespace SyritorUpdate
                 Application.Exit();
             }
             info.FileName = "SyriTor.exe";
+            if (Type.GetType("Mono.Runtime") != null)   // Mono starts an .exe only through mono
+            {
+                info.Arguments = "\"" + Application.StartupPath + "/" + info.FileName + "\"";
+                info.FileName = "mono";
+            }
             pro.StartInfo = info;
             
             this.simpleButtonRetry.Visible = false;
@@ -1117,7 +1122,7 @@ namespace SyritorUpdate
             string filedir = "";
             foreach (string s in Directory.GetFiles(path))
             {
-                string source = s.Replace("download\\", "");
+                string source = s.Replace("download" + Path.DirectorySeparatorChar, "");
                 filedir = Utilities.GetFilePath(source);
                 if (!Directory.Exists(filedir))
                 {
@@ -1137,7 +1142,7 @@ namespace SyritorUpdate
             {
                 foreach (string s in Directory.GetFiles(d))
                 {
-                    string source = s.Replace("download\\", "");
+                    string source = s.Replace("download" + Path.DirectorySeparatorChar, "");
                     File.Copy(s, source, true);
                 }
 
@@ -1163,14 +1168,8 @@ namespace SyritorUpdate
             xmldoc.Load(path);
             foreach (DownloadInfo info in file)
             {
-                //需要处理成/的路径更新
-                string [] temp = info.FilePath.Split('\\');
-                string testTemp = "";
-                foreach(string s in temp)
-                {
-                    testTemp = testTemp + "/" + s;
-                }
-                string filePath =  testTemp;
+                // Paths are compared as the server list and Update.xml write them ("\" between folders)
+                string filePath = info.FilePath;
                 foreach (XmlNode root in xmldoc.ChildNodes)
                 {
                     if (root.Name == "SyriTor")
@@ -1356,7 +1355,7 @@ namespace SyritorUpdate
             {
                 try
                 {
-                    Process[] processes = Process.GetProcesses();
+                    Process[] processes = Process.GetProcessesByName("SyriTor");
                    
                     foreach (Process instance in processes)
                     {

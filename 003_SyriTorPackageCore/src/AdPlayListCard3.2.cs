@@ -209,7 +209,7 @@ namespace SyriTor.PackageCore
                             {
                                 // If preparation throws, the disk goes into the failed list. If it
                                 // returns false, the disk is left out of every result list.
-                                prepared = PrepareRemovableDisk(driveInfo, createCardParameter);
+                                prepared = PrepareRemovableDisk(driveInfo, createCardParameter, diskName);
                             }
                             catch
                             {
@@ -218,10 +218,10 @@ namespace SyriTor.PackageCore
                             }
                             if (prepared)
                             {
-                                // DriveInfo.ToString returns the root name such as "E:\", which
-                                // ends in a backslash. The folder paths below rely on that
-                                // trailing separator.
-                                readyDisks.Add(driveInfo.ToString());
+                                // The disk is kept as listed, a root such as "E:\" (or a folder
+                                // standing for one), which ends in a backslash. The folder paths
+                                // below rely on that trailing separator.
+                                readyDisks.Add(diskName);
                                 diskCount++;
                             }
                         }
@@ -390,12 +390,12 @@ namespace SyriTor.PackageCore
                                                                 if (itemNode.Attributes["video"].Value != null && itemNode.Attributes["video"].Value != "")
                                                                 {
                                                                     string videoPath = bufferFolder + "\\" + itemNode.Attributes["video"].Value;
-                                                                    Image image = Image.FromFile(videoPath);
+                                                                    Image image = Image.FromFile(videoPath.Replace('\\', Path.DirectorySeparatorChar));
                                                                     // Rotate90FlipNone turns the image 90 degrees
                                                                     // clockwise to suit the portrait screen.
                                                                     image.RotateFlip(RotateFlipType.Rotate90FlipNone);
                                                                     string rotatedPath = impImageFolder + "\\" + itemNode.Attributes["video"].Value;
-                                                                    image.Save(rotatedPath);
+                                                                    image.Save(rotatedPath.Replace('\\', Path.DirectorySeparatorChar));
                                                                     string signature = MediaEncrypt.encrypt(rotatedPath);
                                                                     // The target name is the signature of the rotated
                                                                     // file's content. If a file with that name already
@@ -463,10 +463,10 @@ namespace SyriTor.PackageCore
                                                                     if (itemNode.Attributes["video"].Value != null && itemNode.Attributes["video"].Value != "")
                                                                     {
                                                                         string videoPath = bufferFolder + "\\" + itemNode.Attributes["video"].Value;
-                                                                        Image image = Image.FromFile(videoPath);
+                                                                        Image image = Image.FromFile(videoPath.Replace('\\', Path.DirectorySeparatorChar));
                                                                         image.RotateFlip(RotateFlipType.Rotate90FlipNone);
                                                                         string rotatedPath = impImageFolder + "\\" + itemNode.Attributes["video"].Value;
-                                                                        image.Save(rotatedPath);
+                                                                        image.Save(rotatedPath.Replace('\\', Path.DirectorySeparatorChar));
                                                                         string signature = MediaEncrypt.encrypt(rotatedPath);
                                                                         string targetPath = impImageFolder + "\\" + signature + "." + Utilities.GetFileExtension(videoPath);
                                                                         if (!File.Exists(targetPath))
@@ -559,7 +559,7 @@ namespace SyriTor.PackageCore
                                     else
                                     {
                                         string imagePath = mediaItem.LocalPath;
-                                        Image image = Image.FromFile(imagePath);
+                                        Image image = Image.FromFile(imagePath.Replace('\\', Path.DirectorySeparatorChar));
                                         image.RotateFlip(RotateFlipType.Rotate90FlipNone);
                                         // FileName is rewritten to Signature plus the original
                                         // extension. The playlist pass later finds the file by
@@ -567,7 +567,7 @@ namespace SyriTor.PackageCore
                                         mediaItem.FileName = mediaItem.Signature + "." + Utilities.GetFileExtension(mediaItem.FileName);
                                         // Every still image is re-encoded as JPEG, whatever
                                         // extension its name keeps.
-                                        image.Save(imageFolder + mediaItem.FileName, ImageFormat.Jpeg);
+                                        image.Save((imageFolder + mediaItem.FileName).Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Jpeg);
                                         singleWorker.ReportProgress(100000);
                                         progressValueGrown += progressValuePer;
                                         myWorker.ReportProgress(progressValueGrown);
@@ -727,8 +727,8 @@ namespace SyriTor.PackageCore
                                         || Utilities.GetFileExtension(mediaItem.FileName).ToUpper() == "BMP")
                                     {
                                         string imagePath = mediaItem.LocalPath;
-                                        Image image = Image.FromFile(imagePath);
-                                        image.Save(imageFolder + mediaItem.FileName, ImageFormat.Jpeg);
+                                        Image image = Image.FromFile(imagePath.Replace('\\', Path.DirectorySeparatorChar));
+                                        image.Save((imageFolder + mediaItem.FileName).Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Jpeg);
                                         singleWorker.ReportProgress(100000);
                                         progressValueGrown += progressValuePer;
                                         myWorker.ReportProgress(progressValueGrown);
@@ -822,7 +822,7 @@ namespace SyriTor.PackageCore
                                     // Bitmap then throws.
                                     width = resourceSize[0] / 4 * 4;
                                     height = resourceSize[1] / 4 * 4;
-                                    Bitmap oldBitmap = new Bitmap(logoSource);
+                                    Bitmap oldBitmap = new Bitmap(logoSource.Replace('\\', Path.DirectorySeparatorChar));
                                     Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb);
                                     Graphics graphics = Graphics.FromImage(bitmap);
                                     graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
@@ -833,14 +833,14 @@ namespace SyriTor.PackageCore
                                     // The whole source is stretched to the target size without
                                     // keeping the aspect ratio.
                                     graphics.DrawImage(oldBitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height), new Rectangle(0, 0, oldBitmap.Width, oldBitmap.Height), GraphicsUnit.Pixel);
-                                    bitmap.Save(logoPath, ImageFormat.Bmp);
+                                    bitmap.Save(logoPath.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
                                     graphics.Dispose();
                                     singleWorker.ReportProgress(100000);
                                     progressValueGrown += progressValuePer;
                                     myWorker.ReportProgress(progressValueGrown);
-                                    string savedPath = imageFolder + logoItem.FileName;
+                                    string savedPath = logoFolder + logoItem.FileName;
                                     logoItem.Sw110Signature = MediaEncrypt.encrypt(savedPath);
-                                    logoItem.OutPath = imageFolder + logoItem.Sw110Signature + ".bmp";
+                                    logoItem.OutPath = logoFolder + logoItem.Sw110Signature + ".bmp";
                                     if (bePublish)
                                     {
                                         FileToDataBase(logoItem.Sw110Signature, logoItem.OutPath, logoItem.OutPath5159, logoItem.Signature);
@@ -1005,7 +1005,7 @@ namespace SyriTor.PackageCore
                                     // Every file in the GPL's folder is scanned. Only the one
                                     // named PlayList.SCH is processed.
                                     string gplFolder = Utilities.GetFilePath(gplPath);
-                                    string[] files = Directory.GetFiles(gplFolder);
+                                    string[] files = Array.ConvertAll(Directory.GetFiles(gplFolder), f => f.Replace('/', '\\'));
                                     for (int i = 0; i < files.Length; i++)
                                     {
                                         string schPath = files[i];
@@ -1541,7 +1541,7 @@ namespace SyriTor.PackageCore
                                 if (File.Exists(gplPath) && !gplPath.StartsWith(mediaFolder) && Utilities.GetFileExtension(gplPath).ToUpper() == "GPL")
                                 {
                                     string sourceFolder = Utilities.GetFilePath(gplPath);
-                                    string[] sourceFiles = Directory.GetFiles(sourceFolder);
+                                    string[] sourceFiles = Array.ConvertAll(Directory.GetFiles(sourceFolder), f => f.Replace('/', '\\'));
                                     for (int i = 0; i < sourceFiles.Length; i++)
                                     {
                                         string sourcePath = sourceFiles[i];

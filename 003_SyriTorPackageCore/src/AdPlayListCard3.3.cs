@@ -1,7 +1,6 @@
 namespace SyriTor.PackageCore
 {
     using System.Data.SQLite;
-    using SyriTor.Extension;
     using System;
     using System.Data.Common;
     using System.Drawing;
@@ -619,7 +618,7 @@ namespace SyriTor.PackageCore
                     num = height;
                     num2 = width;
                 }
-                Image image = Image.FromFile(sourceImage);
+                Image image = Image.FromFile(sourceImage.Replace('\\', Path.DirectorySeparatorChar));
                 Bitmap image2 = new Bitmap(image, new Size(num, num2));
                 if (rotate == 1)
                 {
@@ -627,7 +626,7 @@ namespace SyriTor.PackageCore
                 }
                 // The bitmap is saved as an uncompressed BMP so its pixel rows can be read
                 // straight from the file by offset.
-                image2.Save(str4, ImageFormat.Bmp);
+                image2.Save(str4.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
                 stream = File.Open(str4, FileMode.Open);
                 writer = new BinaryWriter(File.Open(path, FileMode.Create));
                 writer2 = new BinaryWriter(File.Open(str5, FileMode.Create));

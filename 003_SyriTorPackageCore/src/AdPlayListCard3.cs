@@ -40,8 +40,8 @@ namespace SyriTor.PackageCore
 
         private string strTime = "";
         string toolpath_s = Application.StartupPath + @"\SWF2Video\swf2videocmd";
-        string toolpath_f = Application.StartupPath + @"\ffmpeg";
-        string toolpath_m = Application.StartupPath + @"\mencoder";
+        string toolpath_f = File.Exists(Application.StartupPath + @"\ffmpeg") ? Application.StartupPath + @"\ffmpeg" : "ffmpeg";
+        string toolpath_m = File.Exists(Application.StartupPath + @"\mencoder") ? Application.StartupPath + @"\mencoder" : "mencoder";
         string usbpath = "";
         string cfg_publish_folder = "";
         string NewSW110SchPath = "";
@@ -66,7 +66,7 @@ namespace SyriTor.PackageCore
 
             p = new Process(); ;
             p.StartInfo.FileName = toolpath_f;
-            p.StartInfo.Arguments = "-i \"" + file + "\"";
+            p.StartInfo.Arguments = ("-i \"" + file + "\"").Replace('\\', Path.DirectorySeparatorChar);
             p.StartInfo.UseShellExecute = false;
             p.StartInfo.RedirectStandardError = true;
             p.StartInfo.CreateNoWindow = true;
@@ -95,7 +95,7 @@ namespace SyriTor.PackageCore
                     int mediaSS = Convert.ToInt32(output.Data.Substring(18, 2));
                     mediaTime = (mediaHH * 60 + mediaMM) * 60 + mediaSS;
                 }
-                if (output.Data.Contains("Stream #0.0"))
+                if (output.Data.Contains("Stream #0.0") || output.Data.Contains("Stream #0:0"))
                 {
                     if (output.Data.Contains("Video"))
                     {
@@ -126,9 +126,9 @@ namespace SyriTor.PackageCore
                     }
                 }
 
-                // Video and audio may be reported as stream 0.0 or 0.1, so both indices are
-                // checked the same way.
-                if (output.Data.Contains("Stream #0.1"))
+                // Video and audio may be reported as stream 0.0 or 0.1 (0:0 or 0:1 from newer
+                // ffmpeg builds), so both indices are checked the same way.
+                if (output.Data.Contains("Stream #0.1") || output.Data.Contains("Stream #0:1"))
                 {
                     if (output.Data.Contains("Video"))
                     {
@@ -176,7 +176,7 @@ namespace SyriTor.PackageCore
 
             p = new Process(); ;
             p.StartInfo.FileName = toolpath_m;
-            p.StartInfo.Arguments = commandText;
+            p.StartInfo.Arguments = commandText.Replace('\\', Path.DirectorySeparatorChar);
             Console.WriteLine(commandText);
             p.StartInfo.UseShellExecute = false;
             p.StartInfo.CreateNoWindow = true;

@@ -397,7 +397,7 @@ namespace SyriTor.PackageCore
 
             return true;
         }
-        private Byte[] GetPasswordArray(UInt32 random)
+        internal static Byte[] GetPasswordArray(UInt32 random)
         {
             List<Byte> lstPass = new List<Byte>();
             Byte[] value = new Byte[12];
@@ -444,7 +444,7 @@ namespace SyriTor.PackageCore
             }
             return password;
         }
-        private Byte[] GetFileSignature(Byte[] buffer, bool isFull)
+        internal static Byte[] GetFileSignature(Byte[] buffer, bool isFull)
         {
             Byte[] bp;
             Int32 length = buffer.Length;
@@ -497,59 +497,73 @@ namespace SyriTor.PackageCore
                     fullFilename += node.Attributes["file"].Value;
                     if (File.Exists(fullFilename))
                     {
-                        fileInfo = new FileInfo(fullFilename);
-                        length = fileInfo.Length;
-                        unread = length;
-                        if (length > MAX_FILE_SIGNATURE_SIZE)
-                        {
-                            readSize = (Int64)Math.Ceiling(length / 4096.0);
-                        }
-                        using (BinaryReader reader = new BinaryReader(fileInfo.OpenRead(), Encoding.Default))
-                        {
-                            lstHeader = new List<Byte>();
-
-                            while (unread > 0)
-                            {
-                                if (unread >= readSize)
-                                {
-                                    buffer = new Byte[readSize];
-                                }
-                                else
-                                {
-                                    buffer = new Byte[unread];
-                                }
-                                reader.Read(buffer, 0, buffer.Length);
-                                unread -= buffer.Length;
-                                Byte[] md5Value = GetFileSignature(buffer, false);
-                                foreach (Byte b in md5Value)
-                                    lstHeader.Add(b);
-                            }
-
-                            lstHeader.Add((byte)((length >> 24) & 0xFF));
-                            lstHeader.Add((byte)((length >> 16) & 0xFF));
-                            lstHeader.Add((byte)((length >> 8) & 0xFF));
-                            lstHeader.Add((byte)(length & 0xFF));
-                            lstHeader.Add((byte)('W'));
-                            lstHeader.Add((byte)('h'));
-                            lstHeader.Add((byte)('y'));
-                            lstHeader.Add((byte)('?'));
-                            Byte[] Signature = new Byte[lstHeader.Count];
-                            for (Int32 i = 0; i < lstHeader.Count; i++)
-                                Signature[i] = lstHeader[i];
-
-                            //信封
-                            Byte[] bSignature = GetFileSignature(Signature, true);
-                            String md5 = String.Empty;
-                            foreach (Byte b in bSignature)
-                            {
-                                md5 += b.ToString("x2");
-                            }
-                            node.Attributes["signature"].Value = md5;
-                        }
+                        node.Attributes["signature"].Value = GetFileSignature(fullFilename, ref readSize);
                     }
                 }
 
                 doc.Save(xmlPath);
+            }
+        }
+        /// <summary>
+        /// signature of one file: MD5 over the MD5 of the first 8192 bytes of each chunk, the
+        /// length and "Why?", as 32 hex digits. readSize grows for a file over
+        /// MAX_FILE_SIGNATURE_SIZE and stays grown for the caller's next file.
+        /// </summary>
+        internal static String GetFileSignature(String fullFilename, ref Int64 readSize)
+        {
+            Int64 length;
+            Int64 unread = 0;
+            FileInfo fileInfo;
+            Byte[] buffer;
+            List<Byte> lstHeader;
+            fileInfo = new FileInfo(fullFilename);
+            length = fileInfo.Length;
+            unread = length;
+            if (length > MAX_FILE_SIGNATURE_SIZE)
+            {
+                readSize = (Int64)Math.Ceiling(length / 4096.0);
+            }
+            using (BinaryReader reader = new BinaryReader(fileInfo.OpenRead(), Encoding.Default))
+            {
+                lstHeader = new List<Byte>();
+
+                while (unread > 0)
+                {
+                    if (unread >= readSize)
+                    {
+                        buffer = new Byte[readSize];
+                    }
+                    else
+                    {
+                        buffer = new Byte[unread];
+                    }
+                    reader.Read(buffer, 0, buffer.Length);
+                    unread -= buffer.Length;
+                    Byte[] md5Value = GetFileSignature(buffer, false);
+                    foreach (Byte b in md5Value)
+                        lstHeader.Add(b);
+                }
+
+                lstHeader.Add((byte)((length >> 24) & 0xFF));
+                lstHeader.Add((byte)((length >> 16) & 0xFF));
+                lstHeader.Add((byte)((length >> 8) & 0xFF));
+                lstHeader.Add((byte)(length & 0xFF));
+                lstHeader.Add((byte)('W'));
+                lstHeader.Add((byte)('h'));
+                lstHeader.Add((byte)('y'));
+                lstHeader.Add((byte)('?'));
+                Byte[] Signature = new Byte[lstHeader.Count];
+                for (Int32 i = 0; i < lstHeader.Count; i++)
+                    Signature[i] = lstHeader[i];
+
+                //信封
+                Byte[] bSignature = GetFileSignature(Signature, true);
+                String md5 = String.Empty;
+                foreach (Byte b in bSignature)
+                {
+                    md5 += b.ToString("x2");
+                }
+                return md5;
             }
         }
         private List<String> CreateXmlFile()

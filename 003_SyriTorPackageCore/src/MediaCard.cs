@@ -177,7 +177,7 @@ namespace SyriTor.PackageCore
                     {
                         try
                         {
-                            test = PrepareRemovableDisk(driver, para);
+                            test = PrepareRemovableDisk(driver, para, disk);
                             worker.ReportProgress(++index);
                         }
                         catch
@@ -189,8 +189,8 @@ namespace SyriTor.PackageCore
                         if (test)
                         {
                             #region copy files
-                            string systemPath = driver.Name + @"iSystem\";
-                            string mediaPath = driver.Name + @"iMedia\";
+                            string systemPath = disk + @"iSystem\";
+                            string mediaPath = disk + @"iMedia\";
                             List<string> repeatFiles = para.GetRepeatFiles();
                             string destination = String.Empty;
                             try
@@ -332,16 +332,17 @@ namespace SyriTor.PackageCore
             return newFileName;
         }
         /// <summary>
-        /// create folder "iSystem\" and folder "iMedia\" in removal device, which drive name is driver.Name
+        /// create folder "iSystem\" and folder "iMedia\" in removal device, under its root disk
         /// </summary>
         /// <param name="driver">removal device</param>
         /// <param name="para">create card parameter</param>
+        /// <param name="disk">root of the device as listed in para.Disks, such as "E:\"</param>
         /// <returns></returns>
-        private Boolean PrepareRemovableDisk(DriveInfo driver, CreateCardParameter para)
+        private Boolean PrepareRemovableDisk(DriveInfo driver, CreateCardParameter para, string disk)
         {
             Boolean result = driver.IsReady;
-            string systemPath = driver.Name + @"iSystem\";
-            string mediaPath = driver.Name + @"iMedia\";
+            string systemPath = disk + @"iSystem\";
+            string mediaPath = disk + @"iMedia\";
             if (result)
             {
                 if (Directory.Exists(systemPath))
@@ -444,6 +445,17 @@ namespace SyriTor.PackageCore
             string fileExtenstion = Utilities.GetFileExtension(configFile);
             List<string> files = new List<string>();
             files.Add(xmlFile);
+            return SaveFiles(files, configFile, fileExtenstion);
+        }
+        /// <summary>
+        /// write files into one encrypted package, its header type taken from fileExtenstion
+        /// </summary>
+        /// <param name="files">files to pack, in order</param>
+        /// <param name="configFile">package file name with full path</param>
+        /// <param name="fileExtenstion">package type: sch, cfg, gpl, pls...</param>
+        /// <returns></returns>
+        internal Boolean SaveFiles(List<string> files, string configFile, string fileExtenstion)
+        {
             using (BinaryWriter sw = new BinaryWriter(File.Open(configFile, FileMode.Create), Encoding.Default))
             {
                 FileHeader fh = new FileHeader(fileExtenstion, (ushort)files.Count, false);
@@ -721,7 +733,7 @@ namespace SyriTor.PackageCore
                                     iPassIndex = 0;
                                 }
                             }
-                            swr.Write(Encoding.Default.GetString(bytes));
+                            swr.Write(Encoding.Default.GetString(bytes).TrimStart('\uFEFF'));
                             readOffset += iLength;
                             swr.Close();
                         }

@@ -1,0 +1,9 @@
+#!/bin/bash
+# Builds every part and runs all tests under Mono (and Xvfb where there is no display).
+set -e
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build SyriTor.slnx -c Release -nologo -v q
+runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+x=""; [ -z "$DISPLAY" ] && x="xvfb-run -a"
+$x mono "$runner" tests/SyriTor.Tests/bin/Release/SyriTor.Tests.dll -parallel none -noshadow
