@@ -6,6 +6,7 @@ using System.IO;
 using System.Data;
 using Microsoft.Win32;
 using ChannelWe.Utilities.Logger;
+using SyritorUpdate;
 
 namespace SyriTor
 {

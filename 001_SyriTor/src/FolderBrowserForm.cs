@@ -9,7 +9,6 @@ using System.IO;
 using System.Drawing.Drawing2D;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
-using QuataLia.Utilities;
 using SyriTor;
 
 namespace SyriTor

@@ -1,8 +1,6 @@
-using ADEP.SilverlightControls;
 using ChannelWe.AdPlayListEditor;
 using ChannelWe.Utilities;
 using ChannelWe.Utilities.Logger;
-using ChannelWe.Utilities.Logger.Configuration;
 using ChannelWe.Utilities.Logger.Loggers;
 using DevExpress.XtraEditors;
 using SyriTor.PackageCore;
@@ -87,7 +85,6 @@ namespace SyriTor
         public static System.Data.DataSet m_DataSet;
         public static int SelectType = 9;
         public static bool preEnable = false;//区域是否已失效
-        Dictionary<string, AlphaBlendTextBox> selectedControlDi;
 
         public static List<ScheduleItem> scheduleItemList;
         public static List<ScheduleItem> scheduleItemLoadList;
@@ -111,7 +108,7 @@ namespace SyriTor
 
         public static string m_Tag = string.Empty;//Save
         public static string m_SCHTag = string.Empty;
-        private ApplicationMenu appMenu;
+        private DevExpress.XtraBars.Ribbon.ApplicationMenu appMenu;
         private DevExpress.Utils.ImageCollection ribbonImageCollection;
         private DevExpress.Utils.ImageCollection ribbonImageCollectionLarge;
         private System.Windows.Forms.ImageList navbarImageList;

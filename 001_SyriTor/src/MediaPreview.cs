@@ -82,7 +82,7 @@ namespace SyriTor
             this.panelControlTop = new DevExpress.XtraEditors.PanelControl();
             this.peTitle = new DevExpress.XtraEditors.PictureEdit();
             this.labelControlTitle = new DevExpress.XtraEditors.LabelControl();
-            this.xuC_UserTemplate_CloseBtn1 = new SyriTor.XUC_UserTemplate_CloseBtn();
+            this.xuC_UserTemplate_CloseBtn1 = new XUC_UserTemplate_CloseBtn();
             this.panelControlContain = new DevExpress.XtraEditors.PanelControl();
             this.pictureEditShowImg = new DevExpress.XtraEditors.PictureEdit();
             this.axWindowsMediaPlayer1 = new AxWMPLib.AxWindowsMediaPlayer();

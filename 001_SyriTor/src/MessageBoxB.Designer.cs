@@ -16,7 +16,7 @@ namespace SyriTor
         private void InitializeComponent()
         {
             this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
-            this.xuC_UserTemplate_CloseBtn1 = new SyriTor.XUC_UserTemplate_CloseBtn();
+            this.xuC_UserTemplate_CloseBtn1 = new XUC_UserTemplate_CloseBtn();
             this.panelControl2 = new DevExpress.XtraEditors.PanelControl();
             this.panelBottom = new System.Windows.Forms.Panel();
             this.peCancel = new DevExpress.XtraEditors.PictureEdit();

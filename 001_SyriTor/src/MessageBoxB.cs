@@ -6,6 +6,9 @@ using DevExpress.XtraEditors;
 
 namespace SyriTor
 {
+    /// <summary>A message box with a single OK button.</summary>
+    public enum MessageBoxType { warning = 1 }
+
     public partial class MessageBoxB : DevExpress.XtraEditors.XtraForm
     {
         private string _title;
@@ -77,6 +80,13 @@ namespace SyriTor
             }
             SetStyle();
         }
+
+        /// <summary>
+        /// MessageBoxButtons.OK (0) gives Yes/No and OKCancel (1) a single OK, as msgType does.
+        /// </summary>
+        public MessageBoxB(string msg, string title, MessageBoxButtons buttons) : this(msg, title, (int)buttons) { }
+
+        public MessageBoxB(string msg, string title, MessageBoxType type) : this(msg, title, (int)type) { }
 
         private void SetStyle()
         {

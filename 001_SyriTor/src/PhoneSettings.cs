@@ -204,7 +204,7 @@ namespace SyriTor
                 }
                 // The flag is set only after the using block has flushed and closed the file.
                 // Cancel leaves it untouched.
-                Utilities.bePhone = true;
+                SyriTor.PackageCore.Utilities.bePhone = true;
                 // Setting DialogResult closes the dialog when it is shown modally.
                 this.DialogResult = DialogResult.OK;
             }

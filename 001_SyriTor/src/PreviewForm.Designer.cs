@@ -11,7 +11,6 @@ namespace SyriTor {
 
 	using SyriTor.PackageCore;
 
-	using Excels;
 	using System.Xml;
 	using Microsoft.Win32;
 	public class PreviewForm : XtraForm {
@@ -1997,7 +1996,7 @@ namespace SyriTor {
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SyriTor.PreviewForm));
 			this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
 			this.peTitle = new DevExpress.XtraEditors.PictureEdit();
-			this.xuC_UserTemplate_CloseBtn1 = new SyriTor.XUC_UserTemplate_CloseBtn();
+			this.xuC_UserTemplate_CloseBtn1 = new XUC_UserTemplate_CloseBtn();
 			this.labelControlTitle = new DevExpress.XtraEditors.LabelControl();
 			this.panelControl2 = new DevExpress.XtraEditors.PanelControl();
 			this.Toppanel = new System.Windows.Forms.Panel();

@@ -680,7 +680,7 @@ namespace SyriTor
             this.simpleButtonConfirm = new DevExpress.XtraEditors.SimpleButton();
             this.simpleButtonCancel = new DevExpress.XtraEditors.SimpleButton();
             this.panel2 = new System.Windows.Forms.Panel();
-            this.xuC_UserTemplate_CloseBtn1 = new SyriTor.XUC_UserTemplate_CloseBtn();
+            this.xuC_UserTemplate_CloseBtn1 = new XUC_UserTemplate_CloseBtn();
             this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
             this.panel1.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();

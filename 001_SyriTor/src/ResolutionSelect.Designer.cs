@@ -30,7 +30,7 @@ namespace SyriTor
             this.xuC_ResolutionSelect1280 = new SyriTor.XUC_ResolutionSelect();
             this.xuC_ResolutionSelect1366 = new SyriTor.XUC_ResolutionSelect();
             this.xuC_ResolutionSelect1920 = new SyriTor.XUC_ResolutionSelect();
-            this.xuC_UserTemplate_CloseBtn1 = new SyriTor.XUC_UserTemplate_CloseBtn();
+            this.xuC_UserTemplate_CloseBtn1 = new XUC_UserTemplate_CloseBtn();
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();
             this.panel3.SuspendLayout();

@@ -8,7 +8,6 @@ namespace SyriTor
     using System.Drawing;
     using System.Text;
     using System.Windows.Forms;
-    using Utilities;
 
 
     #endregion
@@ -80,10 +79,10 @@ namespace SyriTor
         private void panel1_MouseDown(object sender, MouseEventArgs e)
         {
 
-            SyriTor.win32.ReleaseCapture();
+            win32.ReleaseCapture();
             // The panel keeps mouse capture after MouseDown, so capture is released first; the
             // message then lets this borderless window be dragged by its top panel.
-            SyriTor.win32.SendMessage(base.Handle, 274, 61458, 0);
+            win32.SendMessage(base.Handle, 274, 61458, 0);
         }
 
         private void pictureEditCheckAll_MouseClick(object sender, MouseEventArgs e)

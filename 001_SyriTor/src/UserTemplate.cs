@@ -1,4 +1,3 @@
-using QuataLia.Utilities;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -6,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
-using PackageCore;
 using System.Data.SqlClient;
 using DevExpress.XtraEditors.Repository;
 using System.Drawing.Text;

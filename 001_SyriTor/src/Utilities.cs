@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Text;
 using System.Security.Cryptography;
 using System.IO;
@@ -29,6 +30,10 @@ namespace SyriTor
         /// 检测是否已经注册
         /// </summary>
         public static bool BeRegister = false;
+        /// <summary>
+        /// 排队图片的张数（QueueImage 窗口维护）
+        /// </summary>
+        public static int QueueImageCount = 0;
         /// <summary>
         /// 播出方式：循环播出，定时播出
         /// </summary>
@@ -1258,7 +1263,7 @@ namespace SyriTor
         #endregion
 
 
-        public static int MessageBoxBShow(string msg,string title,int msgType)
+        public static int MessageBoxBShow(string msg,string title,int msgType = 1)
         {
             MessageBoxB form1=new MessageBoxB(msg,title,msgType);
             form1.ShowDialog();
@@ -1270,7 +1275,12 @@ namespace SyriTor
             return 0;
         }
 
-        
+        public enum DialogResultB { Cancel, OK }
+
+        public static DialogResultB MessageBoxBShow(string msg, string title, MessageBoxButtons buttons)
+        {
+            return (DialogResultB)MessageBoxBShow(msg, title, (int)buttons);
+        }
 
         #region Http获取字符串/保存文件/下载文件/断点续传
 

@@ -10,7 +10,6 @@ using System.Diagnostics;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using System.Collections.Generic;
-using QuataLia.Utilities;
 using System.Threading;
 using System.Text;
 

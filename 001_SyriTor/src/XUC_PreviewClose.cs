@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.Drawing.Drawing2D;
-using DevExpress.XtraBars.Docking2010.Views;
 
 namespace SyriTor
 {

@@ -8,8 +8,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
-using DevExpress.Skins;
-using DevExpress.UserSkins;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using SyriTor.Properties;

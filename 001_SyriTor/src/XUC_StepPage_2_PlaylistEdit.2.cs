@@ -6,19 +6,15 @@ using System.Text;
 using System.Xml;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Utils;
 
 // =======================================
 using System.ComponentModel.Design;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.XtraTabbedMdi;
 using SyriTor.PackageCore;
 using SyriTor.Properties;
 using System.Drawing.Drawing2D;

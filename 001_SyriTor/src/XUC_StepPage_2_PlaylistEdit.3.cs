@@ -48,12 +48,12 @@ namespace SyriTor
             // The stored path drops everything from the last dot. For example, "C:\T\a.xml"
             // becomes "C:\T\a". A name with no dot makes LastIndexOf return -1, and Substring then
             // throws ArgumentOutOfRangeException.
-            this.currentTemplatePath = saveTemplateFile;
+            currentTemplatePath = saveTemplateFile;
             //去掉扩展名
-            this.currentTemplatePath = this.currentTemplatePath.Substring(0, this.currentTemplatePath.LastIndexOf("."));
+            currentTemplatePath = currentTemplatePath.Substring(0, currentTemplatePath.LastIndexOf("."));
 
             //PackageCore 全局
-            SyriTor.PackageCore.Utilities.currentTemplatePath = this.currentTemplatePath;
+            SyriTor.PackageCore.Utilities.currentTemplatePath = currentTemplatePath;
 
             // Unlike currentTemplatePath, this keeps the full file name including its extension.
             MainForm.DefaultItem.XmlFilePath = saveTemplateFile;

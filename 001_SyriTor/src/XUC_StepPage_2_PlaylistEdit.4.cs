@@ -2,16 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using SysVar;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;
-using DCBControlUISettings;
-using DevExpress.XtraNavBar;
 using DevExpress.XtraGrid.Columns;
-using DCBLL;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.Layout.Drawing;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
@@ -52,7 +45,7 @@ namespace SyriTor
                         }
                         else
                         {
-                            UpdateMediaShow(item.Tag.ToString(), 1, Utilities.Utilities.GetPreviewImage(filepath, 1920, 1920, System.Drawing.RotateFlipType.RotateNoneFlipNone));
+                            UpdateMediaShow(item.Tag.ToString(), 1, Utilities.GetPreviewImage(filepath, 1920, 1920, System.Drawing.RotateFlipType.RotateNoneFlipNone));
                             break;
                         }
                     }

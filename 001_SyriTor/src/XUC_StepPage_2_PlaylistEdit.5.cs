@@ -5,23 +5,17 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using System.Xml;
 using Microsoft.Win32;
-using AxWMPLib;
 
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraGrid.Blending;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.Card;
 
 using SyriTor.Properties;
 using SyriTor.PackageCore;
-using BfsClass;
 
 namespace SyriTor
 {

@@ -2,11 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using SyriTor.PackageCore;
-using SyriTor.Utilities;
-using WMPLib;
 using DevExpress.XtraEditors;
 using System.Text;
-using Blowfish;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 using System.Net.Sockets;
@@ -249,8 +246,8 @@ namespace SyriTor
             // The height comes from SINGLE_PAGE_HEIGHT, not from the panel's own height. The light
             // grey outer path starts at -1 and is 3 pixels wider with a radius of 6, so it frames
             // the dark grey radius-5 path.
-            g.DrawPath(new Pen(Color.DarkGray), Utilities.Utilities.CreateRoundedRectanglePath(new Rectangle(0, 0, this.panelControlTextMain.Width - 1, XUC_StepPage_Container.SINGLE_PAGE_HEIGHT-2), 5));
-            g.DrawPath(new Pen(Color.LightGray), Utilities.Utilities.CreateRoundedRectanglePath(new Rectangle(-1, -1, this.panelControlTextMain.Width + 3, XUC_StepPage_Container.SINGLE_PAGE_HEIGHT), 6));
+            g.DrawPath(new Pen(Color.DarkGray), Utilities.CreateRoundedRectanglePath(new Rectangle(0, 0, this.panelControlTextMain.Width - 1, XUC_StepPage_Container.SINGLE_PAGE_HEIGHT-2), 5));
+            g.DrawPath(new Pen(Color.LightGray), Utilities.CreateRoundedRectanglePath(new Rectangle(-1, -1, this.panelControlTextMain.Width + 3, XUC_StepPage_Container.SINGLE_PAGE_HEIGHT), 6));
         }
 
         private void fontEditStatic_SelectedIndexChanged(object sender, EventArgs e)

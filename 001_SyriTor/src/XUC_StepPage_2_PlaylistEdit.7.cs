@@ -5,7 +5,6 @@ using System.Drawing;
 
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using QuataLia.Text.Localization;
 
 using System.Drawing.Imaging;
 

@@ -11,10 +11,7 @@ using System.Windows.Forms;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using WMPLib;
 using System.IO;
-using QuataLia.Utilities;
-using Network;
 
 namespace SyriTor
 {
@@ -59,6 +56,22 @@ namespace SyriTor
         /// </summary>
         string templatePathScene = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\";
         string templatePathWizoutName = "";
+
+        /// <summary>
+        /// The chosen template relative to templatePathScene ("Horizontal\\name.Xml"), set by step 1.
+        /// </summary>
+        public static string templateNameFromScene;
+        /// <summary>
+        /// The current template's path without extension, also read by the media edit areas.
+        /// </summary>
+        public static string currentTemplatePath;
+        /// <summary>
+        /// CreateThumb's last thumbnail name (buffer\thumbSig.png) and path; step 3 keeps the
+        /// name it last showed in previousThumbSig.
+        /// </summary>
+        public static string thumbSig;
+        public static string previousThumbSig;
+        public static string previewImg;
 
         List<XtraUserControl> xuc_list = new List<XtraUserControl>();
 

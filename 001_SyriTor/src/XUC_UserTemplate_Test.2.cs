@@ -2,17 +2,13 @@ using System;
 using System.Text;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
-using PackageCore;
-using BlowfishClass;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.Skins;
 using System.Drawing;
 using DevExpress.LookAndFeel;
-using WMPLib;
 
 
 namespace SyriTor

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using SyriTor.Template;
-using BlowFishDemo;
 using SyriTor.Properties;
 
 namespace SyriTor

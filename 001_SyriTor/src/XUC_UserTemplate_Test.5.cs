@@ -1,9 +1,6 @@
 using System;
 using System.Drawing;
-using QuataLia.CommonClass;
-using QuataLia.Controls;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraGrid;
 
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
-using BlowfishClass;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using System.Collections.Generic;

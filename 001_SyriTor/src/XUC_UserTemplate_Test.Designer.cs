@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using PackageCore;
 using System.Drawing;
 using System.Data.SQLite;
 

@@ -6,10 +6,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using AxWMPLib;
 using ChannelWe.Utilities;
-using DevExpress.XtraTabbedMdi;
-using WMPLib;
 using DevExpress.Utils;  
 
 namespace SyriTor
@@ -117,20 +114,6 @@ namespace SyriTor
         private DevExpress.XtraEditors.PictureEdit pe_line6;
         private DevExpress.XtraEditors.PictureEdit pe_line7;
         private ErrorProvider errorProvider1;
-
-        enum EnumMousePointPosition
-        {
-            headerTop,
-            headerLeft,
-            headerRight,
-            headerBottom,
-            headerLeftTop,
-            headerLeftBottom,
-            headerRightBottom,
-            headerRightTop,
-            SizeAll,
-            Default
-        }
 
         TemplateProperty _template;
         private Point _oldPoint;

@@ -12,6 +12,7 @@ namespace SyriTor.PackageCore
         public string TextStr { get; set; }
         public Color TextColor { get; set; }
         public string TextFontFamily { get; set; }
+        public string TextFont { get; set; }
         public string TextSize { get; set; }
         public bool TextBold { get; set; }
         public bool TextTilt { get; set; }

@@ -98,21 +98,21 @@ namespace SyriTor.Tests
             string disk = t + "\\FTPServer\\";
             Directory.CreateDirectory(disk + "MEDIA");
             Directory.CreateDirectory(disk + "SCHEDULE");
-            Utilities.dataBasePath = F.Database(t);
-            using (SQLiteConnection db = new SQLiteConnection("Data Source=" + Utilities.dataBasePath))
+            PackageCore.Utilities.dataBasePath = F.Database(t);
+            using (SQLiteConnection db = new SQLiteConnection("Data Source=" + PackageCore.Utilities.dataBasePath))
             {
                 db.Open();
                 new SQLiteCommand("insert into Terminal(SN_MACHINE,Online,State) values('SN1',1,0); insert into Download(TerminalID) values('SN1')", db).ExecuteNonQuery();
             }
-            Utilities.terminalSNList.Clear();
-            Utilities.terminalSNList.Add("SN1");
+            PackageCore.Utilities.terminalSNList.Clear();
+            PackageCore.Utilities.terminalSNList.Add("SN1");
 
             Assert.Equal(new[] { "", "", "", "" }, CreateCard(Playlist(t, disk), true).ToArray());
 
             string schedule = Assert.Single(Directory.GetDirectories(disk + "SCHEDULE"));
             Assert.True(File.Exists(schedule + "/PlayList.SCH"));
             string video = Assert.Single(Directory.GetFiles(disk + "MEDIA", "*.mp4"));
-            using (SQLiteConnection db = new SQLiteConnection("Data Source=" + Utilities.dataBasePath))
+            using (SQLiteConnection db = new SQLiteConnection("Data Source=" + PackageCore.Utilities.dataBasePath))
             {
                 db.Open();
                 SQLiteCommand query = new SQLiteCommand("select SchPath from Terminal where SN_MACHINE='SN1'", db);

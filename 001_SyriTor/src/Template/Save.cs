@@ -104,7 +104,8 @@ namespace SyriTor.Template
             dt = new DrawThumbnail(_con, aControl, true);
             Image bitmap = dt.Todraw();
             //保存预览图
-            bitmap.Save(RealPicPath);
+            // GDI+ saves bypass MONO_IOMAP, so the separators are made native first.
+            bitmap.Save(RealPicPath.Replace('\\', Path.DirectorySeparatorChar));
             bitmap.Dispose();
 
         }
@@ -252,11 +253,11 @@ namespace SyriTor.Template
                 if (File.Exists(relative + string.Format("\\{0}.jpg", "Bg")))
                 {
                     arealist1 = relative + string.Format("\\{0}.jpg", "tempBg");
-                    _con.BackgroundImage.Save(arealist1);//保存背景
+                    _con.BackgroundImage.Save(arealist1.Replace('\\', Path.DirectorySeparatorChar));//保存背景
 
                 }
                 else
-                    _con.BackgroundImage.Save(relative + "\\Bg.jpg");
+                    _con.BackgroundImage.Save((relative + "\\Bg.jpg").Replace('\\', Path.DirectorySeparatorChar));
             }
             else if (_con.BackColor != Color.Black)//无背景，则改为颜色
             {
