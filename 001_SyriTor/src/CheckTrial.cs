@@ -303,17 +303,19 @@ namespace SyriTor
 
                     Byte[] readBytes = br.ReadBytes(53);//the bytes' length is 53 bytes;
 
-                    string headerKey = Encoding.UTF8.GetString(readBytes, 0, 9);
+                    // MakeFileHeader's layout: the 8-byte id, the version 65536 stored big-endian
+                    // (read here as 256), the size, the 18-byte copyright and a 0, the signature.
+                    string headerKey = Encoding.UTF8.GetString(readBytes, 0, 8);
                     Byte[] temp = new Byte[4];
                     for (int i = 0; i < 4; i++)
                     {
-                        temp[i] = readBytes[9 + i];
+                        temp[i] = readBytes[8 + i];
                     }
                     uint dataLength = BitConverter.ToUInt32(temp, 0);
-                    string signString = Encoding.UTF8.GetString(readBytes, 17, 19);
+                    string signString = Encoding.UTF8.GetString(readBytes, 16, 18);
                     Byte[] keyArray = new Byte[16];
                     for (int i = 0; i < keyArray.Length; i++)
-                        keyArray[i] = readBytes[i + 37];
+                        keyArray[i] = readBytes[i + 35];
 
                     br.Close();
 
@@ -338,7 +340,8 @@ namespace SyriTor
                     /*
                      * to set before verification of decrypt file
                      */
-                    DESCrypt doDes = new DESCrypt(m_DecryptStr, keyArray);
+                    // InitKey changes the key in place; the signature check below needs keyArray as read.
+                    DESCrypt doDes = new DESCrypt(m_DecryptStr, (byte[])keyArray.Clone());
                     doDes.InitKey();
                     m_DecryptStr = doDes.DeCrypt();
                     if (null == m_DecryptStr)
@@ -511,7 +514,8 @@ namespace SyriTor
 
 
                             //重写文件
-                            string doSaveData = m_IsRegister + "|0|" + m_UpdateRegTime.ToString() + "|" + m_ExpiredTime.ToString() + "|" + m_CurrentTime.ToString() + "|" + m_RemainDays.ToString();
+                            // m_RemainDays is null when SyriTor.dat could not be read before.
+                            string doSaveData = m_IsRegister + "|0|" + m_UpdateRegTime.ToString() + "|" + m_ExpiredTime.ToString() + "|" + m_CurrentTime.ToString() + "|" + m_RemainDays;
                             string appFile = MainForm.m_RegFile;
                             MakeFileHeader theFileHeader = new MakeFileHeader(doSaveData.ToString());
                             BinaryWriter bw = new BinaryWriter(File.Open(appFile, FileMode.Create));

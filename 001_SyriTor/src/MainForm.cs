@@ -636,7 +636,7 @@ namespace SyriTor
         {
             string mediaTime = "";
             Process p = new Process();
-            p.StartInfo.FileName = System.Windows.Forms.Application.StartupPath + "\\ffmpeg.exe";
+            p.StartInfo.FileName = SyriTor.PackageCore.Utilities.ToolPath("ffmpeg.exe");
             // The quotes keep a path with spaces as one argument.
             p.StartInfo.Arguments = "-i \"" + file + "\"";
             p.StartInfo.UseShellExecute = false;
@@ -1138,11 +1138,11 @@ namespace SyriTor
                 
                 string currentTemplateNamePath = m_AppPath + "\\SCENE\\";
                 string currentTemplateName = "";
-                // The template name loses its extension to give its folder. "exportsale\Shop.xml"
-                // gives "<app>\SCENE\exportsale\Shop", and Bg.jpg is read from inside it.
-                currentTemplateName = (currentTemplateNamePath + XUC_StepPage_2_PlaylistEdit.templateNameFromScene).Substring(0, (currentTemplateNamePath + XUC_StepPage_2_PlaylistEdit.templateNameFromScene).LastIndexOf('.'));
+                // The texts are drawn on the Bg.jpg of what step 2 was built from: a template of
+                // SCENE\<trade> (Bg.jpg in its folder), or an opened programme's SyriTor.xml.
+                currentTemplateName = DefaultItem.XmlFilePath;
                 //XXX\SCENE\exportsale\kkkk.xml
-                string oldBackgroundPath = currentTemplateName + "\\Bg.jpg";
+                string oldBackgroundPath = SavePackageProgressForm.TemplateBackground(currentTemplateName);
                 string newBackgroundPath = m_AppPath + "\\buffer\\newBackground.jpg";
                 newBackgroundPath = Utilities.GetNewBG(oldBackgroundPath, newBackgroundPath);
 
@@ -1412,8 +1412,8 @@ namespace SyriTor
         private void ResetTemplate()
         {
             // Under each orientation folder of SCENE\<trade>, a subfolder is deleted with all its
-            // contents unless an .xml of the same name sits beside it. Horizontal\Shop\ survives
-            // with Horizontal\Shop.xml, while Horizontal\Old\ without Old.xml goes. Names match
+            // contents unless an .Xml of the same name sits beside it. Horizontal\Shop\ survives
+            // with Horizontal\Shop.Xml, while Horizontal\Old\ without Old.Xml goes. Names match
             // case-sensitively, and only within the same parent.
             string templateFolder = m_AppPath + "\\SCENE\\" + m_Trade;
             if (Directory.Exists(templateFolder))
@@ -1430,7 +1430,7 @@ namespace SyriTor
                         // Cleared per folder, so a template in Vertical never protects a folder in
                         // Horizontal.
                         templateList.Clear();
-                        FileInfo[] fileInfo = xDir.GetFiles("*.xml", SearchOption.TopDirectoryOnly);
+                        FileInfo[] fileInfo = xDir.GetFiles("*.Xml", SearchOption.TopDirectoryOnly);
                         foreach (FileInfo xFile in fileInfo)
                         {
                             string templateName = xFile.Name;
@@ -1480,8 +1480,8 @@ namespace SyriTor
             // take ADEPNetID.
             GetNetID();
             // The flags are distinct bits, so adding them equals OR-ing them. AnimateWindow blocks
-            // for the 200 ms.
-            AnimateWindow(this.Handle, 200, AW_SLIDE + AW_ACTIVATE + AW_HOR_POSITIVE); //显示窗体，效果为从左往右滑动，等待时间为200ms
+            // for the 200 ms; where user32 has none (Mono), the window shows without the slide.
+            try { AnimateWindow(this.Handle, 200, AW_SLIDE + AW_ACTIVATE + AW_HOR_POSITIVE); } catch (TypeLoadException) { } //显示窗体，效果为从左往右滑动，等待时间为200ms
             m_BufferFolder = m_AppPath + "\\buffer\\";
             m_PublishDisk = m_AppPath + "\\FTPServer\\";
             // m_PublishDisk already ends in a backslash, so these paths hold a doubled one
@@ -1587,7 +1587,7 @@ namespace SyriTor
             {
  
             }
-            AnimateWindow(this.Handle, 200, AW_SLIDE + AW_HIDE + AW_HOR_POSITIVE); //关闭窗体，效果为滑动，等待时间为200ms
+            try { AnimateWindow(this.Handle, 200, AW_SLIDE + AW_HIDE + AW_HOR_POSITIVE); } catch (TypeLoadException) { } //关闭窗体，效果为滑动，等待时间为200ms
             // Kill ends the process at once. No closing or disposal code after this point runs,
             // including listener and socket shutdown.
             Process.GetCurrentProcess().Kill();

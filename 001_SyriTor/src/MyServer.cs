@@ -53,6 +53,8 @@ namespace SyriTor
         }
         public static void EndListening()
         {
+            b_isServerAlive = false;
+            m_serverSocket.Close();
         }
         #endregion
 
@@ -94,7 +96,7 @@ namespace SyriTor
                 Console.WriteLine(strMsg);
 
 
-                while (true)
+                while (b_isServerAlive)
                 {
                     try
                     {
@@ -106,6 +108,7 @@ namespace SyriTor
                         WriteErrLog("连接异常", e);
                     }
                 }
+                return;
             }
 
             string title = MainForm.GetString("Tips");

@@ -192,7 +192,6 @@ namespace SyriTor
                     sw.WriteLine("<ElevatorFault>");
                     sw.WriteLine("</ElevatorFault>");
                     sw.WriteLine("<DownloadSpeed />");
-                    sw.WriteLine("</ElevatorFault>");
                     sw.WriteLine("<CycleCount>");
                     sw.WriteLine("</CycleCount>");
                     // These remaining elements always carry fixed default values; this dialog

@@ -494,6 +494,7 @@ namespace SyriTor {
 				StreamWriter streamWriter = null;
 				string time = "";
 				foreach (System.Data.DataRow dr in this.m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_vidGridControl"].Rows) {
+					resource = new Resource();
 					resource.MediaPath = dr["imageFileFull"].ToString().Replace("\\", "/");
 					string medianamebefore = resource.MediaPath.Substring(resource.MediaPath.LastIndexOf(".") + 1);
 					if (videoTypeList.Contains(medianamebefore.ToLower())) {

@@ -87,7 +87,7 @@ namespace SyriTor
                 foreach (var dir in sceneDir)
                 {
                     // Keeps only the last path segment, e.g. "...\SCENE\hotel" gives "hotel".
-                    string name = dir.Substring(dir.LastIndexOf("\\")+1);
+                    string name = Path.GetFileName(dir);
                     sceneName.Add(name);
                 }
                 sceneName.Sort();
@@ -232,9 +232,10 @@ namespace SyriTor
                             Utilities.BeRegister = false;
                         }
 
-                        // Upload and update check run only while Windows reports a connection;
-                        // offline, updateRes stays empty and no update is offered.
-                        if (InternetGetConnectedState(out IRet, 0))
+                        // Upload and update check run only while the system reports a network (wininet's
+                        // InternetGetConnectedState is Windows-only); offline, updateRes stays empty and
+                        // no update is offered.
+                        if (System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable())
                         {
                             //自动发送信息到服务器
                             string upRegAddress = "http://syritor.example:28080/syriTor/registerInfo.sw"; //URL

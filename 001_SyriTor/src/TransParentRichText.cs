@@ -34,8 +34,9 @@ namespace SyriTor {
             get {
                 CreateParams cp = base.CreateParams;
                 // msftedit.dll must be loaded so the RICHEDIT50W window class exists. If loading
-                // fails, the base class is kept and the control is not made transparent.
-                if (LoadLibrary("msftedit.dll") != IntPtr.Zero) {
+                // fails, or on Unix where there is none, the base class is kept and the control is not
+                // made transparent.
+                if (Environment.OSVersion.Platform != PlatformID.Unix && LoadLibrary("msftedit.dll") != IntPtr.Zero) {
                     // 0x20 is WS_EX_TRANSPARENT.
                     cp.ExStyle |= 0x20;
                     cp.ClassName = "RICHEDIT50W";

@@ -253,9 +253,9 @@ namespace SyriTor
         /// <returns></returns>
         public static string RemovePath(string fullyQualifedName)
         {
-            // Without a backslash the input is returned whole, and a trailing backslash gives an
-            // empty string. Null throws.
-            int index = fullyQualifedName.LastIndexOf("\\");
+            // Without a backslash (or slash, as Mono's paths have) the input is returned whole, and
+            // a trailing one gives an empty string. Null throws.
+            int index = fullyQualifedName.LastIndexOfAny(new char[] { '\\', '/' });
             if (index == -1 || index + 1 > fullyQualifedName.Length)
             {
                 return fullyQualifedName;
@@ -280,8 +280,8 @@ namespace SyriTor
                 return string.Empty;
             }
 
-            // Unlike RemovePath, a path without a backslash gives an empty string here.
-            i = fullPath.LastIndexOf("\\");
+            // Unlike RemovePath, a path without a backslash or slash gives an empty string here.
+            i = fullPath.LastIndexOfAny(new char[] { '\\', '/' });
             if (i < 0 || i + 1 > fullPath.Length)
             {
                 return string.Empty;
@@ -341,7 +341,7 @@ namespace SyriTor
                 // at 3 seconds, and if that also fails, the shell icon of the file is used.
                 try
                 {
-                    sourceImage = Image.FromFile(imageFile);       //获取原图
+                    sourceImage = Image.FromFile(imageFile.Replace('\\', Path.DirectorySeparatorChar));       //获取原图
 
                 }
                 catch 
@@ -357,16 +357,16 @@ namespace SyriTor
                     string imagePath = strFile+Utilities.GetFileName(imageFile)+"image.jpg";
                     if (!File.Exists(imagePath))
                     {
-                        string avconvsExe = Application.StartupPath + "\\ffmpeg.exe";
+                        string avconvsExe = SyriTor.PackageCore.Utilities.ToolPath("ffmpeg.exe");
                         RunProcess(avconvsExe,
-                            "-i \"" + imageFile
-                            + "\" -y -ss 00:00:03 -vframes 1 -s 320x240 -an -sameq -f mjpeg "
+                            ("-i \"" + imageFile
+                            + "\" -y -ss 00:00:03 -vframes 1 -s 320x240 -an -q:v 1 -f mjpeg "
                             + "\"" + imagePath
-                            + "\"");
+                            + "\"").Replace('\\', Path.DirectorySeparatorChar));
                     }
                     try
                     {
-                        sourceImage = Image.FromFile(imagePath);
+                        sourceImage = Image.FromFile(imagePath.Replace('\\', Path.DirectorySeparatorChar));
                     }
                     catch
                     {
@@ -693,7 +693,7 @@ namespace SyriTor
                         dirInfo.Attributes = dirInfo.Attributes | FileAttributes.Hidden;//隐藏文件夹
 
 	                }
-                    img = Image.FromFile(sFile, true);
+                    img = Image.FromFile(sFile.Replace('\\', Path.DirectorySeparatorChar), true);
 
                     // Graphics.FromImage cannot draw on indexed pixel formats, so those images are
                     // first copied onto a 32bpp ARGB bitmap of the same size. The copy then
@@ -894,7 +894,7 @@ namespace SyriTor
                     InitCodeInfo();
                     myImageCodecInfo = GetEncoderInfo("image/jpeg");
                   
-                    img.Save(destPath, myImageCodecInfo, myEncoderParameters);
+                    img.Save(destPath.Replace('\\', Path.DirectorySeparatorChar), myImageCodecInfo, myEncoderParameters);
 
                 }
                 catch (Exception e)
@@ -984,7 +984,7 @@ namespace SyriTor
                         dirInfo.Attributes = dirInfo.Attributes | FileAttributes.Hidden;//隐藏文件夹
 
                     }
-                    img = Image.FromFile(sFile, true);
+                    img = Image.FromFile(sFile.Replace('\\', Path.DirectorySeparatorChar), true);
 
                     // There is no indexed-format conversion here. For such a source FromImage
                     // throws, the catch swallows it, and no new file is written.
@@ -1154,7 +1154,7 @@ namespace SyriTor
                     }
                     // The preview is saved with the default JPEG encoder settings, without the
                     // quality-100 parameter used by GetNewBG.
-                    img.Save(destPath, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    img.Save(destPath.Replace('\\', Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Jpeg);
 
 
                 }

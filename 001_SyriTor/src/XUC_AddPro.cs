@@ -129,7 +129,7 @@ namespace SyriTor
             pePro.Bounds = new Rectangle(0, 0, (int)(SyriTor.Properties.Resources.loopAdd.Width + 0.5), (int)(this.Height - 30 + 0.5));
             if (imgFile != null)
             {
-                pePro.Image = Image.FromFile(imgFile);
+                pePro.Image = Image.FromFile(imgFile.Replace('\\', System.IO.Path.DirectorySeparatorChar));
             }
             peArrow.Bounds = new Rectangle(pePro.Location.X + pePro.Width, pePro.Location.Y + pePro.Height / 2 - (int)(10 * Utilities.scheduleHeightScale + 0.5),
                 (int)(SyriTor.Properties.Resources.loopArrow.Width * Utilities.scheduleWidthScale + 0.5), (int)(SyriTor.Properties.Resources.loopArrow.Height * Utilities.scheduleHeightScale + 0.5));
@@ -161,7 +161,7 @@ namespace SyriTor
                     pePro.Bounds = new Rectangle(0, 0, (int)(SyriTor.Properties.Resources.loopAdd.Width * Utilities.scheduleWidthScale + 0.5), (int)(this.Height - (30 * Utilities.scheduleHeightScale) + 0.5));
                     if (imgFile != null)
                     {
-                        pePro.Image = Image.FromFile(imgFile);
+                        pePro.Image = Image.FromFile(imgFile.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     }
                     peArrow.Bounds = new Rectangle(pePro.Location.X + pePro.Width, pePro.Location.Y + pePro.Height / 2 - (int)(10 * Utilities.scheduleHeightScale + 0.5),
                         (int)(SyriTor.Properties.Resources.loopArrow.Width * Utilities.scheduleWidthScale + 0.5), (int)(SyriTor.Properties.Resources.loopArrow.Height * Utilities.scheduleHeightScale + 0.5));
@@ -179,7 +179,7 @@ namespace SyriTor
                     pePro.Bounds = new Rectangle(0, 0, (int)(97 * Utilities.scheduleWidthScale + 0.5), (int)(56 * Utilities.scheduleHeightScale + 0.5));
                     if (imgFile != null)
                     {
-                        pePro.Image = Image.FromFile(imgFile);
+                        pePro.Image = Image.FromFile(imgFile.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     }
                     // In vertical mode the arrow sits just below the thumbnail, about half of its
                     // 18 px width left of centre. The duration row is hidden.
@@ -197,7 +197,7 @@ namespace SyriTor
                     pePro.Bounds = new Rectangle(0, 0, (int)(SyriTor.Properties.Resources.loopAdd.Width * Utilities.scheduleWidthScale + 0.5), (int)(this.Height - (30 * Utilities.scheduleHeightScale) + 0.5));
                     if (imgFile != null)
                     {
-                        pePro.Image = Image.FromFile(imgFile);
+                        pePro.Image = Image.FromFile(imgFile.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     }
                     peArrow.Bounds = new Rectangle(pePro.Location.X + pePro.Width, pePro.Location.Y + pePro.Height / 2 - (int)(10 * Utilities.scheduleHeightScale + 0.5),
                         (int)(SyriTor.Properties.Resources.loopArrow.Width * Utilities.scheduleWidthScale + 0.5), (int)(SyriTor.Properties.Resources.loopArrow.Height * Utilities.scheduleHeightScale + 0.5));
@@ -217,7 +217,7 @@ namespace SyriTor
                     pePro.Bounds = new Rectangle(0, 0, (int)(97 * Utilities.scheduleWidthScale + 0.5), (int)(56 * Utilities.scheduleHeightScale + 0.5) * 3 + 4);
                     if (imgFile != null)
                     {
-                        pePro.Image = Image.FromFile(imgFile);
+                        pePro.Image = Image.FromFile(imgFile.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     }
                     peArrow.Bounds = new Rectangle(pePro.Width / 2 - 7, pePro.Height + (int)(2 * Utilities.scheduleWidthScale + 0.5),
                         (int)(18 * Utilities.scheduleWidthScale + 0.5), (int)(15 * Utilities.scheduleHeightScale + 0.5));
@@ -238,7 +238,7 @@ namespace SyriTor
             {
                 pePro.Image.Dispose();   //释放指定控件上的图片
             }
-            pePro.Image = Image.FromFile(imgFile);//重新载入图片
+            pePro.Image = Image.FromFile(imgFile.Replace('\\', System.IO.Path.DirectorySeparatorChar));//重新载入图片
             if (!string.IsNullOrEmpty(XUC_StepPage_2_PlaylistEdit.previousThumbSig))
             {
                 try

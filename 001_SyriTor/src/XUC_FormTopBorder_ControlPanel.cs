@@ -831,6 +831,11 @@ namespace SyriTor
             {
                 try
                 {
+                    // Mono's shell start runs only programs, so there the desktop's opener
+                    // (xdg-open) is asked, with the path in this system's separators.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        System.Diagnostics.Process.Start("xdg-open", "\"" + chmPath.Replace('\\', Path.DirectorySeparatorChar) + "\"");
+                    else
                     System.Diagnostics.Process.Start(chmPath);
                 }
                 catch { }

@@ -923,7 +923,7 @@ namespace SyriTor
                     }
 
                     //打开修改子窗口
-                    PlayListItemEditForm playListItemEditForm = new PlayListItemEditForm(MainForm.m_DataSet.Tables[areaType], MainForm.m_DataSet.Tables[gridControlVideo].Rows[tag], null, MediaType, this.FindForm() as MainForm);
+                    PlayListItemEditForm playListItemEditForm = new PlayListItemEditForm(MainForm.m_DataSet.Tables[gridControlVideo], MainForm.m_DataSet.Tables[gridControlVideo].Rows[tag], null, MediaType, this.FindForm() as MainForm);
                     if (playListItemEditForm.ShowDialog() == DialogResult.OK)
                     {
                         MainForm.hasSaved = false;
@@ -1526,7 +1526,7 @@ namespace SyriTor
                     {
                         if (File.Exists(file))
                         {
-                            Image image = Image.FromFile(file);
+                            Image image = Image.FromFile(file.Replace('\\', Path.DirectorySeparatorChar));
                             if (image.Width * image.Height > 6000 * 6000)
                             {
                                 MessageBox.Show(MainForm.GetString("Template_Select.LargeImageTips"), resourceFile.FileFullName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -1698,13 +1698,14 @@ namespace SyriTor
         /// <returns></returns>
         public string GetVideoLength(string file)
         {
-            // Runs ffmpeg.exe from the application folder with only an input file. ffmpeg prints
-            // the file information, including the Duration line, to stderr, which is why only
-            // stderr is redirected. The caller is blocked until ffmpeg exits.
+            // Runs ffmpeg.exe from the application folder (else ffmpeg from the PATH) with only an
+            // input file. ffmpeg prints the file information, including the Duration line, to
+            // stderr, which is why only stderr is redirected. The caller is blocked until ffmpeg
+            // exits.
             string strRet = "";
 
             Process process = new Process();
-            process.StartInfo.FileName = Application.StartupPath + "\\ffmpeg.exe";
+            process.StartInfo.FileName = SyriTor.PackageCore.Utilities.ToolPath("ffmpeg.exe");
             // The quotes keep a path that contains spaces together as one argument.
             process.StartInfo.Arguments = "-i \"" + file + "\"";
             process.StartInfo.UseShellExecute = false;

@@ -325,7 +325,7 @@ namespace SyriTor
 							pictureEdit.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 46 + (j - 1) * (pictureEdit.Width + num2), (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)(XUC_OupPutTimeAxis.timePointRadious * 3) + (double)(XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale));
 							if (!string.IsNullOrEmpty(text) && File.Exists(text))
 							{
-								pictureEdit.Image = Image.FromFile(text);
+								pictureEdit.Image = Image.FromFile(text.Replace('\\', Path.DirectorySeparatorChar));
 							}
 							// Arrows go between items, never after the last one. Arrow x = 2 + j *
 							// width + (j - 1) * gap puts it at the right edge of item j, and its

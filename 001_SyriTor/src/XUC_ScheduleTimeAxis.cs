@@ -1054,6 +1054,16 @@ namespace SyriTor
         /// <summary>
         /// 数字控件的确定和取消按钮操作
         /// </summary>
+        /// <summary>
+        /// Adds a slot from start to end ("HH:mm"), as the time panel's OK does.
+        /// </summary>
+        public void AddTimeSlot(string start, string end)
+        {
+            xuC_NumUpDownStart.UpdateData(start.Substring(0, 2), start.Substring(3));
+            xuC_NumUpDownEnd.UpdateData(end.Substring(0, 2), end.Substring(3));
+            simpleButtonOK_Click(simpleButtonOK, EventArgs.Empty);
+        }
+
         private void simpleButtonOK_Click(object sender, EventArgs e)
         {
             // Shared by OK and Cancel, which differ only by Tag "OK" or "Cancel".

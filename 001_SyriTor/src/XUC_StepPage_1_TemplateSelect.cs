@@ -219,7 +219,7 @@ namespace SyriTor
 				string templatedirectory = templatedirectories[i];
 				// A template is a folder holding Preview.png plus a sibling "<folder>.Xml".
 				// Folders whose name starts with '.' are skipped.
-				if (!templatedirectory.Substring(templatedirectory.LastIndexOf("\\") + 1).StartsWith(".") && File.Exists(templatedirectory + "\\Preview.png") && File.Exists(templatedirectory + ".Xml"))
+				if (!Utilities.GetFileName(templatedirectory).StartsWith(".") && File.Exists(templatedirectory + "\\Preview.png") && File.Exists(templatedirectory + ".Xml"))
 				{
 					XmlDocument xmlDoc = new XmlDocument();
 					// With no resolver, external DTDs and entities in template XML are not
@@ -237,13 +237,13 @@ namespace SyriTor
 					PictureEdit pe = new PictureEdit();
 					// The image keeps Preview.png open until disposed; see the edit branch of
 					// pe_MouseClick.
-					pe.Image = Image.FromFile(templatedirectory + "\\Preview.png");
+					pe.Image = Image.FromFile((templatedirectory + "\\Preview.png").Replace('\\', Path.DirectorySeparatorChar));
 					pe.Cursor = Cursors.Hand;
 					pe.Properties.SizeMode = PictureSizeMode.Zoom;
 					pe.Properties.Padding = new System.Windows.Forms.Padding(3);
 					pe.Properties.AllowFocused = false;
 					pe.Properties.ShowMenu = false;
-					string templateName = templatedirectory.Substring(templatedirectory.LastIndexOf('\\') + 1);
+					string templateName = Utilities.GetFileName(templatedirectory);
 					// An empty or "0" templateType marks a default template, which gets no edit or
 					// delete overlay.
 					if (string.IsNullOrEmpty(templatetype))
@@ -258,7 +258,7 @@ namespace SyriTor
 					// NullText carries the template directory path. The default-template checks in
 					// pe_Paint and pe_MouseClick match on it.
 					pe.Properties.NullText = templatedirectory;
-					pe.ToolTip = MainForm.GetString("XUC_StepPage_1_TemplateSelect.TemplateName") + templatedirectory.Substring(templatedirectory.LastIndexOf('\\') + 1);
+					pe.ToolTip = MainForm.GetString("XUC_StepPage_1_TemplateSelect.TemplateName") + Utilities.GetFileName(templatedirectory);
 					PictureEdit bgPe = new PictureEdit();
 					bgPe.Properties.AllowFocused = false;
 					// Sized from xsc_H.Width as it is during Init. TemplatesRefresh resizes from
@@ -306,7 +306,7 @@ namespace SyriTor
 			for (int j = 0; j < templatedirectories1.Length; j++)
 			{
 				string templatedirectory = templatedirectories1[j];
-				if (!templatedirectory.Substring(templatedirectory.LastIndexOf("\\") + 1).StartsWith(".") && File.Exists(templatedirectory + "\\Preview.png") && File.Exists(templatedirectory + ".Xml"))
+				if (!Utilities.GetFileName(templatedirectory).StartsWith(".") && File.Exists(templatedirectory + "\\Preview.png") && File.Exists(templatedirectory + ".Xml"))
 				{
 					XmlDocument xmlDoc2 = new XmlDocument();
 					xmlDoc2.XmlResolver = null;
@@ -315,13 +315,13 @@ namespace SyriTor
 					string width2 = xmlDoc2.SelectSingleNode("/TorranoPoster/Programme /ScreenType").Attributes["width"].Value;
 					string height2 = xmlDoc2.SelectSingleNode("/TorranoPoster/Programme /ScreenType").Attributes["height"].Value;
 					PictureEdit pe2 = new PictureEdit();
-					pe2.Image = Image.FromFile(templatedirectory + "\\Preview.png");
+					pe2.Image = Image.FromFile((templatedirectory + "\\Preview.png").Replace('\\', Path.DirectorySeparatorChar));
 					pe2.Cursor = Cursors.Hand;
 					pe2.Properties.SizeMode = PictureSizeMode.Zoom;
 					pe2.Properties.Padding = new System.Windows.Forms.Padding(3);
 					pe2.Properties.AllowFocused = false;
 					pe2.Properties.ShowMenu = false;
-					string templateName2 = templatedirectory.Substring(templatedirectory.LastIndexOf('\\') + 1);
+					string templateName2 = Utilities.GetFileName(templatedirectory);
 					if (string.IsNullOrEmpty(templatetype2))
 					{
 						this.defaultTemplateList.Add(templatedirectory);
@@ -331,7 +331,7 @@ namespace SyriTor
 						this.defaultTemplateList.Add(templatedirectory);
 					}
 					pe2.Tag = templateName2;
-					pe2.ToolTip = MainForm.GetString("XUC_StepPage_1_TemplateSelect.TemplateName") + templatedirectory.Substring(templatedirectory.LastIndexOf('\\') + 1);
+					pe2.ToolTip = MainForm.GetString("XUC_StepPage_1_TemplateSelect.TemplateName") + Utilities.GetFileName(templatedirectory);
 					pe2.Properties.NullText = templatedirectory;
 					PictureEdit bgPe2 = new PictureEdit();
 					bgPe2.Properties.AllowFocused = false;
@@ -566,11 +566,10 @@ namespace SyriTor
 				if (c != null)
 				{
 					this.xsc_H.Controls.Remove(c);
-					// Only the sibling .xml file is deleted; the folder and Preview.png stay.
-					// Windows paths ignore case, so ".xml" is the same file as ".Xml". Without the
-					// XML, the next InitTemplates scan skips the folder.
+					// Only the sibling .Xml file is deleted; the folder and Preview.png stay.
+					// Without the XML, the next InitTemplates scan skips the folder.
 					string filePath = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Horizontal\\" + templateName;
-					string fileName = filePath + ".xml";
+					string fileName = filePath + ".Xml";
 					if (File.Exists(fileName))
 					{
 						File.Delete(fileName);
@@ -600,7 +599,7 @@ namespace SyriTor
 				{
 					this.xsc_V.Controls.Remove(c2);
 					string filePath2 = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Vertical\\" + templateName;
-					string fileName2 = filePath2 + ".xml";
+					string fileName2 = filePath2 + ".Xml";
 					if (File.Exists(fileName2))
 					{
 						File.Delete(fileName2);
@@ -754,7 +753,7 @@ namespace SyriTor
 						tempPathSecond = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Horizontal\\" + pe.Tag + "\\Preview.png";
 						tempBg = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Horizontal\\" + pe.Tag + "\\tempBg.jpg";
 						bg = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Horizontal\\" + pe.Tag + "\\Bg.jpg";
-						xmlpath2 = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Horizontal\\" + pe.Tag + ".xml";
+						xmlpath2 = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Horizontal\\" + pe.Tag + ".Xml";
 					}
 					else
 					{
@@ -762,7 +761,7 @@ namespace SyriTor
 						tempPathSecond = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Vertical\\" + pe.Tag + "\\Preview.png";
 						tempBg = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Vertical\\" + pe.Tag + "\\tempBg.jpg";
 						bg = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Vertical\\" + pe.Tag + "\\Bg.jpg";
-						xmlpath2 = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Vertical\\" + pe.Tag + ".xml";
+						xmlpath2 = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Vertical\\" + pe.Tag + ".Xml";
 					}
 					// A temp.png left in the template folder after editing becomes the new
 					// Preview.png and the shown thumbnail.
@@ -773,17 +772,17 @@ namespace SyriTor
 						// temp.png's image afterwards leaves the thumbnail holding only
 						// Preview.png.
 						pe.Image.Dispose();
-						pe.Image = Image.FromFile(tempPath);
+						pe.Image = Image.FromFile(tempPath.Replace('\\', Path.DirectorySeparatorChar));
 						File.Copy(tempPath, tempPathSecond, true);
 						pe.Image.Dispose();
-						pe.Image = Image.FromFile(tempPathSecond);
+						pe.Image = Image.FromFile(tempPathSecond.Replace('\\', Path.DirectorySeparatorChar));
 					}
 					// A tempBg.jpg after editing is handed to the edit step, together with the
 					// final background and XML paths.
 					if (File.Exists(tempBg))
 					{
 						MainForm mainForm = (MainForm)base.FindForm();
-						mainForm.xuc_sp_container.xuc_sp_edit.UpdateCurrentTemplate(tempBg, bg, xmlpath2);
+						mainForm.xuc_sp_container.xuc_sp_edit.UpdateCurrentTemplate(tempBg.Replace('\\', Path.DirectorySeparatorChar), bg.Replace('\\', Path.DirectorySeparatorChar), xmlpath2);
 					}
 					// Re-select the edited template so the later steps reload it.
 					this.pe_Click(pe, null);
@@ -806,7 +805,7 @@ namespace SyriTor
 					{
 						// screenType 0 is landscape and 1 is portrait, following the folder chosen
 						// above.
-						MediaPreview mp = new MediaPreview(previewPath, 1, screenType);
+						MediaPreview mp = new MediaPreview(previewPath.Replace('\\', Path.DirectorySeparatorChar), 1, screenType);
 						mp.ShowDialog();
 					}
 				}
@@ -989,7 +988,7 @@ namespace SyriTor
 								string width = xmlDoc.SelectSingleNode("/TorranoPoster/Programme /ScreenType").Attributes["width"].Value;
 								string height = xmlDoc.SelectSingleNode("/TorranoPoster/Programme /ScreenType").Attributes["height"].Value;
 								PictureEdit pe = new PictureEdit();
-								pe.Image = Image.FromFile(filePath);
+								pe.Image = Image.FromFile(filePath.Replace('\\', Path.DirectorySeparatorChar));
 								pe.Properties.SizeMode = PictureSizeMode.Zoom;
 								pe.Properties.Padding = new System.Windows.Forms.Padding(3);
 								pe.Properties.AllowFocused = false;
@@ -1062,7 +1061,7 @@ namespace SyriTor
 								string width2 = xmlDoc2.SelectSingleNode("/TorranoPoster/Programme /ScreenType").Attributes["width"].Value;
 								string height2 = xmlDoc2.SelectSingleNode("/TorranoPoster/Programme /ScreenType").Attributes["height"].Value;
 								PictureEdit pe2 = new PictureEdit();
-								pe2.Image = Image.FromFile(filePath2);
+								pe2.Image = Image.FromFile(filePath2.Replace('\\', Path.DirectorySeparatorChar));
 								pe2.Properties.SizeMode = PictureSizeMode.Zoom;
 								pe2.Properties.Padding = new System.Windows.Forms.Padding(3);
 								pe2.Properties.AllowFocused = false;

@@ -182,7 +182,7 @@ namespace SyriTor
                             {
                                 if (File.Exists(templatePathWizoutName + "\\Bg.jpg"))
                                 {
-                                    pe.Image = Image.FromFile(templatePathWizoutName + "\\Bg.jpg");
+                                    pe.Image = Image.FromFile((templatePathWizoutName + "\\Bg.jpg").Replace('\\', Path.DirectorySeparatorChar));
                                 }
                                 else
                                 {

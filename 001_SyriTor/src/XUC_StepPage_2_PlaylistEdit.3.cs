@@ -210,7 +210,7 @@ namespace SyriTor
                                 // file is absent.
                                 if (System.IO.File.Exists(templatePathWizoutName + "\\Bg.jpg"))
                                 {
-                                    pic.Image = System.Drawing.Image.FromFile(templatePathWizoutName + "\\Bg.jpg");
+                                    pic.Image = System.Drawing.Image.FromFile((templatePathWizoutName + "\\Bg.jpg").Replace('\\', System.IO.Path.DirectorySeparatorChar));
                                 }
                                 else
                                 {

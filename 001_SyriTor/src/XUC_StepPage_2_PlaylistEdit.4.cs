@@ -38,7 +38,7 @@ namespace SyriTor
                         // generated preview instead.
                         if (filepath.EndsWith(".jpg") || filepath.EndsWith(".jpeg") || filepath.EndsWith(".bmp") || filepath.EndsWith(".png") || filepath.EndsWith(".gif"))
                         {
-                            UpdateMediaShow(item.Tag.ToString(), 0, Image.FromFile(filepath));
+                            UpdateMediaShow(item.Tag.ToString(), 0, Image.FromFile(filepath.Replace('\\', System.IO.Path.DirectorySeparatorChar)));
                             // Only the first file matching this area sets its preview; both
                             // branches stop the search.
                             break;

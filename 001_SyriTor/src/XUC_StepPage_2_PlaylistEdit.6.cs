@@ -92,8 +92,8 @@ namespace SyriTor
                     switch (editStaticText.TextAlignment)
                     {
                         case "Left": this.simpleButtonLeft.BackColor = Color.BlueViolet; StaticTextProperty.TextAligent = "Left"; break;
-                        case "Middle": this.simpleButtonLeft.BackColor = Color.BlueViolet; StaticTextProperty.TextAligent = "Middle"; break;
-                        case "Right": this.simpleButtonLeft.BackColor = Color.BlueViolet; StaticTextProperty.TextAligent = "Right"; break;
+                        case "Middle": this.simpleButtonMiddle.BackColor = Color.BlueViolet; StaticTextProperty.TextAligent = "Middle"; break;
+                        case "Right": this.simpleButtonRight.BackColor = Color.BlueViolet; StaticTextProperty.TextAligent = "Right"; break;
                     }
 
                     ctrl.Refresh();
@@ -273,7 +273,7 @@ namespace SyriTor
                 }
 
                 // 更换字体的时候及时更换其默认全局配置
-                MainForm.DefaultItem.StaticText.TextFont = this.fontEditStatic.Font.ToString();
+                MainForm.DefaultItem.StaticText.TextFont = this.fontEditStatic.Text;
             }
         }
 

@@ -301,7 +301,7 @@ namespace SyriTor
                MainForm.DefaultItem.ScrollingText.TextString = this.memoEditScrollText.Text;
             }
             else if (this.memoEditScrollText.Text == MainForm.GetString("XUC_StepPage_2_PlaylistEdit.TextTips") 
-               && this.memoEditScrollText.ForeColor != Color.Black)
+               && this.memoEditScrollText.ForeColor == Color.Black)
             {
                MainForm.DefaultItem.ScrollingText.TextString = this.memoEditScrollText.Text;
             }            

@@ -314,6 +314,18 @@ namespace SyriTor
                     // transparency.
                     Bitmap orBitmap = new Bitmap(item.Width, item.Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
                     (item as PictureEdit).DrawToBitmap(orBitmap, new Rectangle(0, 0, item.Width, item.Height));
+                    // Mono's DrawToBitmap leaves out the child controls, so there the picture
+                    // areas are drawn over the background one by one, bottom first.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    {
+                        for (int i = item.Controls.Count - 1; i >= 0; i--)
+                        {
+                            if (item.Controls[i] is PictureEdit)
+                            {
+                                item.Controls[i].DrawToBitmap(orBitmap, item.Controls[i].Bounds);
+                            }
+                        }
+                    }
                     Bitmap tempBitmap = null;
                     if (TemplateProperty.Horizon)
                     {
@@ -326,7 +338,7 @@ namespace SyriTor
                         tempBitmap = new Bitmap(orBitmap, 260, 460);
                     }
                     
-                    tempBitmap.Save(prviewFilePath);
+                    tempBitmap.Save(prviewFilePath.Replace('\\', Path.DirectorySeparatorChar));
 
                     //remove orBitmap and tempBitmap
                     if (orBitmap != null)
@@ -405,7 +417,7 @@ namespace SyriTor
                 (panelControlMainCenter.Controls[0] as PictureEdit).Image = null;
                 GC.Collect();
 
-                (panelControlMainCenter.Controls[0] as PictureEdit).Image = Image.FromFile(tempBgfile);
+                (panelControlMainCenter.Controls[0] as PictureEdit).Image = Image.FromFile(tempBgfile.Replace('\\', Path.DirectorySeparatorChar));
 
                 // Image.FromFile keeps its file locked until the image is disposed, so the image
                 // read from bgfile must be released before this copy can overwrite it. A failed
@@ -422,7 +434,7 @@ namespace SyriTor
                 (panelControlMainCenter.Controls[0] as PictureEdit).Image.Dispose();
                 (panelControlMainCenter.Controls[0] as PictureEdit).Image = null;
 
-                (panelControlMainCenter.Controls[0] as PictureEdit).Image = Image.FromFile(bgfile);
+                (panelControlMainCenter.Controls[0] as PictureEdit).Image = Image.FromFile(bgfile.Replace('\\', Path.DirectorySeparatorChar));
             }
         }
 

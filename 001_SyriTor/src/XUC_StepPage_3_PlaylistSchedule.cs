@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.Data;
 using System.IO;
+using System.Xml;
 using SyriTor.PackageCore;
 namespace SyriTor
 {
@@ -123,6 +125,8 @@ namespace SyriTor
             // point.
             this.peProLoopAdd.Location = new System.Drawing.Point(timeAxisX - 6, timeAxisY);
             this.xtraScrollableControlLoop.Controls.Add(this.peProLoopAdd);
+            this.btnOpenSchedule = AddOpenButton("OpenSchedule", new EventHandler(btnOpenSchedule_Click));
+            this.btnOpenProgram = AddOpenButton("OpenProgram", new EventHandler(btnOpenProgram_Click));
             this.xtraScrollableControlLoop.BringToFront();
             this.xtraScrollableControlLoop.Visible = true;
             this.pnlTimer.Visible = false;
@@ -153,6 +157,191 @@ namespace SyriTor
         {
             this.xuC_ScheduleTimeAxis1.ApplyLanguage();
             this.xuC_ScheduleTimeAxis2.ApplyLanguage();
+            this.btnOpenProgram.Text = MainForm.GetString("XUC_StepPage_3_PlaylistSchedule.OpenProgram");
+            this.btnOpenSchedule.Text = MainForm.GetString("XUC_StepPage_3_PlaylistSchedule.OpenSchedule");
+        }
+
+        SimpleButton btnOpenProgram;
+        SimpleButton btnOpenSchedule;
+
+        /// <summary>
+        /// A button at the right end of the play-type strip, left of the ones added before it.
+        /// </summary>
+        private SimpleButton AddOpenButton(string name, EventHandler click)
+        {
+            SimpleButton button = new SimpleButton();
+            button.Name = name;
+            button.Text = MainForm.GetString("XUC_StepPage_3_PlaylistSchedule." + name);
+            button.Size = new Size(130, 28);
+            button.Location = new Point(this.pnlPlayType.Width - 8 - 138 * (this.pnlPlayType.Controls.Count), 5);
+            button.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            button.Click += click;
+            this.pnlPlayType.Controls.Add(button);
+            return button;
+        }
+
+        private void btnOpenProgram_Click(object sender, EventArgs e)
+        {
+            using (FolderBrowserForm folder = new FolderBrowserForm(1, 0))
+            {
+                if (folder.ShowDialog() == DialogResult.OK)
+                {
+                    OpenProgram(folder.ProgramPath);
+                }
+            }
+        }
+
+        private void btnOpenSchedule_Click(object sender, EventArgs e)
+        {
+            using (FolderBrowserForm folder = new FolderBrowserForm(1, 1))
+            {
+                if (folder.ShowDialog() == DialogResult.OK)
+                {
+                    OpenSch(folder.ProgramPath + "\\SyriTor.sch");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens the programme saved in the folder for editing, as a new one from a template is
+        /// after step 1: the schedule is cleared, step 2 is built from the programme's template
+        /// (SyriTor.xml) with its ticker, then given its media (the resources of SyriTor.pls,
+        /// through MainForm.resourceFileList), and shown. Saving it again writes over it.
+        /// </summary>
+        public void OpenProgram(string folder)
+        {
+            string plsFile = folder + "\\SyriTor.pls";
+            MainForm m = this.FindForm() as MainForm;
+            // A folder holding no programme leaves everything as it was.
+            if (!File.Exists(plsFile))
+            {
+                return;
+            }
+            ClearDataForToStart();
+            MainForm.scheduleItemList.Clear();
+            MainForm.scheduleItemList.Add(MainForm.DefaultItem);
+            MainForm.currentScale = "";
+            string thumbSig, totalTime;
+            ScheduleItem item;
+            MainForm.LoadPlayList(plsFile, out thumbSig, out item, out totalTime);
+            if (item == null)
+            {
+                return;
+            }
+            MainForm.scheduleItemLoadList.Clear();
+            MainForm.DefaultItem.ScrollingText = item.ScrollingText;
+            MainForm.DefaultItem.Encoding = item.Encoding;
+
+            XmlDocument document = new XmlDocument();
+            document.XmlResolver = null;
+            document.Load(plsFile);
+            MainForm.resourceFileList.Clear();
+            bool background = false;
+            foreach (XmlElement areaList in document.SelectNodes("/TorranoPoster/Programme/AreaList"))
+            {
+                string[] area = Array.Find(SavePackageProgressForm.AREAS, a => a[0] == areaList.GetAttribute("name"));
+                foreach (XmlElement resource in areaList.SelectNodes("Resource"))
+                {
+                    // The ticker came with the item. The first background is Bg.jpg with the
+                    // static texts drawn in, which step 2 makes again from Bg.jpg and the texts.
+                    if (area == null)
+                    {
+                        continue;
+                    }
+                    if (area[0] == "Bg" && !background)
+                    {
+                        background = true;
+                        continue;
+                    }
+                    ResourceFile file = new ResourceFile();
+                    file.AreaType = area[2];
+                    file.Name = resource.GetAttribute("name");
+                    file.URL = folder;
+                    file.FileFullName = folder + "\\" + file.Name;
+                    file.TransMode = resource.GetAttribute("transmode");
+                    file.Duration = resource.GetAttribute("duration");
+                    MainForm.resourceFileList.Add(file);
+                }
+            }
+
+            m.xuc_sp_container.xuc_sp_edit.AddSaveProgram(folder + "\\SyriTor.xml");
+            m.xuc_sp_container.xuc_sp_edit.AddSaveProgramMedia(folder);
+            MainForm.m_Tag = plsFile;
+            MainForm.m_SelectPlsPath = plsFile;
+            MainForm.currentStatus = MainForm.PlayListStatus.Opened;
+            MainForm.hasSaved = true;
+            MainForm.SelectType = 0;
+            MainForm.pageIndex = 2;
+            m.xuc_sp_container.ReUpdate();
+        }
+
+        /// <summary>
+        /// Opens a saved schedule: its play mode is taken (clearing the other mode's programmes,
+        /// as the radio does), the mode's programmes are cleared, and the schedule's programmes
+        /// are loaded back in its order, as loop tiles or into their time slots. A programme
+        /// that is missing or doesn't fit the schedule is left out, as when added by hand.
+        /// </summary>
+        public void OpenSch(string schFile)
+        {
+            XmlDocument document = new XmlDocument();
+            document.XmlResolver = null;
+            document.Load(schFile);
+            bool loop = document.DocumentElement.GetAttribute("mode") != "timer";
+            if (loop != (Utilities.playModel == Utilities.PlayModel.LoopModel))
+            {
+                this.xuC_RadioGroup.IsLoopCheck = loop;
+                this.xuC_RadioGroup.IsTimerCheck = !loop;
+                this.xuC_RadioGroup.RadioCheckChange();
+                xuC_RadioGroup_UserControlRadioCheckChanged(this.xuC_RadioGroup, EventArgs.Empty);
+            }
+            OpenSchLoadPls(loop);
+            // A timed schedule's slots are laid out in turn, each with its programmes.
+            List<XmlElement> programmes = new List<XmlElement>(document.SelectNodes("/Schedule/Programme").Cast<XmlElement>());
+            foreach (XmlElement slot in document.SelectNodes("/Schedule/Slot"))
+            {
+                (this.xuC_ScheduleTimeAxis1.CurAddTimeAxisCount < 7 ? this.xuC_ScheduleTimeAxis1 : this.xuC_ScheduleTimeAxis2).AddTimeSlot(slot.GetAttribute("begin"), slot.GetAttribute("end"));
+                foreach (XmlElement programme in programmes.FindAll(p => p.GetAttribute("begin") == slot.GetAttribute("begin")))
+                {
+                    LoadScheduled(programme, loop);
+                    programmes.Remove(programme);
+                }
+            }
+            foreach (XmlElement programme in programmes)
+            {
+                LoadScheduled(programme, loop);
+            }
+            MainForm.m_SCHTag = schFile;
+            MainForm.m_SCHStatus = MainForm.PlayListStatus.Opened;
+            MainForm.hasListSaved = true;
+        }
+
+        /// <summary>
+        /// One programme of an opened schedule, added as by hand: a loop tile, or into its time.
+        /// </summary>
+        private void LoadScheduled(XmlElement programme, bool loop)
+        {
+            string plsFile = programme.GetAttribute("path");
+            string thumbSig, totalTime;
+            ScheduleItem item;
+            bool first = MainForm.currentScale == "";
+            MainForm.LoadPlayList(plsFile, out thumbSig, out item, out totalTime);
+            if (item == null)
+            {
+                return;
+            }
+            if (first)
+            {
+                TemplateProperty.Horizon = MainForm.currentScale != "2";
+                UpdateLoopAddSize();
+            }
+            if (loop)
+            {
+                AddLoopProgram(plsFile, thumbSig, item, totalTime);
+            }
+            else
+            {
+                AddTimerProgram(plsFile, thumbSig, item, totalTime, programme.GetAttribute("begin"), programme.GetAttribute("end"));
+            }
         }
 
         public void ReUpdate()
@@ -417,9 +606,9 @@ namespace SyriTor
         public void AddLoopProgram(string plsFullName, string thumbSig,  ScheduleItem tempScheduleItem, string totalTime)
         {
             string pic = "";
-            // New or saved lists keep thumbnails in the buffer folder; otherwise the thumbnail
-            // sits next to the playlist file.
-            if (MainForm.m_Status == MainForm.PlayListStatus.New || MainForm.m_Status == MainForm.PlayListStatus.Saved)
+            // The programme edited on step 2 has its thumbnail in the buffer folder (CreateThumb),
+            // whether it is new, saved or opened; a loaded one has it next to its playlist file.
+            if (tempScheduleItem == MainForm.DefaultItem)
             {
                 pic = MainForm.m_AppPath + "\\buffer\\" + thumbSig + ".png";
                 if (MainForm.plsDictionary.Count > 0)
@@ -558,6 +747,7 @@ namespace SyriTor
             MainForm.hasListSaved = false;
             MainForm.m_Tag = null;
             MainForm.m_SCHTag = null;
+            MainForm.currentStatus = MainForm.PlayListStatus.New;
             MainForm m = this.FindForm() as MainForm;
             if (Utilities.playModel == Utilities.PlayModel.LoopModel)
             {

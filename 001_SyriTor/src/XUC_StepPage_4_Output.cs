@@ -374,10 +374,13 @@ namespace SyriTor
             
             foreach (DriveInfo diskInfo in dis)
             {
-                // Only drives that Windows reports as Removable are listed.
-                if (diskInfo.DriveType == DriveType.Removable)
+                // Drives that Windows reports as Removable are listed, and vfat cards, which Mono on
+                // Linux reports as Fixed with the format "msdos".
+                if (diskInfo.DriveType == DriveType.Removable || (diskInfo.IsReady && diskInfo.DriveFormat == "msdos"))
                 {
-                    string driverName = diskInfo.Name;
+                    // The card writer appends folder names to the root, so it ends in a separator
+                    // ("E:\", "/media/card/").
+                    string driverName = diskInfo.Name.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                     if (!diskInfo.IsReady)
                     {
                         // 磁盘暂时未找到
@@ -648,7 +651,7 @@ namespace SyriTor
                         // the item id the preview click looks up.
                         if (pos.Equals("1"))
                         {
-                            this.pictureEditSingelPro.Image = Image.FromFile(PicPath);
+                            this.pictureEditSingelPro.Image = Image.FromFile(PicPath.Replace('\\', Path.DirectorySeparatorChar));
                             this.pictureEditSingelPro.Tag = itemId;
                         }
                         iIndex++;
@@ -677,7 +680,7 @@ namespace SyriTor
                         }
                         // Image.FromFile keeps the picture file open for as long as the image
                         // lives.
-                        picPro.Image = Image.FromFile(PicPath);
+                        picPro.Image = Image.FromFile(PicPath.Replace('\\', Path.DirectorySeparatorChar));
                         picPro.MouseHover += new EventHandler(picPro_MouseHover);
                         picPro.MouseLeave += new EventHandler(picPro_MouseLeave);
                         picPro.Paint += new PaintEventHandler(picPro_Paint);
@@ -1088,6 +1091,11 @@ namespace SyriTor
                     // 添加gpl文件到卡片
                     
                     param.MediaFiles.Add(filename);
+                    // The card's key: the card writer makes buffer\ADPKey.BIN again from the GPL
+                    // for each card and copies it into the card's MEDIA\, once the file exists.
+                    string keyFile = System.Windows.Forms.Application.StartupPath + "\\buffer\\ADPKey.BIN";
+                    File.AppendAllText(keyFile, "");
+                    param.MediaFiles.Add(keyFile);
 
                     //添加psi，mg文件到卡片
                     foreach (ScheduleItem tpPsi in MainForm.scheduleItemLoadList)
@@ -1506,12 +1514,12 @@ namespace SyriTor
                                     #endregion
                                     // The outcome is decided by comparing against literal texts.
                                     // These must match the CardProgressForm resource string and
-                                    // the exact message, trailing CRLF included. If the resource
-                                    // string is neither "Save to USB" nor the Chinese title, no
-                                    // outcome box is shown.
+                                    // the exact message, with the newline CardProgressForm adds.
+                                    // If the resource string is neither "Save to USB" nor the
+                                    // Chinese title, no outcome box is shown.
                                     if (String.Equals("Save to USB", MainForm.GetString("CardProgressForm")))
                                     {
-                                        if (String.Equals("Save to USB succeed.\r\n", cf.Message))
+                                        if (String.Equals("Save to USB succeed." + Environment.NewLine, cf.Message))
                                         {
                                             Utilities.MessageBoxBShow("Publish Success", MainForm.GetString("Tips"), 1);
                                         }
@@ -1524,7 +1532,7 @@ namespace SyriTor
                                     {
                                         if (String.Equals("制卡", MainForm.GetString("CardProgressForm")))
                                         {
-                                            if (cf.Message.Equals("制卡成功。\r\n"))
+                                            if (cf.Message.Equals("制卡成功。" + Environment.NewLine))
                                             {
                                                 Utilities.MessageBoxBShow("发布成功", MainForm.GetString("Tips"), 1);
                                             }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using System.Xml;
 using DevExpress.XtraEditors;
 
 namespace SyriTor
@@ -98,9 +99,23 @@ namespace SyriTor
         }
 
         /// <summary>
-        /// Repaints the step bar, whose glow and tip follow MainForm.pageIndex.
+        /// The start page's buttons call this after setting MainForm.pageIndex. "Schedule" clears
+        /// currentScale, so the programmes a schedule loaded before are dropped and the first one
+        /// added sets the orientation again. Then the step bar is repainted.
         /// </summary>
         public void StartPageUpdateBar()
+        {
+            if (MainForm.SelectType == 1)
+            {
+                this.xuc_sp_schedule.OpenSchLoadPls(Utilities.playModel == Utilities.PlayModel.LoopModel);
+            }
+            UpdateBar();
+        }
+
+        /// <summary>
+        /// Repaints the step bar, whose glow and tip follow MainForm.pageIndex.
+        /// </summary>
+        private void UpdateBar()
         {
             this.xuc_sp_stepBar.UpdateIconLocation();
             this.xuc_sp_stepBar.Refresh();
@@ -144,6 +159,23 @@ namespace SyriTor
                 }
             }
             MainForm.SaveSCH(false, "SyriTor");
+            if (MainForm.m_SCHStatus == MainForm.PlayListStatus.Saved && Utilities.playModel == Utilities.PlayModel.TimerModel && File.Exists(MainForm.m_SCHTag))
+            {
+                // The time slots, the empty ones too, go with the programmes: OpenSch lays them out again.
+                XmlDocument schedule = new XmlDocument();
+                schedule.Load(MainForm.m_SCHTag);
+                foreach (XUC_ScheduleTimeAxis axis in new XUC_ScheduleTimeAxis[] { this.xuc_sp_schedule.xuC_ScheduleTimeAxis1, this.xuc_sp_schedule.xuC_ScheduleTimeAxis2 })
+                {
+                    foreach (System.Data.DataTable slot in axis.dsTimeAxis.Tables)
+                    {
+                        XmlElement element = schedule.CreateElement("Slot");
+                        element.SetAttribute("begin", slot.Rows[0]["StartTime"].ToString());
+                        element.SetAttribute("end", slot.Rows[0]["EndTime"].ToString());
+                        schedule.DocumentElement.AppendChild(element);
+                    }
+                }
+                schedule.Save(MainForm.m_SCHTag);
+            }
         }
 
         /// <summary>
@@ -170,7 +202,7 @@ namespace SyriTor
                 this.peScheduleReturn.SendToBack();
                 this.pictureEditPrevious.BringToFront();
             }
-            StartPageUpdateBar();
+            UpdateBar();
         }
 
         /// <summary>

@@ -331,7 +331,7 @@ namespace SyriTor
             }
             catch (Exception ex)
             {
-                if (ex.Message.Contains("column Name is not unique"))
+                if (ex.Message.Contains("column Name is not unique") || ex.Message.Contains("UNIQUE constraint failed: Terminal.Name"))
                 {
                        String msg = "Name already exists!";
                         msg = MainForm.GetString(m_LanguagePrefix + "NameExistMsg");                    

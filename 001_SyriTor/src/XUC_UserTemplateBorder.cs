@@ -12,6 +12,9 @@ namespace SyriTor
         public XUC_UserTemplateBorder()
         {
             this.Size = new Size(1024, 48);
+            // UserTemplate sets AutoSize; the bar keeps its 48 px instead of shrinking to its
+            // close button.
+            this.MinimumSize = new Size(0, 48);
             XUC_UserTemplate_CloseBtn closeBtn = new XUC_UserTemplate_CloseBtn();
             closeBtn.Location = new Point(this.Width - closeBtn.Width - 2, 0);
             closeBtn.Anchor = AnchorStyles.Top | AnchorStyles.Right;

@@ -704,7 +704,7 @@ namespace SyriTor
             _xbut.SendToBack();
             foreach (System.Windows.Forms.Control ctr in pc_design.Controls)
             {
-                if (ctr.TabIndex < this.pc_design.TabIndex)
+                if (ctr.TabIndex < _xbut.TabIndex)
                 {
                     ctr.TabIndex = ctr.TabIndex + 1;
                 }

@@ -588,7 +588,7 @@ namespace SyriTor
                         if (File.Exists(path + "\\tempBg.jpg"))
                         {
                             TemplateProperty.BeBackGround = true;
-                            Image temp1 = Image.FromFile(path + "\\tempBg.jpg");
+                            Image temp1 = Image.FromFile((path + "\\tempBg.jpg").Replace('\\', Path.DirectorySeparatorChar));
                             if (temp1 == null) { return; }
                             BackImagePath = path + "\\tempBg.jpg";
                             // GDI+ keeps a file locked while an image loaded with Image.FromFile
@@ -607,7 +607,7 @@ namespace SyriTor
                                 if (Utilities.GetFileName(s) == "Bg.jpg")
                                 {
                                     TemplateProperty.BeBackGround = true;
-                                    Image temp1 = Image.FromFile(s);
+                                    Image temp1 = Image.FromFile(s.Replace('\\', Path.DirectorySeparatorChar));
                                     if (temp1 == null) { return; }
                                     BackImagePath = s;
                                     Image temp2 = new Bitmap(temp1);

@@ -24,7 +24,7 @@ namespace SyriTor
         private const int MinHeight = 10;
 
         private string _where = "Right";
-        private bool HorV = true;
+        private bool HorV = TemplateProperty.Horizon;
         /// <summary>
         /// Field initializers run before the constructor, so this path keeps the MainForm.m_Trade
         /// value read at construction.

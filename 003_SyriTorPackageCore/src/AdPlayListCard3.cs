@@ -40,8 +40,8 @@ namespace SyriTor.PackageCore
 
         private string strTime = "";
         string toolpath_s = Application.StartupPath + @"\SWF2Video\swf2videocmd";
-        string toolpath_f = File.Exists(Application.StartupPath + @"\ffmpeg") ? Application.StartupPath + @"\ffmpeg" : "ffmpeg";
-        string toolpath_m = File.Exists(Application.StartupPath + @"\mencoder") ? Application.StartupPath + @"\mencoder" : "mencoder";
+        string toolpath_f = Utilities.ToolPath("ffmpeg");
+        string toolpath_m = Utilities.ToolPath("mencoder");
         string usbpath = "";
         string cfg_publish_folder = "";
         string NewSW110SchPath = "";

@@ -68,5 +68,15 @@ namespace SyriTor.PackageCore
         {
             return System.Security.SecurityElement.Escape(fileName);
         }
+
+        /// <summary>
+        /// A tool the program ships beside itself ("ffmpeg.exe"), or where that file is not there,
+        /// the same tool by its plain name, found on the PATH (Debian's /usr/bin/ffmpeg).
+        /// </summary>
+        public static string ToolPath(string name)
+        {
+            string beside = System.Windows.Forms.Application.StartupPath + "\\" + name;
+            return File.Exists(beside) ? beside : Path.GetFileNameWithoutExtension(name);
+        }
     }
 }

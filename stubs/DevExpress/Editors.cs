@@ -117,7 +117,24 @@ namespace DevExpress.XtraEditors
             Image image = Image;
             if (image != null)
             {
-                e.Graphics.DrawImage(image, ImageBounds(image.Size, area, Properties.SizeMode));
+                Rectangle bounds = ImageBounds(image.Size, area, Properties.SizeMode);
+                if (area.Contains(bounds) || area.Width <= 0 || area.Height <= 0)
+                {
+                    e.Graphics.DrawImage(image, bounds);
+                }
+                else
+                {
+                    // Mono on X11 draws nothing of an image that overflows the editor, so the part
+                    // inside is drawn through a bitmap of the editor's size.
+                    using (Bitmap shown = new Bitmap(area.Width, area.Height))
+                    {
+                        using (Graphics g = Graphics.FromImage(shown))
+                        {
+                            g.DrawImage(image, bounds.X - area.X, bounds.Y - area.Y, bounds.Width, bounds.Height);
+                        }
+                        e.Graphics.DrawImage(shown, area.Location);
+                    }
+                }
             }
             else if (!string.IsNullOrEmpty(Properties.NullText))
             {
@@ -211,11 +228,14 @@ namespace DevExpress.XtraEditors
     {
         internal readonly ComboBox combo = new ComboBox();
 
+        /// <summary>The value, kept apart from the items as DevExpress keeps EditValue: a list-only editor still holds a value that is no item.</summary>
+        private string value;
+
         public ComboBoxEdit()
         {
             Properties = new RepositoryItemComboBox(combo.Items);
             Properties.Changed = ApplyProperties;
-            combo.SelectedIndexChanged += (s, e) => { OnSelectedIndexChanged(e); RaiseEditValueChanged(); };
+            combo.SelectedIndexChanged += (s, e) => { if (combo.SelectedIndex >= 0) value = combo.Text; OnSelectedIndexChanged(e); RaiseEditValueChanged(); };
             combo.TextChanged += (s, e) => { if (combo.SelectedIndex < 0) RaiseEditValueChanged(); };
             Host(combo);
             Height = combo.PreferredHeight;
@@ -239,7 +259,7 @@ namespace DevExpress.XtraEditors
 
         public override string Text
         {
-            get { return combo.Text; }
+            get { return combo.SelectedIndex < 0 && combo.DropDownStyle == ComboBoxStyle.DropDownList ? value ?? "" : combo.Text; }
             set { SetValue(value); }
         }
 
@@ -252,6 +272,7 @@ namespace DevExpress.XtraEditors
         /// <summary>Selects the value among the items; a value that is no item is shown as text where the style allows.</summary>
         private void SetValue(object value)
         {
+            this.value = value == null ? null : value.ToString();
             int index = value == null ? -1 : combo.Items.IndexOf(value);
             if (index < 0 && value != null) index = combo.FindStringExact(value.ToString());
             if (index >= 0 || combo.DropDownStyle == ComboBoxStyle.DropDownList) combo.SelectedIndex = index;

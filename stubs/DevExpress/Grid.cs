@@ -216,7 +216,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (column.Column.DataGridView == null) grid.Columns.Add(column.Column);
             }
             if (!Appearance.Row.BackColor.IsEmpty) grid.DefaultCellStyle.BackColor = Appearance.Row.BackColor;
-            if (Appearance.Row.Font != null) grid.DefaultCellStyle.Font = Appearance.Row.Font;
+            // Rows grow with their font, as in DevExpress; Mono draws no text taller than its cell.
+            if (Appearance.Row.Font != null) { grid.DefaultCellStyle.Font = Appearance.Row.Font; grid.RowTemplate.Height = Appearance.Row.Font.Height + 6; }
             if (!Appearance.Empty.BackColor.IsEmpty) grid.BackgroundColor = Appearance.Empty.BackColor;
             grid.RowHeadersVisible = OptionsView.ShowIndicator;
             grid.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;

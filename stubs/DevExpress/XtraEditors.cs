@@ -144,6 +144,8 @@ namespace DevExpress.XtraEditors
             get { return autoSizeMode; }
             set
             {
+                // Leaving auto size keeps the size it gave for the text so far, as DevExpress does.
+                if (AutoSize && value == LabelAutoSizeMode.None) Size = PreferredSize;
                 autoSizeMode = value;
                 AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal;
                 FitHeight();

@@ -1,10 +1,8 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
-using ChannelWe.AdPlayListEditor;
 using ChannelWe.Utilities.Logger;
 using Microsoft.Win32;
 using Xunit;
@@ -12,16 +10,12 @@ using Xunit;
 namespace SyriTor.Tests
 {
     /// <summary>
-    /// The editor's small shared pieces, each through the editor's own code: the network ID
-    /// (Blowfish), the trial record (Blowfish, DES, the net log) and a saved template's preview
-    /// (Xbutton areas drawn by DrawThumbnail).
+    /// The editor's small shared pieces, each through the editor's own code: the trial record
+    /// (Blowfish, DES, the net log) and a saved template's preview (Xbutton areas drawn by
+    /// DrawThumbnail). The network ID's Blowfish round trip goes through NetWorkForm in MenuTests.
     /// </summary>
     public class EditorBasicsTests : IDisposable
     {
-        [DllImport("__Internal")]
-        private static extern int mono_runtime_set_main_args(int argc, string[] argv);
-
-        private readonly string[] args = Environment.GetCommandLineArgs();
         private readonly string app = Path.Combine(Path.GetTempPath(), "editor-" + Guid.NewGuid().ToString("N"));
 
         public EditorBasicsTests()
@@ -31,25 +25,7 @@ namespace SyriTor.Tests
 
         public void Dispose()
         {
-            mono_runtime_set_main_args(args.Length, args);
             Directory.Delete(app, true);
-        }
-
-        [Fact]
-        public void NetworkId_SavedByTheNetworkDialog_IsReadBackAtStart()
-        {
-            // MainForm's constructor makes the cipher, NetWorkForm writes Config\Server.txt with it
-            // and GetNetID (beside the exe) reads it back.
-            mono_runtime_set_main_args(1, new[] { app + "/SyriTor.exe" });
-            MainForm.bl = new Blowfish("YOUR_BLOWFISH_KEY");
-            Directory.CreateDirectory(app + "/Config");
-            string content = MainForm.bl.EncryptString("0042");
-            Assert.DoesNotContain("0042", content);
-            File.WriteAllText(app + "/Config/Server.txt", content, System.Text.Encoding.UTF8);
-
-            MainForm.GetNetID();
-
-            Assert.Equal("0042", MainForm.ADEPNetID);
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace SyriTor.Template {
             List<string[]> infoArray = new List<string[]>();
 
             XmlDocument doc = new XmlDocument();
-            XmlReader xmlReader = XmlReader.Create(destFile);
+            XmlReader xmlReader = XmlReader.Create(destFile.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 
             if (xmlReader == null) {
                 return null;
