@@ -29,8 +29,9 @@ namespace SyriTor
         /// </summary>
         public void TemplateRefresh(bool isAuto)
         {
-            // currentTemplatePath holds the template path without its extension.
-            string templateFullPath = currentTemplatePath + ".xml";
+            // The file the canvas was built from, its extension as saved (".Xml" for a scene
+            // template), so the check also holds where file names are case-sensitive.
+            string templateFullPath = MainForm.DefaultItem.XmlFilePath;
             // If the file is missing or fails to load, every box stays where it was. The method
             // then returns without reporting anything.
             if (System.IO.File.Exists(templateFullPath))

@@ -1010,6 +1010,11 @@ namespace SyriTor
                         break;
                     }
                 }
+                if (si == null && scheduleID == MainForm.DefaultItem.Id)
+                {
+                    // The tile of the programme being edited is not in the load list.
+                    si = MainForm.DefaultItem;
+                }
                 bool play=false;
                 // PreviewForm reports through play whether it can be shown, and the dialog opens
                 // only then.

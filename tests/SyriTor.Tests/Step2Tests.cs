@@ -38,7 +38,7 @@ namespace SyriTor.Tests
             MainForm.m_AppPath = app;
             MainForm.m_Trade = "exportsale";
             TemplateProperty.Horizon = TemplateProperty.BeBackGround = true;
-            TemplateProperty.Resolution = "1088*612";
+            TemplateProperty.Resolution = "1920*1080";
             TemplateProperty.TemplateName = "Shop";
             Panel canvas = new Panel { Name = "Shop", Size = new Size(544, 306), BackgroundImage = new Bitmap(544, 306) };
             Graphics.FromImage(canvas.BackgroundImage).Clear(Color.DarkGreen);
@@ -47,10 +47,10 @@ namespace SyriTor.Tests
             {
                 string[] a = area.Split(' ');
                 int[] r = a.Skip(2).Select(int.Parse).ToArray();
-                canvas.Controls.Add(new Xbutton { Tag = a[0], Text = a[1], Bounds = new Rectangle(r[0], r[1], r[2], r[3]), Xwidth = r[2] * 2, Xheight = r[3] * 2 });
+                canvas.Controls.Add(new Xbutton { Tag = a[0], Text = a[1], Bounds = new Rectangle(r[0], r[1], r[2], r[3]), Xwidth = r[2] * 1920 / 544, Xheight = r[3] * 1920 / 544 });
             }
             Directory.CreateDirectory(app + "/SCENE/exportsale/Horizontal");
-            new SyriTor.Template.Save(canvas, app + "/SCENE/exportsale/Horizontal/Shop.Xml", 1088, 612);
+            new SyriTor.Template.Save(canvas, app + "/SCENE/exportsale/Horizontal/Shop.Xml", 1920, 1080);
 
             main = new MainForm();
             MainForm.m_DataSet = new DataSet();
@@ -327,6 +327,22 @@ namespace SyriTor.Tests
                 Assert.Equal(new Size(460, 260), thumb.Size);
                 // Inside the video area: the clip's frame, not the green background.
                 Assert.NotEqual(Color.DarkGreen.ToArgb(), thumb.GetPixel(60, 60).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void TheCanvas_IsLaidOutAgain_WhenThePageGrows()
+        {
+            int width = Area("Background").Width;
+            XUC_StepPage_Container.SINGLE_PAGE_WIDTH += 400;
+            try
+            {
+                page.ReUpdate();
+                Assert.True(Area("Background").Width > width);
+            }
+            finally
+            {
+                XUC_StepPage_Container.SINGLE_PAGE_WIDTH -= 400;
             }
         }
 
