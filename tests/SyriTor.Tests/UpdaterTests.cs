@@ -25,10 +25,6 @@ namespace SyriTor.Tests
     /// </summary>
     public class UpdaterTests : IDisposable
     {
-        [DllImport("__Internal")]
-        private static extern int mono_runtime_set_main_args(int argc, string[] argv);
-
-        private readonly string[] args = Environment.GetCommandLineArgs();
         private readonly string app = Path.Combine(Path.GetTempPath(), "updater-" + Guid.NewGuid().ToString("N"));
         private readonly string served;
         private readonly UpdateServer server;
@@ -66,12 +62,12 @@ namespace SyriTor.Tests
             server.Start();
 
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            mono_runtime_set_main_args(1, new[] { app + "/SyritorUpdate.exe" });
+            TestApp.StartIn(app);
         }
 
         public void Dispose()
         {
-            mono_runtime_set_main_args(args.Length, args);
+            TestApp.Restore();
             server.Stop();
             Directory.Delete(app, true);
             Directory.Delete(served, true);
@@ -86,7 +82,7 @@ namespace SyriTor.Tests
             File.WriteAllBytes(app + "/download/New.bin", new byte[8000]);
 
             MainForm form = new MainForm();
-            List<DownloadInfo> list = Field<List<DownloadInfo>>(form, "update_file");
+            List<DownloadInfo> list = TestApp.Field<List<DownloadInfo>>(form, "update_file");
             Assert.Equal(new[] { "New.dat 19", "Plugins\\a.dll 0" }, list.Take(2).Select(f => f.FilePath + " " + f.FileSize));
             Assert.Equal(new[] { "SyriTor.exe" }, list.Skip(2).Select(f => f.FilePath));
             Assert.Equal("Fixes and a new data file.", Find(form, "richTextBox1").Text);
@@ -102,8 +98,8 @@ namespace SyriTor.Tests
             Assert.Contains(UpdateServer.Signature(served + "/SyriTor.exe"), xml);
             Assert.Contains(UpdateServer.Signature(served + "/Plugins/a.dll"), xml);
 
-            Call(form, "ButtonNext_MouseClick", Find(form, "ButtonNext"), new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            Process editor = Field<Process>(form, "pro");
+            TestApp.Call(form, "ButtonNext_MouseClick", Find(form, "ButtonNext"), new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Process editor = TestApp.Field<Process>(form, "pro");
             Assert.True(editor.WaitForExit(30000));
             Assert.Equal(0, editor.ExitCode);
             Assert.True(form.IsDisposed);
@@ -140,8 +136,8 @@ namespace SyriTor.Tests
             Assert.Equal("old plugin", File.ReadAllText(app + "/Plugins/a.dll"));
 
             File.Move(app + "-New.dat", served + "/New.dat");
-            Call(form, "simpleButtonRetry_Click", null, EventArgs.Empty);
-            WaitFor(() => !form.backgroundWorker.IsBusy);
+            TestApp.Call(form, "simpleButtonRetry_Click", null, EventArgs.Empty);
+            TestApp.WaitFor(() => !form.backgroundWorker.IsBusy);
             Assert.Equal(File.ReadAllBytes(served + "/New.dat"), File.ReadAllBytes(app + "/New.dat"));
             Assert.Equal("1.1", File.ReadAllText(app + "/Version.txt"));
             form.Dispose();
@@ -167,10 +163,10 @@ namespace SyriTor.Tests
                 }
             };
             user.Start();
-            Call(form, "simpleButton2_Click", null, EventArgs.Empty);
+            TestApp.Call(form, "simpleButton2_Click", null, EventArgs.Empty);
             Assert.False(form.IsDisposed);
             answer = DialogResult.OK;
-            Call(form, "simpleButton2_Click", null, EventArgs.Empty);
+            TestApp.Call(form, "simpleButton2_Click", null, EventArgs.Empty);
             user.Stop();
             Assert.Equal("Cancel the update and close the updater?", asked);
             Assert.True(form.IsDisposed);
@@ -180,7 +176,7 @@ namespace SyriTor.Tests
         private static void ShowAndWait(MainForm form)
         {
             form.Show();
-            WaitFor(() => MainForm.m_status == MainForm.DownloadStatus.Finished && !form.backgroundWorker.IsBusy);
+            TestApp.WaitFor(() => MainForm.m_status == MainForm.DownloadStatus.Finished && !form.backgroundWorker.IsBusy);
         }
 
         /// <summary>Application.Run, failing instead of hanging if the form doesn't end by itself.</summary>
@@ -195,30 +191,9 @@ namespace SyriTor.Tests
             Assert.False(late, "the updater did not end by itself");
         }
 
-        private static void WaitFor(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.Elapsed.TotalSeconds < 60, "timed out");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
         private static Control Find(Form form, string name)
         {
             return form.Controls.Find(name, true)[0];
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void Call(object owner, string name, params object[] arguments)
-        {
-            owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, arguments);
         }
     }
 }
