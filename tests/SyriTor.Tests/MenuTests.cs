@@ -27,7 +27,6 @@ namespace SyriTor.Tests
             Directory.CreateDirectory(app + "/buffer");
             TestApp.StartIn(app);
             MainForm.m_AppPath = app;
-            typeof(MainForm).GetField("language", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app + "\\Language.txt");
             File.WriteAllText(app + "/Language.txt", "en");
             MainForm.DEFAULT_CULTURE = CultureInfo.CreateSpecificCulture("en");
             MainForm.bl = new Blowfish("YOUR_BLOWFISH_KEY");
