@@ -1707,7 +1707,7 @@ namespace SyriTor
             Process process = new Process();
             process.StartInfo.FileName = SyriTor.PackageCore.Utilities.ToolPath("ffmpeg.exe");
             // The quotes keep a path that contains spaces together as one argument.
-            process.StartInfo.Arguments = "-i \"" + file + "\"";
+            process.StartInfo.Arguments = "-i \"" + file.Replace('\\', Path.DirectorySeparatorChar) + "\"";
             process.StartInfo.UseShellExecute = false;
             process.StartInfo.RedirectStandardError = true;
             process.StartInfo.CreateNoWindow = true;

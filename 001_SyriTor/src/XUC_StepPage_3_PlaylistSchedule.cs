@@ -283,6 +283,11 @@ namespace SyriTor
         /// </summary>
         public void OpenSch(string schFile)
         {
+            // A folder holding no schedule leaves everything as it was.
+            if (!File.Exists(schFile))
+            {
+                return;
+            }
             XmlDocument document = new XmlDocument();
             document.XmlResolver = null;
             document.Load(schFile);

@@ -231,11 +231,14 @@ namespace DevExpress.XtraEditors
         /// <summary>The value, kept apart from the items as DevExpress keeps EditValue: a list-only editor still holds a value that is no item.</summary>
         private string value;
 
+        /// <summary>Set while SetValue clears the selection before showing a value that is no item.</summary>
+        private bool clearing;
+
         public ComboBoxEdit()
         {
             Properties = new RepositoryItemComboBox(combo.Items);
             Properties.Changed = ApplyProperties;
-            combo.SelectedIndexChanged += (s, e) => { if (combo.SelectedIndex >= 0) value = combo.Text; OnSelectedIndexChanged(e); RaiseEditValueChanged(); };
+            combo.SelectedIndexChanged += (s, e) => { if (clearing) return; if (combo.SelectedIndex >= 0) value = combo.Text; OnSelectedIndexChanged(e); RaiseEditValueChanged(); };
             combo.TextChanged += (s, e) => { if (combo.SelectedIndex < 0) RaiseEditValueChanged(); };
             Host(combo);
             Height = combo.PreferredHeight;
@@ -276,7 +279,14 @@ namespace DevExpress.XtraEditors
             int index = value == null ? -1 : combo.Items.IndexOf(value);
             if (index < 0 && value != null) index = combo.FindStringExact(value.ToString());
             if (index >= 0 || combo.DropDownStyle == ComboBoxStyle.DropDownList) combo.SelectedIndex = index;
-            else combo.Text = value == null ? "" : value.ToString();
+            else
+            {
+                // A value that is no item leaves no item selected, so picking any item afterwards is a change.
+                clearing = true;
+                combo.SelectedIndex = -1;
+                clearing = false;
+                combo.Text = value == null ? "" : value.ToString();
+            }
         }
 
         internal override void ApplyProperties()

@@ -75,7 +75,7 @@ namespace SyriTor.Tests
 
         private void Answer(object sender, EventArgs e)
         {
-            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f) && !(f is SavePackageProgressForm));
             if (dialog != null)
             {
                 answered.Add(dialog);
@@ -187,6 +187,12 @@ namespace SyriTor.Tests
             Assert.Equal(new Size(400, 300), Shown("Image1"));
             Assert.Equal(new Size(60, 40), Shown("Logo"));
 
+            // Saved, then opened again on step 3: the clip gets its length back.
+            main.xuc_sp_container.SaveProgram(app + "\\programmes\\shop");
+            main.xuc_sp_container.xuc_sp_schedule.OpenProgram(app + "\\programmes\\shop");
+            Assert.Equal(new[] { "1 shop.mp4 00:00:04", "2 sale.jpg 00:00:30" }, Rows("vid"));
+            Assert.Equal("00:00:34", TestApp.Field<string>(Select("Video"), "mediaTotalTime"));
+
             // Step 1's template editor leaves tempBg.jpg, which step 2 takes as the background.
             string folder = app + "\\SCENE\\exportsale\\Horizontal\\Shop\\";
             PackageCoreTestFiles.Jpeg(folder + "tempBg.jpg", 800, 450);
@@ -243,7 +249,10 @@ namespace SyriTor.Tests
             Select("StaticText1");
             RichTextBox text = (RichTextBox)Area("StaticText1");
             text.Text = "Fresh bread";
-            TestApp.Field<FontEdit>(page, "fontEditStatic").Text = "DejaVu Serif";
+            // The first family, picked after the area showed a font (Arial) that may be no item.
+            FontEdit fonts = TestApp.Field<FontEdit>(page, "fontEditStatic");
+            fonts.SelectedIndex = 0;
+            string family = fonts.Text;
             TestApp.Field<SpinEdit>(page, "spinEditStaticSize").Value = 60;
             TestApp.Field<ColorEdit>(page, "colorEditStatic").Color = Color.Red;
             foreach (string button in new[] { "simpleButtonBold", "simpleButtonTilt", "simpleButtonUnderline", "simpleButtonRight" })
@@ -251,12 +260,12 @@ namespace SyriTor.Tests
                 TestApp.Call(page, "simpleButtonBold_Click", TestApp.Field<Control>(page, button), EventArgs.Empty);
             }
 
-            Assert.Equal("DejaVu Serif " + (FontStyle.Bold | FontStyle.Italic | FontStyle.Underline), text.Font.Name + " " + text.Font.Style);
+            Assert.Equal(family + " " + (FontStyle.Bold | FontStyle.Italic | FontStyle.Underline), text.Font.Name + " " + text.Font.Style);
             Assert.Equal(Color.Red, text.ForeColor);
             Assert.Equal(HorizontalAlignment.Right, text.SelectionAlignment);
             StaticTextEdit area = MainForm.StaticTextDI["StaticText1"], item = MainForm.DefaultItem.StaticText;
-            Assert.Equal("Fresh bread|DejaVu Serif|60|Right|True", string.Join("|", area.TextStr, area.TextFontFamily, area.TextSize, area.TextAlignment, area.TextBold && area.TextTilt && area.TextUnderline));
-            Assert.Equal("DejaVu Serif|60|Color [Red]|True", string.Join("|", item.TextFont, item.TextSize, item.TextColor, item.TextBold && item.TextTilt && item.TextUnderline));
+            Assert.Equal("Fresh bread|" + family + "|60|Right|True", string.Join("|", area.TextStr, area.TextFontFamily, area.TextSize, area.TextAlignment, area.TextBold && area.TextTilt && area.TextUnderline));
+            Assert.Equal(family + "|60|Color [Red]|True", string.Join("|", item.TextFont, item.TextSize, item.TextColor, item.TextBold && item.TextTilt && item.TextUnderline));
 
             // Back on the area, its alignment lights its own button.
             Select("Video");
