@@ -536,6 +536,13 @@ namespace SyritorUpdate
                 List<DownloadInfo> serverFile = Utilities.GetServerCompareFile(result, ref serverinforesult);
                 update_file = Utilities.CompareUpdateFile(clientFile, serverFile);
                 progressBar.Maximum = update_file.Count;
+                if (update_file.Count == 0)
+                {
+                    // A newer version with no file changed is taken as installed, and there is nothing to download.
+                    File.WriteAllText(Application.StartupPath + "\\Version.txt", Utilities.server_version);
+                    update_file = null;
+                    Application.Exit();
+                }
 
                 backgroundWorker.WorkerSupportsCancellation = true;
                 richTextBox1.AppendText(serverinforesult);
@@ -1143,6 +1150,7 @@ namespace SyritorUpdate
                 foreach (string s in Directory.GetFiles(d))
                 {
                     string source = s.Replace("download" + Path.DirectorySeparatorChar, "");
+                    Directory.CreateDirectory(Path.GetDirectoryName(source));
                     File.Copy(s, source, true);
                 }
 
@@ -1170,6 +1178,7 @@ namespace SyritorUpdate
             {
                 // Paths are compared as the server list and Update.xml write them ("\" between folders)
                 string filePath = info.FilePath;
+                bool recorded = false;
                 foreach (XmlNode root in xmldoc.ChildNodes)
                 {
                     if (root.Name == "SyriTor")
@@ -1189,6 +1198,7 @@ namespace SyritorUpdate
                                                 if (filePath == fileNode.InnerText)
                                                 {
                                                     update_success = true;
+                                                    recorded = true;
                                                 }
                                             }
                                             else if (fileNode.Name == "Size")
@@ -1212,6 +1222,16 @@ namespace SyritorUpdate
                             }
                         }
                     }
+                }
+                // A file the server adds gets its entry, written as the others are.
+                XmlNode checkInfo = xmldoc.SelectSingleNode("/SyriTor/CheckInfo");
+                if (!recorded && checkInfo != null)
+                {
+                    XmlElement entry = xmldoc.CreateElement("File");
+                    entry.AppendChild(xmldoc.CreateElement("Path")).InnerText = info.FilePath;
+                    entry.AppendChild(xmldoc.CreateElement("Size")).InnerText = info.FileSize;
+                    entry.AppendChild(xmldoc.CreateElement("Signature")).InnerText = info.FileSignature;
+                    checkInfo.AppendChild(entry);
                 }
             }
             //保存

@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using Xunit;
 
 namespace SyriTor.Tests
@@ -27,7 +28,8 @@ namespace SyriTor.Tests
     {
         private readonly string app = Path.Combine(Path.GetTempPath(), "updater-" + Guid.NewGuid().ToString("N"));
         private readonly string served;
-        private readonly UpdateServer server;
+        private readonly int port;
+        private UpdateServer server;
 
         public UpdaterTests()
         {
@@ -55,7 +57,7 @@ namespace SyriTor.Tests
 
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             File.WriteAllText(app + "/UpdateAddress.txt", "http://127.0.0.1:" + port + "/syriTor/");
             server = new UpdateServer(served, "1.1", port, "Fixes and a new data file.");
@@ -105,23 +107,72 @@ namespace SyriTor.Tests
             Assert.True(form.IsDisposed);
         }
 
-        [Theory]
-        [InlineData(true)]   // the server has nothing newer than 1.1
-        [InlineData(false)]  // the server can't be reached
-        public void NothingNewOrNoServer_EndsWithoutError(bool serverUp)
+        [Fact]
+        public void FromTheBuiltProgramFolder_NewFilesAndFoldersInstall_AndLaterOnlyAChangedFileIsOffered()
         {
-            if (serverUp)
+            // The program folder as the one build command leaves it, the updater and Update\Update.xml beside the editor.
+            string built = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(UpdaterTests).Assembly.Location), "../../../../001_SyriTor/bin/Release"));
+            Assert.True(File.Exists(built + "/SyritorUpdate.exe") && File.Exists(built + "/SyritorUpdate.exe.config"));
+            Directory.Delete(app, true);
+            foreach (string file in Directory.GetFiles(built, "*", SearchOption.AllDirectories))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(app + file.Substring(built.Length)));
+                File.Copy(file, app + file.Substring(built.Length));
+            }
+            File.WriteAllText(app + "/UpdateAddress.txt", "http://127.0.0.1:" + port + "/syriTor/");
+            // 1.1: the editor and BroadcastAddress.txt changed, ReleaseNotes.txt new, Plugins\a.dll new in a new folder.
+            File.Delete(served + "/readme.txt");
+            File.Move(served + "/New.dat", served + "/Plugins/a.dll.new");
+            File.Delete(served + "/Plugins/a.dll");
+            File.Move(served + "/Plugins/a.dll.new", served + "/Plugins/a.dll");
+            File.WriteAllText(served + "/BroadcastAddress.txt", "127.0.0.2");
+            File.WriteAllText(served + "/ReleaseNotes.txt", "notes");
+
+            MainForm form = new MainForm();
+            ShowAndWait(form);
+            Assert.Equal(File.ReadAllBytes(served + "/Plugins/a.dll"), File.ReadAllBytes(app + "/Plugins/a.dll"));
+            Assert.Equal("127.0.0.2 notes 1.1", File.ReadAllText(app + "/BroadcastAddress.txt") + " " + File.ReadAllText(app + "/ReleaseNotes.txt") + " " + File.ReadAllText(app + "/Version.txt"));
+            Assert.False(Directory.Exists(app + "/download"));
+            string[] files = { "BroadcastAddress.txt", "Plugins\\a.dll", "ReleaseNotes.txt", "SyriTor.exe" };
+            XmlDocument xml = new XmlDocument();
+            xml.Load(app + "/Update/Update.xml");
+            Assert.Equal(files.Select(f => f + " " + UpdateServer.Signature(served + "/" + f.Replace('\\', '/'))),
+                xml.SelectNodes("/SyriTor/CheckInfo/File").Cast<XmlNode>().Select(f => f["Path"].InnerText + " " + f["Signature"].InnerText).OrderBy(f => f, StringComparer.Ordinal));
+            TestApp.Call(form, "ButtonNext_MouseClick", Find(form, "ButtonNext"), new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Assert.True(TestApp.Field<Process>(form, "pro").WaitForExit(30000));
+
+            // Started again, nothing is offered; at 1.2, only the file that changed.
+            Assert.Null(TestApp.Field<List<DownloadInfo>>(new MainForm(), "update_file"));
+            File.WriteAllText(served + "/BroadcastAddress.txt", "127.0.0.3");
+            Serve("1.2");
+            Assert.Equal(new[] { "BroadcastAddress.txt" }, TestApp.Field<List<DownloadInfo>>(new MainForm(), "update_file").Select(f => f.FilePath));
+        }
+
+        [Theory]
+        [InlineData("nothing newer", "1.1")]
+        [InlineData("no server", "1.0")]
+        [InlineData("newer, no file changed", "1.1")]
+        public void NothingNewOrNoServer_EndsWithoutError(string server, string version)
+        {
+            if (server == "nothing newer")
             {
                 File.WriteAllText(app + "/Version.txt", "1.1");
             }
+            else if (server == "no server")
+            {
+                this.server.Stop();
+            }
             else
             {
-                server.Stop();
+                File.WriteAllText(served + "/SyriTor.exe", "old editor");
+                File.WriteAllText(served + "/Plugins/a.dll", "old plugin");
+                File.Delete(served + "/New.dat");
             }
             MainForm form = new MainForm();
             RunWithin(form, 10000);
             Assert.False(Directory.Exists(app + "/download"));
             Assert.Equal("old editor", File.ReadAllText(app + "/SyriTor.exe"));
+            Assert.Equal(version, File.ReadAllText(app + "/Version.txt"));
         }
 
         [Fact]
@@ -171,6 +222,13 @@ namespace SyriTor.Tests
             Assert.Equal("Cancel the update and close the updater?", asked);
             Assert.True(form.IsDisposed);
             Assert.Equal("1.0", File.ReadAllText(app + "/Version.txt"));
+        }
+
+        private void Serve(string version)
+        {
+            server.Stop();
+            server = new UpdateServer(served, version, port, "");
+            server.Start();
         }
 
         private static void ShowAndWait(MainForm form)
