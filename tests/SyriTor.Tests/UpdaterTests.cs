@@ -141,11 +141,13 @@ namespace SyriTor.Tests
             TestApp.Call(form, "ButtonNext_MouseClick", Find(form, "ButtonNext"), new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             Assert.True(TestApp.Field<Process>(form, "pro").WaitForExit(30000));
 
-            // Started again, nothing is offered; at 1.2, only the file that changed.
-            Assert.Null(TestApp.Field<List<DownloadInfo>>(new MainForm(), "update_file"));
+            // Started again, nothing is offered and it ends; at 1.2, only the file that changed is.
+            RunWithin(new MainForm(), 10000);
             File.WriteAllText(served + "/BroadcastAddress.txt", "127.0.0.3");
             Serve("1.2");
-            Assert.Equal(new[] { "BroadcastAddress.txt" }, TestApp.Field<List<DownloadInfo>>(new MainForm(), "update_file").Select(f => f.FilePath));
+            form = new MainForm();
+            Assert.Equal(new[] { "BroadcastAddress.txt" }, TestApp.Field<List<DownloadInfo>>(form, "update_file").Select(f => f.FilePath));
+            form.Dispose();
         }
 
         [Theory]
