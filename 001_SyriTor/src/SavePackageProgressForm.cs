@@ -185,9 +185,12 @@ namespace SyriTor
                     resource.SetAttribute("name", name);
                     resource.SetAttribute("duration", row["intervalTime"].ToString());
                     resource.SetAttribute("transmode", GetFileTransferMode(row["transferMode"]));
-                    resource.SetAttribute("sw110Signature", File.Exists(source) ? MediaEncrypt.encrypt(source) : "");
+                    // The card writer names the copy of a picture after its sw5159Signature (it
+                    // signs the copy of a video itself).
+                    string signature = File.Exists(source) ? MediaEncrypt.encrypt(source) : "";
+                    resource.SetAttribute("sw110Signature", signature);
                     resource.SetAttribute("sw110Signature1", "");
-                    resource.SetAttribute("sw5159Signature", "");
+                    resource.SetAttribute("sw5159Signature", signature);
                     resource.SetAttribute("sw5159Size", "");
                     resource.SetAttribute("fid", "");
                     resource.SetAttribute("mode", "");
