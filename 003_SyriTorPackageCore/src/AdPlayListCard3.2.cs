@@ -194,9 +194,11 @@ namespace SyriTor.PackageCore
                     else
                     {
                         DriveInfo driveInfo = new DriveInfo(diskName);
-                        if (!driveInfo.IsReady)
+                        // A stick pulled out is not ready, though Mono answers for its vanished
+                        // folder from the mount that holds its parent.
+                        if (!driveInfo.IsReady || !Directory.Exists(diskName))
                         {
-                            notReadyDisks = notReadyDisks + driveInfo.Name + ", ";
+                            notReadyDisks = notReadyDisks + diskName + ", ";
                         }
                         else if (driveInfo.AvailableFreeSpace < totalSize)
                         {
