@@ -233,8 +233,28 @@ namespace SyriTor.PackageCore
                 // counting described above. An empty disk list leaves diskCount at 0 and this
                 // division throws.
                 progressValuePer /= diskCount;
+                // Making a disk signs the schedule and playlists beside the GPL in place, and the
+                // next disk is made from them again, so each disk starts from them as written.
+                Dictionary<string, byte[]> playlistFiles = new Dictionary<string, byte[]>();
+                foreach (string mediaFile in createCardParameter.MediaFiles)
+                {
+                    if (Utilities.GetFileExtension(mediaFile).ToUpper() == "GPL" && File.Exists(mediaFile))
+                    {
+                        foreach (string file in Directory.GetFiles(Utilities.GetFilePath(mediaFile)))
+                        {
+                            if (Utilities.GetFileExtension(file).ToUpper() == "PLS" || Utilities.GetFileExtension(file).ToUpper() == "SCH")
+                            {
+                                playlistFiles[file] = File.ReadAllBytes(file);
+                            }
+                        }
+                    }
+                }
                 foreach (string disk in readyDisks)
                 {
+                    foreach (KeyValuePair<string, byte[]> playlistFile in playlistFiles)
+                    {
+                        File.WriteAllBytes(playlistFile.Key, playlistFile.Value);
+                    }
                     // The disk string must end in a separator, because the subfolder names are
                     // appended directly.
                     string systemFolder = disk + "SYSTEM\\";
