@@ -161,7 +161,6 @@ namespace SyriTor
                 }
             }
 
-            string playTime = "00:00:00";
             foreach (string[] area in AREAS)
             {
                 DataTable table = m_MediaDataSet.Tables[item.Id + "_" + area[1]];
@@ -171,7 +170,6 @@ namespace SyriTor
                 }
                 XmlElement areaList = AddElement(programme, "AreaList");
                 areaList.SetAttribute("name", area[0]);
-                string areaTime = "00:00:00";
                 foreach (DataRow row in table.Rows)
                 {
                     string source = row["imageFileFull"].ToString();
@@ -195,12 +193,7 @@ namespace SyriTor
                     resource.SetAttribute("fid", "");
                     resource.SetAttribute("mode", "");
                     AddElement(resource, "URL").InnerText = copyMedia ? folder : sourceFolder;
-                    areaTime = Utilities.GetTotalTime(true, areaTime, row["intervalTime"].ToString());
                     backgroundWorker.ReportProgress(++m_Progress);
-                }
-                if (string.CompareOrdinal(areaTime, playTime) > 0)
-                {
-                    playTime = areaTime;
                 }
             }
 
@@ -225,7 +218,7 @@ namespace SyriTor
 
             programme.SetAttribute("id", item.Id);
             programme.SetAttribute("name", Utilities.GetFileName(folder));
-            programme.SetAttribute("playtime", playTime);
+            programme.SetAttribute("playtime", PlayTime(item, m_MediaDataSet));
             programme.SetAttribute("thumbSig", item.ThumbnailSig);
 
             document.Save(programmeFile);
@@ -241,6 +234,32 @@ namespace SyriTor
                 }
             }
             backgroundWorker.ReportProgress(++m_Progress);
+        }
+
+        /// <summary>
+        /// The play time of the item's programme: the longest area's total of its media's durations.
+        /// </summary>
+        internal static string PlayTime(ScheduleItem item, DataSet mediaData)
+        {
+            string playTime = "00:00:00";
+            foreach (string[] area in AREAS)
+            {
+                DataTable table = mediaData.Tables[item.Id + "_" + area[1]];
+                if (table == null)
+                {
+                    continue;
+                }
+                string areaTime = "00:00:00";
+                foreach (DataRow row in table.Rows)
+                {
+                    areaTime = Utilities.GetTotalTime(true, areaTime, row["intervalTime"].ToString());
+                }
+                if (string.CompareOrdinal(areaTime, playTime) > 0)
+                {
+                    playTime = areaTime;
+                }
+            }
+            return playTime;
         }
 
         /// <summary>

@@ -141,6 +141,11 @@ namespace SyriTor
                 {
                     File.Copy(thumb, Utilities.GetFilePath(MainForm.m_Tag) + "\\" + XUC_StepPage_2_PlaylistEdit.thumbSig + ".png", true);
                 }
+                // Once on step 3, the schedule names it by the file it is now saved as.
+                if (MainForm.plsDictionary.ContainsKey(MainForm.DefaultItem.Id))
+                {
+                    MainForm.plsDictionary[MainForm.DefaultItem.Id] = MainForm.m_Tag;
+                }
             }
         }
 
@@ -206,21 +211,24 @@ namespace SyriTor
         }
 
         /// <summary>
-        /// Leaving step 2 puts the edited programme on step 3: the first time as a new loop tile
-        /// (after step 3 drops the tiles of an earlier template), later by updating its thumbnail.
+        /// Leaving step 2 puts the edited programme on step 3, with its play time: the first time
+        /// as a new loop tile (after step 3 drops the tiles of an earlier template) and into the
+        /// schedule step 4 outputs, later by updating its thumbnail.
         /// </summary>
         private void AddEditedProgramToSchedule()
         {
             this.xuc_sp_edit.CreateThumb();
+            string totalTime = SavePackageProgressForm.PlayTime(MainForm.DefaultItem, MainForm.m_DataSet);
             if (!MainForm.plsDictionary.ContainsKey(MainForm.DefaultItem.Id))
             {
                 this.xuc_sp_schedule.ClearDataForFirstLoadTemplate();
-                this.xuc_sp_schedule.AddLoopProgram(MainForm.m_Tag, XUC_StepPage_2_PlaylistEdit.thumbSig, MainForm.DefaultItem, "00:00:00");
+                this.xuc_sp_schedule.AddLoopProgram(MainForm.m_Tag, XUC_StepPage_2_PlaylistEdit.thumbSig, MainForm.DefaultItem, totalTime);
                 this.xuc_sp_schedule.curEditProgramNum = this.xuc_sp_schedule.curAddLoopProCount;
+                MainForm.scheduleItemLoadList.Add(MainForm.DefaultItem);
             }
             else
             {
-                this.xuc_sp_schedule.UpateCurrentThumb(XUC_StepPage_2_PlaylistEdit.thumbSig, null);
+                this.xuc_sp_schedule.UpateCurrentThumb(XUC_StepPage_2_PlaylistEdit.thumbSig, totalTime);
             }
         }
 
