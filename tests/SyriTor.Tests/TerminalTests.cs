@@ -42,6 +42,10 @@ namespace SyriTor.Tests
             SyriTor.PackageCore.Utilities.dataBasePath = PackageCoreTestFiles.Database(app + "/data");
             MainForm.UDPSendPort = terminalUdpPort;
             Utilities.SelectResolution = "All";
+            MainForm.m_AppPath = app;
+            MainForm.m_PublishDisk = app + "\\FTPServer\\";
+            MainForm.m_MediaFolder = MainForm.m_PublishDisk + "\\MEDIA\\";
+            MainForm.m_SchFolder = MainForm.m_PublishDisk + "\\SCHEDULE\\";
             Sql("insert into Terminal(SN_MACHINE,Name,Online,State) values('SN0001','Lobby',0,1),('SN0002','Hall',0,1); insert into Download(TerminalID,CurrentCount) values('SN0001',0),('SN0002',0)");
         }
 
@@ -61,6 +65,7 @@ namespace SyriTor.Tests
             if (page != null)
             {
                 TestApp.Field<System.Timers.Timer>(page, "timer1").Stop();
+                (page.FindForm() as MainForm)?.Dispose();
             }
             Utilities.SelectResolution = "All";
             MainForm.m_Logger.Close();
@@ -103,13 +108,35 @@ namespace SyriTor.Tests
             string schedule = Directory.GetDirectories(app + "/FTPServer/SCHEDULE").Single();
             Assert.Equal(app + "\\FTPServer\\SCHEDULE\\" + Path.GetFileName(schedule), Sql("select SchPath from Terminal where SN_MACHINE='SN0001'"));
             Assert.Equal("1", Sql("select Total>0 from Download where TerminalID='SN0001'"));
-            // the download notice: the schedule, its playlist and the picture, as published
-            WaitFor(() => Printed("download done: 3 files in " + app + "/terminal"));
+            // the download notice: the schedule, its playlist and the three pictures, as published
+            WaitFor(() => Printed("download done: 5 files in " + app + "/terminal"));
             string[] published = Directory.GetFiles(app + "/FTPServer", "*", SearchOption.AllDirectories);
             string[] got = Directory.GetFiles(app + "/terminal");
-            Assert.Equal(3, got.Length);
+            Assert.Equal(5, got.Length);
             Assert.All(got, file => Assert.Contains(published, f => Path.GetFileName(f).StartsWith(Path.GetFileName(file)) && File.ReadAllBytes(f).SequenceEqual(File.ReadAllBytes(file))));
-            Assert.Equal("3", Sql("select CurrentCount from Download where TerminalID='SN0001'"));
+            Assert.Equal("5", Sql("select CurrentCount from Download where TerminalID='SN0001'"));
+            // each picture in FTPServer\MEDIA under its own name, with its own bytes, as its Media row names it
+            foreach (string picture in new[] { "red", "green", "blue" }.Select(name => app + "/prog/" + name + ".jpg"))
+            {
+                Assert.Equal(File.ReadAllBytes(picture), File.ReadAllBytes(Sql("select Path5159 from Media where Sig5159='" + MediaEncrypt.encrypt(picture) + "'")));
+            }
+        }
+
+        [Fact]
+        public void Publish_TheProgrammeMadeOnStep2_AndOneAddedWithPlus_TheTerminalGetsBoth()
+        {
+            StartEditor();
+            StartTerminal("SN0001", "1");
+            WaitFor(() => Printed("status reported: HTTP 200"));
+            page = UsbCardTests.OnStep4(app).xuc_sp_output;
+            TestApp.Field<CheckEdit>(OpenTerminalTab().Single(), "Check").Checked = true;
+
+            Assert.Equal(new[] { "Publish Success" }, Dialogs(Publish));
+
+            WaitFor(() => Printed("download done: 7 files in " + app + "/terminal"));
+            string[] playlists = Directory.GetFiles(app + "/terminal", "*.pls").Select(File.ReadAllText).ToArray();
+            Assert.Equal(2, playlists.Length);
+            Assert.All(new[] { "red.jpg", "blue.jpg" }, picture => Assert.Contains(playlists, playlist => playlist.Contains("name=\"" + picture + "\"")));
         }
 
         [Fact]
@@ -251,38 +278,44 @@ namespace SyriTor.Tests
 
         /// <summary>
         /// Steps 1 to 3 stood for by the statics they set: a programme of a 160x120 template whose
-        /// Image1 area shows one picture, in the loop, for a 1920*1080 template resolution.
+        /// Image1 area shows a red and a green picture and whose Image2 area a blue one, in the
+        /// loop, for a 1920*1080 template resolution.
         /// </summary>
         private void ScheduleAnImage()
         {
             string prog = app + "\\prog\\";
             Directory.CreateDirectory(prog);
             Directory.CreateDirectory(MainForm.m_BufferFolder = app + "\\buffer\\");
-            PackageCoreTestFiles.Jpeg(prog + "i.jpg", 64, 48);
+            PackageCoreTestFiles.Jpeg(prog + "red.jpg", 64, 48);
+            PackageCoreTestFiles.Jpeg(prog + "green.jpg", 48, 64);
+            PackageCoreTestFiles.Jpeg(prog + "blue.jpg", 32, 32);
             File.WriteAllText(prog + "SyriTor.xml", "<TorranoPoster type=\"screentemplate\" templateType=\"1\"><Templatename>T1</Templatename><Programme id=\"\" name=\"T1\">"
-                + "<ScreenType height=\"120\" rotation=\"\" width=\"160\"/><Screen count=\"2\"><Area height=\"50%\" left=\"0%\" model=\"2\" name=\"Image1\" top=\"0%\" width=\"50%\" zindex=\"1\" id=\"1\"/></Screen></Programme></TorranoPoster>");
-            MainForm.m_AppPath = app;
-            MainForm.m_PublishDisk = app + "\\FTPServer\\";
-            MainForm.m_MediaFolder = MainForm.m_PublishDisk + "\\MEDIA\\";
-            MainForm.m_SchFolder = MainForm.m_PublishDisk + "\\SCHEDULE\\";
+                + "<ScreenType height=\"120\" rotation=\"\" width=\"160\"/><Screen count=\"2\"><Area height=\"50%\" left=\"0%\" model=\"2\" name=\"Image1\" top=\"0%\" width=\"50%\" zindex=\"1\" id=\"1\"/>"
+                + "<Area height=\"50%\" left=\"50%\" model=\"2\" name=\"Image2\" top=\"0%\" width=\"50%\" zindex=\"2\" id=\"2\"/></Screen></Programme></TorranoPoster>");
             MainForm.m_Tag = string.Empty;
             MainForm.currentStatus = MainForm.PlayListStatus.New;
             MainForm.m_DataSet = new DataSet();
             MainForm.StaticTextDI = new Dictionary<string, StaticTextEdit>();
             MainForm.DefaultItem = new ScheduleItem();
-            ScheduleItem item = new ScheduleItem("", "", "", "") { XmlFilePath = prog + "SyriTor.xml", ScreenMode = "300", ScreenScale = "1", Zones = "1" };
+            ScheduleItem item = new ScheduleItem("", "", "", "") { XmlFilePath = prog + "SyriTor.xml", ScreenMode = "300", ScreenScale = "1", Zones = "2" };
             MainForm.scheduleItemLoadList = new List<ScheduleItem> { item };
-            DataTable media = MainForm.m_DataSet.Tables.Add(item.Id + "_img1GridControl");
             DataTable loop = (Utilities.dsLoop = new DataSet()).Tables.Add();
-            foreach (string column in "sequenceNumber imageFile imageFileFull intervalTime transferMode".Split(' '))
+            foreach (string[] area in new[] { "img1GridControl red.jpg green.jpg", "img2GridControl blue.jpg" }.Select(a => a.Split(' ')))
             {
-                media.Columns.Add(column);
+                DataTable media = MainForm.m_DataSet.Tables.Add(item.Id + "_" + area[0]);
+                foreach (string column in "sequenceNumber imageFile imageFileFull intervalTime transferMode".Split(' '))
+                {
+                    media.Columns.Add(column);
+                }
+                for (int i = 1; i < area.Length; i++)
+                {
+                    media.Rows.Add(i.ToString(), area[i], prog + area[i], "00:00:05", "1");
+                }
             }
             foreach (string column in "Position PicPath ScheduleItemId TotalTime".Split(' '))
             {
                 loop.Columns.Add(column);
             }
-            media.Rows.Add("1", "i.jpg", prog + "i.jpg", "00:00:05", "1");
             loop.Rows.Add("1", "", item.Id, "00:00:05");
             Utilities.playModel = Utilities.PlayModel.LoopModel;
             TemplateProperty.Resolution = "1920*1080";
@@ -292,7 +325,7 @@ namespace SyriTor.Tests
 
         private List<XUC_Terminal> OpenTerminalTab()
         {
-            page = new XUC_StepPage_4_Output();
+            page = page ?? new XUC_StepPage_4_Output();
             TestApp.Call(page, "lblToTerminalTitle_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             return TestApp.Field<Control>(page, "xtraScrollableControlTerminal").Controls.OfType<XUC_Terminal>().ToList();
         }

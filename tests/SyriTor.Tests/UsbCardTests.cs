@@ -18,23 +18,24 @@ namespace SyriTor.Tests
     /// Step 4's "Save to USB" with the stick stand-in: stubs/VfatDrive, a shim preloaded into mono
     /// that shows a folder as a mounted vfat drive while the folder exists. A runner started
     /// without it builds it (gcc) and runs the test again in a runner that preloads it. Steps 2
-    /// and 3 are stood for by the statics they set: one programme (a video and an image) added to
-    /// the loop, or to a time slot.
+    /// and 3 are stood for by the statics they set: one programme (a video, three pictures and a
+    /// logo) added to the loop, or to a time slot; or they are worked on a MainForm.
     /// </summary>
     public class UsbCardTests : IDisposable
     {
         private static readonly HashSet<string> reran = new HashSet<string>();
         private readonly string app = Path.Combine(Path.GetTempPath(), "usb-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        private readonly string stick;
+        private readonly string stick, stick2;
         private readonly List<string> messages = new List<string>();
         private XUC_StepPage_4_Output page;
 
         public UsbCardTests()
         {
             stick = app + "/stick";
+            stick2 = app + "/stick2";
             Directory.CreateDirectory(stick);
             Directory.CreateDirectory(app + "/buffer");
-            Environment.SetEnvironmentVariable("VFAT_DRIVES", stick);
+            Environment.SetEnvironmentVariable("VFAT_DRIVES", stick + ":" + stick2);
             TestApp.StartIn(app);
             MainForm.DEFAULT_CULTURE = new CultureInfo("en-US");
             MainForm.m_AppPath = app;
@@ -52,6 +53,7 @@ namespace SyriTor.Tests
             {
                 TestApp.Field<System.Timers.Timer>(page, "timer1").Stop();
                 TestApp.Field<System.Windows.Forms.Timer>(TestApp.Field<DriveDetector>(page, "m_RemovableDiskDetector"), "m_Timer").Stop();
+                (page.FindForm() as MainForm)?.Dispose();
             }
             Environment.SetEnvironmentVariable("VFAT_DRIVES", null);
             TestApp.Restore();
@@ -87,17 +89,70 @@ namespace SyriTor.Tests
             int progress = 0;
             Save(form => progress = Math.Max(progress, TestApp.Field<ProgressBar>(form, "progressBar").Value));
 
-            Assert.Equal(MainForm.GetString("CardProgressForm.Complete") + Environment.NewLine + Environment.NewLine + string.Format(MainForm.GetString("CardProgressForm.Success"), stick + "/"), messages.Single());
+            Assert.Equal(Done(stick + "/"), messages.Single());
             Assert.True(progress > 0);
-            Assert.True(Directory.Exists(stick + "/SYSTEM"));
-            // the video converted by mencoder (an AVI) and the image, each once
+            AssertCard(stick);
+            // the video converted by mencoder (an AVI), once
             Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Directory.GetFiles(stick + "/MEDIA/VIDEO").Single()), 0, 4));
-            Assert.Equal(0xD8FF, BitConverter.ToUInt16(File.ReadAllBytes(Directory.GetFiles(stick + "/MEDIA/IMAGE").Single()), 0));
-            F.AssertContainer(stick + "/MEDIA/PlayList.SCH", "%SCH", 1);
-            F.AssertContainer(Directory.GetFiles(stick + "/MEDIA", "*.pls").Single(), "%PLS", 1);
-            Assert.Equal(16, new FileInfo(stick + "/MEDIA/ADPKey.BIN").Length);
             // the schedule packed onto the stick, with the slot of a timed one
             Assert.Equal(timed, File.ReadAllText(app + "/buffer/PlayList.SCH").Contains("08:00"));
+        }
+
+        [Fact]
+        public void SaveToUsb_TwoSticksAndALogo_BothGetTheWholeCard_AndASecondSaveToo()
+        {
+            if (!UnderStick())
+            {
+                return;
+            }
+            Directory.CreateDirectory(stick2);
+            Schedule(false, 2);
+            TestApp.Field<CheckEdit>(Rows()[stick2 + "/"], "Check").Checked = true;
+            Save(form => { });
+            Save(form => { });
+
+            string both = string.Join(", ", Rows().Keys);
+            Assert.Equal(new[] { Done(both), Done(both) }, messages);
+            AssertCard(stick);
+            AssertCard(stick2);
+        }
+
+        [Fact]
+        public void SaveToUsb_AStickPulledAfterItWasTicked_GetsNothing_AndIsNamedNotReady()
+        {
+            if (!UnderStick())
+            {
+                return;
+            }
+            Schedule(false, 2);
+            Directory.Move(stick, stick + "-out");
+            Save(form => { });
+
+            Assert.Equal(MainForm.GetString("CardProgressForm.Complete") + Environment.NewLine + Environment.NewLine + string.Format(MainForm.GetString("CardProgressForm.NotReady"), stick + "/"), messages.Single());
+            Assert.False(Directory.Exists(stick));
+        }
+
+        [Fact]
+        public void SaveToUsb_TheProgrammeMadeOnStep2_AndOneAddedWithPlus_AreBothWritten()
+        {
+            if (!UnderStick())
+            {
+                return;
+            }
+            XUC_StepPage_Container container = OnStep4(app);
+            page = container.xuc_sp_output;
+            // the tile of the programme made on step 2 shows its play time
+            Assert.Equal(new[] { "00:00:15", "00:00:15" }, TestApp.Field<Control>(container.xuc_sp_schedule, "xtraScrollableControlLoop").Controls.OfType<XUC_AddPro>().Select(tile => tile.Controls.OfType<Label>().Single().Text));
+            TestApp.Field<CheckEdit>(Rows()[stick + "/"], "Check").Checked = true;
+            Save(form => { });
+
+            Assert.Equal(Done(stick + "/"), messages.Single());
+            Assert.Equal(2, Directory.GetFiles(stick + "/MEDIA", "*.pls").Length);
+            foreach (string picture in new[] { "red", "blue" })
+            {
+                string file = app + "/media/" + picture + ".jpg";
+                Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(stick + "/MEDIA/IMAGE/" + MediaEncrypt.encrypt(file) + ".jpg"));
+            }
         }
 
         [Fact]
@@ -138,34 +193,68 @@ namespace SyriTor.Tests
             Assert.Empty(Directory.GetFileSystemEntries(stick));
         }
 
+        private static string Done(string disks)
+        {
+            return MainForm.GetString("CardProgressForm.Complete") + Environment.NewLine + Environment.NewLine + string.Format(MainForm.GetString("CardProgressForm.Success"), disks);
+        }
+
         /// <summary>
-        /// A programme of the template T1 (a 160x120 screen: Video and Image1) with a video of the
-        /// given length and an image, in the loop or in the slot 08:00-12:30; the stick ticked.
+        /// The card of Schedule's programme: its folders, schedule, programme and key; the three
+        /// pictures, each under its own signature with its own bytes; the converted video and the
+        /// logo (a BMP) under the signatures the programme names them by.
+        /// </summary>
+        private void AssertCard(string disk)
+        {
+            Assert.True(Directory.Exists(disk + "/SYSTEM"));
+            string[] pictures = new[] { "red", "green", "blue" }.Select(c => app + "/prog/" + c + ".jpg").ToArray();
+            Assert.Equal(pictures.Select(p => MediaEncrypt.encrypt(p) + ".jpg").OrderBy(n => n), Directory.GetFiles(disk + "/MEDIA/IMAGE").Select(Path.GetFileName).OrderBy(n => n));
+            Assert.All(pictures, p => Assert.Equal(File.ReadAllBytes(p), File.ReadAllBytes(disk + "/MEDIA/IMAGE/" + MediaEncrypt.encrypt(p) + ".jpg")));
+            foreach (string[] kind in new[] { new[] { "VIDEO", "*.mp4" }, new[] { "LOGO", "*.bmp" } })
+            {
+                Assert.Contains(Directory.GetFiles(disk + "/MEDIA/" + kind[0], kind[1]), file => Path.GetFileNameWithoutExtension(file) == MediaEncrypt.encrypt(file));
+            }
+            F.AssertContainer(disk + "/MEDIA/PlayList.SCH", "%SCH", 1);
+            F.AssertContainer(Directory.GetFiles(disk + "/MEDIA", "*.pls").Single(), "%PLS", 1);
+            Assert.Equal(16, new FileInfo(disk + "/MEDIA/ADPKey.BIN").Length);
+        }
+
+        /// <summary>
+        /// A programme of the template T1 (a 160x120 screen: Video, Image1, Image2 and Logo) with
+        /// a video of the given length, red and green pictures in Image1, a blue one in Image2 and
+        /// a logo, in the loop or in the slot 08:00-12:30; the stick ticked.
         /// </summary>
         private void Schedule(bool timed, int seconds)
         {
             string prog = app + "\\prog\\";
             Directory.CreateDirectory(prog);
             Process.Start("ffmpeg", "-v error -y -f lavfi -i testsrc=size=320x240:rate=25:duration=" + seconds + " -preset ultrafast -pix_fmt yuv420p " + app + "/prog/v.mp4").WaitForExit();
-            F.Jpeg(prog + "i.jpg", 64, 48);
+            F.Jpeg(prog + "red.jpg", 64, 48);
+            F.Jpeg(prog + "green.jpg", 48, 64);
+            F.Jpeg(prog + "blue.jpg", 32, 32);
+            F.Jpeg(prog + "logo.jpg", 20, 20);
             File.WriteAllText(prog + "SyriTor.xml", "<?xml version=\"1.0\" encoding=\"utf-8\"?><TorranoPoster type=\"screentemplate\" templateType=\"1\"><Templatename>T1</Templatename>"
-                + "<Programme id=\"\" name=\"T1\"><ScreenType height=\"120\" rotation=\"\" width=\"160\"/><Screen count=\"3\">"
+                + "<Programme id=\"\" name=\"T1\"><ScreenType height=\"120\" rotation=\"\" width=\"160\"/><Screen count=\"5\">"
                 + "<Area height=\"100%\" left=\"0%\" model=\"1\" name=\"Video\" top=\"0%\" width=\"75%\" zindex=\"1\" id=\"1\"/>"
-                + "<Area height=\"50%\" left=\"75%\" model=\"2\" name=\"Image1\" top=\"0%\" width=\"25%\" zindex=\"2\" id=\"2\"/></Screen></Programme></TorranoPoster>");
+                + "<Area height=\"50%\" left=\"75%\" model=\"2\" name=\"Image1\" top=\"0%\" width=\"25%\" zindex=\"2\" id=\"2\"/>"
+                + "<Area height=\"25%\" left=\"75%\" model=\"2\" name=\"Image2\" top=\"50%\" width=\"25%\" zindex=\"3\" id=\"3\"/>"
+                + "<Area height=\"25%\" left=\"75%\" model=\"8\" name=\"Logo\" top=\"75%\" width=\"25%\" zindex=\"4\" id=\"4\"/></Screen></Programme></TorranoPoster>");
             ScheduleItem item = new ScheduleItem("", "", "", "");
             item.XmlFilePath = prog + "SyriTor.xml";
             item.ScreenMode = "300";
             item.ScreenScale = "1";
-            item.Zones = "2";
+            item.Zones = "4";
             MainForm.scheduleItemLoadList.Add(item);
-            foreach (string[] media in new[] { new[] { "vidGridControl", "v.mp4" }, new[] { "img1GridControl", "i.jpg" } })
+            foreach (string[] media in new[] { "vidGridControl v.mp4", "img1GridControl red.jpg green.jpg", "img2GridControl blue.jpg", "logoGridControl logo.jpg" }.Select(m => m.Split(' ')))
             {
                 DataTable table = MainForm.m_DataSet.Tables.Add(item.Id + "_" + media[0]);
                 foreach (string column in new[] { "sequenceNumber", "imageFile", "imageFileFull", "intervalTime", "transferMode" })
                 {
                     table.Columns.Add(column);
                 }
-                table.Rows.Add("1", media[1], prog + media[1], "00:00:05", "1");
+                for (int i = 1; i < media.Length; i++)
+                {
+                    table.Rows.Add(i.ToString(), media[i], prog + media[i], "00:00:05", "1");
+                }
             }
             Utilities.playModel = timed ? Utilities.PlayModel.TimerModel : Utilities.PlayModel.LoopModel;
             Utilities.dsLoop = new DataSet();
@@ -187,6 +276,70 @@ namespace SyriTor.Tests
 
             page = new XUC_StepPage_4_Output();
             TestApp.Field<CheckEdit>(Rows()[stick + "/"], "Check").Checked = true;
+        }
+
+        /// <summary>
+        /// The editor as a new user leaves it on step 4, on a MainForm over app: from a 1920x1080
+        /// template of a background and an image area, a programme showing red.jpg saved, then one
+        /// showing blue.jpg made on step 2 and never saved; Next; the saved one added with step 3's
+        /// "+"; Next.
+        /// </summary>
+        internal static XUC_StepPage_Container OnStep4(string app)
+        {
+            string scene = app + "/SCENE/exportsale/Horizontal/";
+            Directory.CreateDirectory(app + "/CompanyInfo");
+            File.WriteAllText(app + "/CompanyInfo/Tester.reg", "<SyriTor><RegisterInfo><Trade>exportsale</Trade></RegisterInfo></SyriTor>");
+            Directory.CreateDirectory(scene + "T2");
+            File.WriteAllText(scene + "T2.Xml", "<TorranoPoster type=\"screentemplate\" templateType=\"1\"><Programme id=\"\" name=\"T2\"><ScreenType height=\"1080\" rotation=\"\" width=\"1920\"/><Screen count=\"2\">"
+                + "<Area height=\"40%\" left=\"5%\" model=\"1\" name=\"Image1\" top=\"10%\" width=\"40%\" zindex=\"1\" id=\"1\"/>"
+                + "<Area height=\"100%\" left=\"0%\" model=\"9\" name=\"Bg\" color=\"Black\" top=\"0%\" width=\"100%\" zindex=\"0\" id=\"0\"/></Screen></Programme></TorranoPoster>");
+            F.Jpeg(scene + "T2/Bg.jpg", 192, 108);
+            Directory.CreateDirectory(app + "/media");
+            F.Jpeg(app + "/media/red.jpg", 64, 48);
+            F.Jpeg(app + "/media/blue.jpg", 32, 32);
+            XUC_StepPage_Container container = new MainForm().xuc_sp_container;
+            // what MainForm_Load leaves, and step 1's choice
+            MainForm.m_BufferFolder = app + "\\buffer\\";
+            MainForm.m_DataSet = new DataSet();
+            MainForm.StaticTextDI = new Dictionary<string, StaticTextEdit>();
+            MainForm.scheduleItemList = new List<ScheduleItem> { MainForm.DefaultItem };
+            MainForm.scheduleItemLoadList = new List<ScheduleItem>();
+            MainForm.plsDictionary = new Dictionary<string, string>();
+            MainForm.resourceFileList = new List<ResourceFile>();
+            Utilities.playModel = Utilities.PlayModel.LoopModel;
+            MainForm.currentScale = "";
+            XUC_StepPage_2_PlaylistEdit.templateNameFromScene = "Horizontal\\T2.Xml";
+            TemplateProperty.TemplateName = "T2";
+            foreach (string picture in new[] { "red.jpg", "blue.jpg" })
+            {
+                container.xuc_sp_schedule.ClearDataForToStart();
+                container.xuc_sp_edit.UpdateTemplate();
+                MainForm.resourceFileList.Clear();
+                MainForm.resourceFileList.Add(new ResourceFile { AreaType = "Image1", Name = picture, FileFullName = picture, TransMode = "5", Duration = "00:00:15" });
+                container.xuc_sp_edit.AddSaveProgramMedia(app + "\\media");
+                if (picture == "red.jpg")
+                {
+                    container.SaveProgram(app + "\\saved");
+                }
+            }
+            MouseEventArgs left = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
+            MainForm.pageIndex = 2;
+            TestApp.Call(container, "pictureEditNext_MouseClick", null, left);
+            System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 50 };
+            user.Tick += (s, e) =>
+            {
+                foreach (FolderBrowserForm picker in Application.OpenForms.OfType<FolderBrowserForm>().Where(f => f.DialogResult == DialogResult.None).ToList())
+                {
+                    TestApp.Field<Control>(picker, "textEditProgramPath").Text = app;
+                    TestApp.Field<Control>(picker, "textEditProgramName").Text = "saved";
+                    TestApp.Call(picker, "peOK_MouseClick", picker, left);
+                }
+            };
+            user.Start();
+            TestApp.Call(container.xuc_sp_schedule, "peProLoopAdd_MouseClick", TestApp.Field<Control>(container.xuc_sp_schedule, "peProLoopAdd"), left);
+            user.Dispose();
+            TestApp.Call(container, "pictureEditNext_MouseClick", null, left);
+            return container;
         }
 
         /// <summary>
