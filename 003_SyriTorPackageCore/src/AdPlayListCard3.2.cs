@@ -194,9 +194,11 @@ namespace SyriTor.PackageCore
                     else
                     {
                         DriveInfo driveInfo = new DriveInfo(diskName);
-                        if (!driveInfo.IsReady)
+                        // A stick pulled out is not ready, though Mono answers for its vanished
+                        // folder from the mount that holds its parent.
+                        if (!driveInfo.IsReady || !Directory.Exists(diskName))
                         {
-                            notReadyDisks = notReadyDisks + driveInfo.Name + ", ";
+                            notReadyDisks = notReadyDisks + diskName + ", ";
                         }
                         else if (driveInfo.AvailableFreeSpace < totalSize)
                         {
@@ -231,8 +233,28 @@ namespace SyriTor.PackageCore
                 // counting described above. An empty disk list leaves diskCount at 0 and this
                 // division throws.
                 progressValuePer /= diskCount;
+                // Making a disk signs the schedule and playlists beside the GPL in place, and the
+                // next disk is made from them again, so each disk starts from them as written.
+                Dictionary<string, byte[]> playlistFiles = new Dictionary<string, byte[]>();
+                foreach (string mediaFile in createCardParameter.MediaFiles)
+                {
+                    if (Utilities.GetFileExtension(mediaFile).ToUpper() == "GPL" && File.Exists(mediaFile))
+                    {
+                        foreach (string file in Directory.GetFiles(Utilities.GetFilePath(mediaFile)))
+                        {
+                            if (Utilities.GetFileExtension(file).ToUpper() == "PLS" || Utilities.GetFileExtension(file).ToUpper() == "SCH")
+                            {
+                                playlistFiles[file] = File.ReadAllBytes(file);
+                            }
+                        }
+                    }
+                }
                 foreach (string disk in readyDisks)
                 {
+                    foreach (KeyValuePair<string, byte[]> playlistFile in playlistFiles)
+                    {
+                        File.WriteAllBytes(playlistFile.Key, playlistFile.Value);
+                    }
                     // The disk string must end in a separator, because the subfolder names are
                     // appended directly.
                     string systemFolder = disk + "SYSTEM\\";
