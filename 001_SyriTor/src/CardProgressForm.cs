@@ -196,6 +196,12 @@ namespace SyriTor
 
         private void singleWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
+            // The never-started worker reports on the card writer's thread; the bar is set on the form's.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new ProgressChangedEventHandler(singleWorker_ProgressChanged), sender, e);
+                return;
+            }
             if (e.ProgressPercentage <= singleProgressBar.Maximum)
             {
                 singleProgressBar.Value = e.ProgressPercentage;

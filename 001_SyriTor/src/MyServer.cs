@@ -2152,12 +2152,9 @@ namespace SyriTor
             catch (Exception ex)
             {
                 bFlag = false;
-                Console.WriteLine("--------处理{0}:{1}客户端的线程产生了异常!--------",
-                    ((workSocket.RemoteEndPoint as IPEndPoint)).Address.ToString(),
-                    ((workSocket.RemoteEndPoint as IPEndPoint)).Port.ToString());
-                StrMsg = string.Format("--------处理{0}:{1}客户端的线程产生了异常!--------",
-                   ((workSocket.RemoteEndPoint as IPEndPoint)).Address.ToString(),
-                   ((workSocket.RemoteEndPoint as IPEndPoint)).Port.ToString());
+                // The address read at the start: Mono no longer gives the one of a socket the terminal has dropped.
+                Console.WriteLine("--------处理{0}:{1}客户端的线程产生了异常!--------", strRIP, strRPort);
+                StrMsg = string.Format("--------处理{0}:{1}客户端的线程产生了异常!--------", strRIP, strRPort);
                 MainForm.m_Logger.Log(ChannelWe.Utilities.Logger.Level.Info, StrMsg);
                 Console.WriteLine("/t" + ex.Message);
                 Console.WriteLine("----------------------------------------------------");
@@ -2166,9 +2163,9 @@ namespace SyriTor
             {
                 if (sb != null)
                     sb = null;
+                // Only a connection that failed is left here; a reset one can't be shut down, only closed.
                 if (workSocket != null)
                 {
-                    workSocket.Shutdown(SocketShutdown.Both);
                     workSocket.Close();
                 }
             }
