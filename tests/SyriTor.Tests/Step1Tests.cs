@@ -57,11 +57,7 @@ namespace SyriTor.Tests
                 main.Dispose();
             }
             main = new MainForm();
-            MainForm.m_DataSet = new DataSet();
-            MainForm.StaticTextDI = new Dictionary<string, StaticTextEdit>();
-            MainForm.scheduleItemList = new List<ScheduleItem> { MainForm.DefaultItem };
-            MainForm.scheduleItemLoadList = new List<ScheduleItem>();
-            MainForm.plsDictionary = new Dictionary<string, string>();
+            TestApp.Loaded();
         }
 
         private XUC_StepPage_1_TemplateSelect Page

@@ -53,12 +53,7 @@ namespace SyriTor.Tests
             new SyriTor.Template.Save(canvas, app + "/SCENE/exportsale/Horizontal/Shop.Xml", 1920, 1080);
 
             main = new MainForm();
-            MainForm.m_DataSet = new DataSet();
-            MainForm.StaticTextDI = new Dictionary<string, StaticTextEdit>();
-            MainForm.scheduleItemList = new List<ScheduleItem> { MainForm.DefaultItem };
-            MainForm.scheduleItemLoadList = new List<ScheduleItem>();
-            MainForm.plsDictionary = new Dictionary<string, string>();
-            MainForm.resourceFileList = new List<ResourceFile>();
+            TestApp.Loaded();
             Application.Idle += Answer;
             XUC_StepPage_1_TemplateSelect step1 = main.xuc_sp_container.xuc_sp_template;
             TestApp.Call(step1, "pe_Click", All<PictureEdit>(step1.xsc_H).First(p => "Shop".Equals(p.Parent.Tag)), EventArgs.Empty);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -23,6 +24,17 @@ namespace SyriTor.Tests
             mono_runtime_set_main_args(1, new[] { folder + "/SyriTor.exe" });
             // MainForm keeps in a static the Language.txt path of the first start that touched it
             typeof(MainForm).GetField("language", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, folder + "\\Language.txt");
+        }
+
+        /// <summary>What MainForm_Load leaves in the shared state: new collections, the schedule holding DefaultItem.</summary>
+        internal static void Loaded()
+        {
+            MainForm.m_DataSet = new System.Data.DataSet();
+            MainForm.StaticTextDI = new Dictionary<string, SyriTor.PackageCore.StaticTextEdit>();
+            MainForm.scheduleItemList = new List<SyriTor.PackageCore.ScheduleItem> { MainForm.DefaultItem };
+            MainForm.scheduleItemLoadList = new List<SyriTor.PackageCore.ScheduleItem>();
+            MainForm.plsDictionary = new Dictionary<string, string>();
+            MainForm.resourceFileList = new List<ResourceFile>();
         }
 
         /// <summary>Back to the runner's own command line.</summary>

@@ -300,12 +300,7 @@ namespace SyriTor.Tests
             XUC_StepPage_Container container = new MainForm().xuc_sp_container;
             // what MainForm_Load leaves, and step 1's choice
             MainForm.m_BufferFolder = app + "\\buffer\\";
-            MainForm.m_DataSet = new DataSet();
-            MainForm.StaticTextDI = new Dictionary<string, StaticTextEdit>();
-            MainForm.scheduleItemList = new List<ScheduleItem> { MainForm.DefaultItem };
-            MainForm.scheduleItemLoadList = new List<ScheduleItem>();
-            MainForm.plsDictionary = new Dictionary<string, string>();
-            MainForm.resourceFileList = new List<ResourceFile>();
+            TestApp.Loaded();
             Utilities.playModel = Utilities.PlayModel.LoopModel;
             MainForm.currentScale = "";
             XUC_StepPage_2_PlaylistEdit.templateNameFromScene = "Horizontal\\T2.Xml";
