@@ -136,7 +136,8 @@ namespace SyriTor.Tests
             Directory.CreateDirectory(app + "/help");
             File.WriteAllText(app + "/help/SyriTor_help_export_V1.0.chm", "help");
             Directory.CreateDirectory(app + "/opener");
-            File.WriteAllText(app + "/opener/xdg-open", "#!/bin/sh\necho \"$1\" > \"" + app + "/opened\"\n");
+            // written under another name first, so that "opened" never stands empty
+            File.WriteAllText(app + "/opener/xdg-open", "#!/bin/sh\necho \"$1\" > \"" + app + "/opening\" && mv \"" + app + "/opening\" \"" + app + "/opened\"\n");
             Process.Start(new ProcessStartInfo("chmod", "+x \"" + app + "/opener/xdg-open\"") { UseShellExecute = false }).WaitForExit();
             XUC_FormTopBorder_ControlPanel panel = new XUC_FormTopBorder_ControlPanel();
             string path = Environment.GetEnvironmentVariable("PATH");
