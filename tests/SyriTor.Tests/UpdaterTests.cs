@@ -11,12 +11,28 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
+using Xunit.Abstractions;
+
+[assembly: TestCollectionOrderer("SyriTor.Tests.UpdaterTestsFirst", "SyriTor.Tests")]
 
 namespace SyriTor.Tests
 {
     // Inside the namespace, so MainForm and MessageBoxB are the updater's, not SyriTor's.
     using SyritorUpdate;
     using SyritorUpdate.Stubs;
+
+    /// <summary>
+    /// Runs the updater's tests before the editor's, each class otherwise in xunit's order. After
+    /// the editor's tests (their sockets, threads and child processes) Mono was seen, about one run
+    /// in five, to lose the event of the updater's first connection, which then hung for 100 s.
+    /// </summary>
+    public class UpdaterTestsFirst : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+        {
+            return collections.OrderBy(collection => collection.DisplayName.EndsWith(".UpdaterTests") ? 0 : 1);
+        }
+    }
 
     /// <summary>
     /// The updater (002) against the update-server stand-in. The updater works beside its exe
