@@ -1174,6 +1174,7 @@ namespace SyritorUpdate
             //路径转化为xml
             XmlDocument xmldoc = new XmlDocument();
             xmldoc.Load(path);
+            XmlNode checkInfo = xmldoc.SelectSingleNode("/SyriTor/CheckInfo");
             foreach (DownloadInfo info in file)
             {
                 // Paths are compared as the server list and Update.xml write them ("\" between folders)
@@ -1224,7 +1225,6 @@ namespace SyritorUpdate
                     }
                 }
                 // A file the server adds gets its entry, written as the others are.
-                XmlNode checkInfo = xmldoc.SelectSingleNode("/SyriTor/CheckInfo");
                 if (!recorded && checkInfo != null)
                 {
                     XmlElement entry = xmldoc.CreateElement("File");

@@ -242,7 +242,8 @@ namespace SyriTor.PackageCore
                     {
                         foreach (string file in Directory.GetFiles(Utilities.GetFilePath(mediaFile)))
                         {
-                            if (Utilities.GetFileExtension(file).ToUpper() == "PLS" || Utilities.GetFileExtension(file).ToUpper() == "SCH")
+                            string extension = Utilities.GetFileExtension(file).ToUpper();
+                            if (extension == "PLS" || extension == "SCH")
                             {
                                 playlistFiles[file] = File.ReadAllBytes(file);
                             }
