@@ -349,9 +349,7 @@ namespace SyriTor
                             proAdd1.scheduleName = tempScheduleItem.ScreenMode;
                             proAdd1.UserControlPeMouseClick += new XUC_AddPro.peMouseClickHandel(xuc_proAdd_UserControlPeMouseClick);
                             proAdd1.Tag = proAdd.Tag.ToString() + "|" + curAddProCount.ToString();
-                            // The tile's size is scaled again here when the programme control's
-                            // bounds are set.
-                            proAdd1.Bounds = new Rectangle(proAdd.Location, new Size((int)(proAdd.Width * widthScale + 0.5), (int)(proAdd.Height * heightScale + 17 + 0.5)));/*DIP 17*/
+                            proAdd1.Bounds = new Rectangle(proAdd.Location, new Size(proAdd.Width, (int)(proAdd.Height + 17 * heightScale + 0.5)));/*DIP 17*/
                             proAdd1.UpdateSizeLocation("Vertical", thumbPath, tempTotalTime);
                             this.xtraScrollableControlOnlyPlayList.Controls.Add(proAdd1);
                             proAdd.Location = new Point(proAdd.Location.X, proAdd.Location.Y + proAdd.Height + (int)(22 * heightScale + 0.5));/*DIP 22*/;
@@ -479,7 +477,7 @@ namespace SyriTor
                             proAdd1.scheduleName = tempScheduleItem.ScreenMode;
                             proAdd1.UserControlPeMouseClick += new XUC_AddPro.peMouseClickHandel(xuc_proAdd_UserControlPeMouseClick);
                             proAdd1.Tag = proAdd.Tag.ToString() + "|" + curAddProCount.ToString();
-                            proAdd1.Bounds = new Rectangle(proAdd.Location, new Size((int)(proAdd.Width * widthScale + 0.5), (int)(proAdd.Height * heightScale + 17 + 0.5)));/*DIP 17*/
+                            proAdd1.Bounds = new Rectangle(proAdd.Location, new Size(proAdd.Width, (int)(proAdd.Height + 17 * heightScale + 0.5)));/*DIP 17*/
                             proAdd1.UpdateSizeLocation("Vertical", thumbPath, null);
                             this.xtraScrollableControlOnlyPlayList.Controls.Add(proAdd1);
                             proAdd.Location = new Point(proAdd.Location.X, proAdd.Location.Y + proAdd.Height + (int)(22 * heightScale + 0.5));/*DIP 22*/;
