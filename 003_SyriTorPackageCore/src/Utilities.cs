@@ -6,7 +6,7 @@ namespace SyriTor.PackageCore
 {
     /// <summary>
     /// Shared paths, terminal lists and path helpers of the package library. The path helpers
-    /// split at "\" like SyriTor.Utilities in the editor.
+    /// split like SyriTor.Utilities in the editor.
     /// </summary>
     public static class Utilities
     {
@@ -39,11 +39,11 @@ namespace SyriTor.PackageCore
         }
 
         /// <summary>
-        /// name after the last "\"; empty when there is none
+        /// name after the last "\" or "/"; empty when there is none
         /// </summary>
         public static string GetFileName(string fullPath)
         {
-            int i = string.IsNullOrEmpty(fullPath) ? -1 : fullPath.LastIndexOf("\\");
+            int i = string.IsNullOrEmpty(fullPath) ? -1 : fullPath.LastIndexOfAny(new char[] { '\\', '/' });
             return i < 0 ? string.Empty : fullPath.Substring(i + 1);
         }
 

@@ -87,7 +87,7 @@ namespace SyriTor.Tests
             }
         }
 
-        private static List<T> All<T>(Control owner)
+        internal static List<T> All<T>(Control owner)
         {
             return owner.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All<Control>(c))).OfType<T>().ToList();
         }
@@ -100,20 +100,28 @@ namespace SyriTor.Tests
         /// <summary>The next file dialog gets the names typed in, then Open.</summary>
         private void Pick(params string[] files)
         {
-            answers.Enqueue(d =>
-            {
-                All<ComboBox>(d)[1].Text = string.Join(" ", files.Select(f => "\"" + media + f + "\""));
-                All<Button>(d).First(b => b.Text == "Open").PerformClick();
-            });
+            answers.Enqueue(d => Open(d, files.Select(f => media + f)));
         }
 
-        private void Clip(string name, int seconds)
+        /// <summary>The file dialog gets the paths typed in, then Open.</summary>
+        internal static void Open(Form dialog, IEnumerable<string> paths)
         {
-            Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y -f lavfi -i testsrc=size=320x240:duration=" + seconds + " " + media + name) { UseShellExecute = false }).WaitForExit();
+            All<ComboBox>(dialog)[1].Text = string.Join(" ", paths.Select(f => "\"" + f + "\""));
+            All<Button>(dialog).First(b => b.Text == "Open").PerformClick();
+        }
+
+        internal static void Clip(string path, int seconds)
+        {
+            Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y -f lavfi -i testsrc=size=320x240:duration=" + seconds + " " + path) { UseShellExecute = false }).WaitForExit();
         }
 
         /// <summary>The area on the canvas.</summary>
         private Control Area(string tag)
+        {
+            return Area(page, tag);
+        }
+
+        private static Control Area(XUC_StepPage_2_PlaylistEdit page, string tag)
         {
             return All<Control>(TestApp.Field<Control>(page, "panelControlMainCenter")).First(c => tag.Equals(c.Tag));
         }
@@ -126,7 +134,12 @@ namespace SyriTor.Tests
         /// <summary>A click on the area; a picture area's media list is returned.</summary>
         private XUC_MediaEditArea_Video Select(string tag)
         {
-            TestApp.Call(page, "MediaArea_MouseDown", Area(tag), Left(5, 5));
+            return Select(page, tag);
+        }
+
+        private static XUC_MediaEditArea_Video Select(XUC_StepPage_2_PlaylistEdit page, string tag)
+        {
+            TestApp.Call(page, "MediaArea_MouseDown", Area(page, tag), Left(5, 5));
             return All<XUC_MediaEditArea_Video>(page).FirstOrDefault(m => tag.Equals(m.Tag));
         }
 
@@ -137,7 +150,13 @@ namespace SyriTor.Tests
             {
                 Pick(files);
             }
-            XUC_MediaEditArea_Video area = Select(tag);
+            return Add(page, tag);
+        }
+
+        /// <summary>A click on the area's "+".</summary>
+        internal static XUC_MediaEditArea_Video Add(XUC_StepPage_2_PlaylistEdit page, string tag)
+        {
+            XUC_MediaEditArea_Video area = Select(page, tag);
             TestApp.Call(area, "peOpen_MouseClick", All<PictureEdit>(TestApp.Field<Control>(area, "panelAdd")).Single(), Left(5, 5));
             return area;
         }
@@ -164,7 +183,7 @@ namespace SyriTor.Tests
         [Fact]
         public void Media_FillTheAreasAsRows_TheTotalAddsUp_TheCanvasShowsTheFirst_AndANewBackgroundIsTaken()
         {
-            Clip("shop.mp4", 4);
+            Clip(media + "shop.mp4", 4);
             PackageCoreTestFiles.Jpeg(media + "sale.jpg", 400, 300);
             PackageCoreTestFiles.Jpeg(media + "logo.jpg", 60, 40);
             XUC_MediaEditArea_Video video = Add("Video", "shop.mp4", "sale.jpg");
@@ -293,8 +312,8 @@ namespace SyriTor.Tests
         [Fact]
         public void Previews_AFileInItsWindow_TheProgrammeAsPageAndWindow_AndItsThumbnail()
         {
-            Clip("shop.mp4", 4);
-            Clip("more.mp4", 1);
+            Clip(media + "shop.mp4", 4);
+            Clip(media + "more.mp4", 1);
             PackageCoreTestFiles.Jpeg(media + "sale.jpg", 400, 300);
             XUC_MediaEditArea_Video video = Add("Video", "shop.mp4", "sale.jpg", "more.mp4");
             Add("Image1", "sale.jpg");

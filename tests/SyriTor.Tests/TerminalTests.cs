@@ -133,7 +133,10 @@ namespace SyriTor.Tests
 
             Assert.Equal(new[] { "Publish Success" }, Dialogs(Publish));
 
-            WaitFor(() => Printed("download done: 7 files in " + app + "/terminal"));
+            WaitFor(() => Printed("download done: 11 files in " + app + "/terminal"));
+            // both clips, and the three pictures' conversions under names of their own
+            Assert.All(new[] { "one.mp4", "two.mp4", "blue.jpg", "green.jpg", "white.jpg" }, name => Assert.Single(printed, line => line.StartsWith("media ") && line.EndsWith(" (" + name + "): HTTP 200")));
+            Assert.Equal(10, Directory.GetFiles(app + "/terminal").Length);
             string[] playlists = Directory.GetFiles(app + "/terminal", "*.pls").Select(File.ReadAllText).ToArray();
             Assert.Equal(2, playlists.Length);
             Assert.All(new[] { "red.jpg", "blue.jpg" }, picture => Assert.Contains(playlists, playlist => playlist.Contains("name=\"" + picture + "\"")));

@@ -142,7 +142,7 @@ namespace SyriTor.Tests
             XUC_StepPage_Container container = OnStep4(app);
             page = container.xuc_sp_output;
             // the tile of the programme made on step 2 shows its play time
-            Assert.Equal(new[] { "00:00:15", "00:00:15" }, TestApp.Field<Control>(container.xuc_sp_schedule, "xtraScrollableControlLoop").Controls.OfType<XUC_AddPro>().Select(tile => tile.Controls.OfType<Label>().Single().Text));
+            Assert.Equal(new[] { "00:01:00", "00:00:15" }, TestApp.Field<Control>(container.xuc_sp_schedule, "xtraScrollableControlLoop").Controls.OfType<XUC_AddPro>().Select(tile => tile.Controls.OfType<Label>().Single().Text));
             TestApp.Field<CheckEdit>(Rows()[stick + "/"], "Check").Checked = true;
             Save(form => { });
 
@@ -153,6 +153,13 @@ namespace SyriTor.Tests
                 string file = app + "/media/" + picture + ".jpg";
                 Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(stick + "/MEDIA/IMAGE/" + MediaEncrypt.encrypt(file) + ".jpg"));
             }
+            // both clips converted, each named with its extension and its size in the playlist
+            string playlist = Directory.GetFiles(stick + "/MEDIA", "*.pls").Select(File.ReadAllText).Single(text => text.Contains("one.mp4"));
+            string[] videos = Directory.GetFiles(stick + "/MEDIA/VIDEO", "*.mp4");
+            Assert.Equal(2, videos.Length);
+            Assert.All(videos, video => Assert.Contains("sw5159Signature=\"" + Path.GetFileNameWithoutExtension(video) + "\" sw5159Size=\"" + new FileInfo(video).Length + "\"", playlist));
+            // red.jpg's conversion, and one of each of the three pictures
+            Assert.Equal(4, Directory.GetFiles(stick + "/MEDIA/YUV", "*.yuv").Length);
         }
 
         [Fact]
@@ -280,9 +287,10 @@ namespace SyriTor.Tests
 
         /// <summary>
         /// The editor as a new user leaves it on step 4, on a MainForm over app: from a 1920x1080
-        /// template of a background and an image area, a programme showing red.jpg saved, then one
-        /// showing blue.jpg made on step 2 and never saved; Next; the saved one added with step 3's
-        /// "+"; Next.
+        /// template of a background, a video area and two image areas, a programme showing red.jpg
+        /// saved, then one made on step 2 and never saved, its media picked in the file dialog:
+        /// one.mp4 and two.mp4 in the video area, blue.jpg and green.jpg in Image1, white.jpg in
+        /// Image2; Next; the saved one added with step 3's "+"; Next.
         /// </summary>
         internal static XUC_StepPage_Container OnStep4(string app)
         {
@@ -290,13 +298,19 @@ namespace SyriTor.Tests
             Directory.CreateDirectory(app + "/CompanyInfo");
             File.WriteAllText(app + "/CompanyInfo/Tester.reg", "<SyriTor><RegisterInfo><Trade>exportsale</Trade></RegisterInfo></SyriTor>");
             Directory.CreateDirectory(scene + "T2");
-            File.WriteAllText(scene + "T2.Xml", "<TorranoPoster type=\"screentemplate\" templateType=\"1\"><Programme id=\"\" name=\"T2\"><ScreenType height=\"1080\" rotation=\"\" width=\"1920\"/><Screen count=\"2\">"
+            File.WriteAllText(scene + "T2.Xml", "<TorranoPoster type=\"screentemplate\" templateType=\"1\"><Programme id=\"\" name=\"T2\"><ScreenType height=\"1080\" rotation=\"\" width=\"1920\"/><Screen count=\"4\">"
                 + "<Area height=\"40%\" left=\"5%\" model=\"1\" name=\"Image1\" top=\"10%\" width=\"40%\" zindex=\"1\" id=\"1\"/>"
+                + "<Area height=\"40%\" left=\"55%\" model=\"1\" name=\"Image2\" top=\"10%\" width=\"40%\" zindex=\"2\" id=\"2\"/>"
+                + "<Area height=\"40%\" left=\"5%\" model=\"0\" name=\"Video\" top=\"55%\" width=\"40%\" zindex=\"3\" id=\"3\"/>"
                 + "<Area height=\"100%\" left=\"0%\" model=\"9\" name=\"Bg\" color=\"Black\" top=\"0%\" width=\"100%\" zindex=\"0\" id=\"0\"/></Screen></Programme></TorranoPoster>");
             F.Jpeg(scene + "T2/Bg.jpg", 192, 108);
             Directory.CreateDirectory(app + "/media");
             F.Jpeg(app + "/media/red.jpg", 64, 48);
             F.Jpeg(app + "/media/blue.jpg", 32, 32);
+            F.Jpeg(app + "/media/green.jpg", 48, 32);
+            F.Jpeg(app + "/media/white.jpg", 40, 40);
+            Step2Tests.Clip(app + "/media/one.mp4", 1);
+            Step2Tests.Clip(app + "/media/two.mp4", 2);
             XUC_StepPage_Container container = new MainForm().xuc_sp_container;
             // what MainForm_Load leaves, and step 1's choice
             MainForm.m_BufferFolder = app + "\\buffer\\";
@@ -305,21 +319,17 @@ namespace SyriTor.Tests
             MainForm.currentScale = "";
             XUC_StepPage_2_PlaylistEdit.templateNameFromScene = "Horizontal\\T2.Xml";
             TemplateProperty.TemplateName = "T2";
-            foreach (string picture in new[] { "red.jpg", "blue.jpg" })
-            {
-                container.xuc_sp_schedule.ClearDataForToStart();
-                container.xuc_sp_edit.UpdateTemplate();
-                MainForm.resourceFileList.Clear();
-                MainForm.resourceFileList.Add(new ResourceFile { AreaType = "Image1", Name = picture, FileFullName = picture, TransMode = "5", Duration = "00:00:15" });
-                container.xuc_sp_edit.AddSaveProgramMedia(app + "\\media");
-                if (picture == "red.jpg")
-                {
-                    container.SaveProgram(app + "\\saved");
-                }
-            }
+            container.xuc_sp_schedule.ClearDataForToStart();
+            container.xuc_sp_edit.UpdateTemplate();
+            MainForm.resourceFileList.Clear();
+            MainForm.resourceFileList.Add(new ResourceFile { AreaType = "Image1", Name = "red.jpg", FileFullName = "red.jpg", TransMode = "5", Duration = "00:00:15" });
+            container.xuc_sp_edit.AddSaveProgramMedia(app + "\\media");
+            container.SaveProgram(app + "\\saved");
+            container.xuc_sp_schedule.ClearDataForToStart();
+            container.xuc_sp_edit.UpdateTemplate();
             MouseEventArgs left = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
-            MainForm.pageIndex = 2;
-            TestApp.Call(container, "pictureEditNext_MouseClick", null, left);
+            Queue<string> picks = new Queue<string>(new[] { "one.mp4 two.mp4", "blue.jpg green.jpg", "white.jpg" });
+            Form answered = null;
             System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 50 };
             user.Tick += (s, e) =>
             {
@@ -329,8 +339,21 @@ namespace SyriTor.Tests
                     TestApp.Field<Control>(picker, "textEditProgramName").Text = "saved";
                     TestApp.Call(picker, "peOK_MouseClick", picker, left);
                 }
+                // the file dialog, which gives the paths with "/"
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f != answered && Step2Tests.All<Button>(f).Any(b => b.Text == "Open"));
+                if (dialog != null)
+                {
+                    answered = dialog;
+                    Step2Tests.Open(dialog, picks.Dequeue().Split(' ').Select(name => app + "/media/" + name));
+                }
             };
             user.Start();
+            foreach (string area in new[] { "Video", "Image1", "Image2" })
+            {
+                Step2Tests.Add(container.xuc_sp_edit, area);
+            }
+            MainForm.pageIndex = 2;
+            TestApp.Call(container, "pictureEditNext_MouseClick", null, left);
             TestApp.Call(container.xuc_sp_schedule, "peProLoopAdd_MouseClick", TestApp.Field<Control>(container.xuc_sp_schedule, "peProLoopAdd"), left);
             user.Dispose();
             TestApp.Call(container, "pictureEditNext_MouseClick", null, left);
