@@ -79,7 +79,7 @@ namespace SyriTor.Tests
             StartEditor();
             Process terminal = StartTerminal("SN0001", "1");
             WaitFor(() => Printed("status reported: HTTP 200"));
-            Assert.Contains(printed, line => line.StartsWith("time: Received:") && line.Contains(";Verification:") && line.Contains(";Signature:"));
+            Assert.Contains(Printed(), line => line.StartsWith("time: Received:") && line.Contains(";Verification:") && line.Contains(";Signature:"));
 
             OpenTerminalTab();
             Assert.Equal(new[] { "SN0001 Lobby 127.0.0.1 1920*1080" }, Rows());
@@ -135,7 +135,7 @@ namespace SyriTor.Tests
 
             WaitFor(() => Printed("download done: 11 files in " + app + "/terminal"));
             // both clips, and the three pictures' conversions under names of their own
-            Assert.All(new[] { "one.mp4", "two.mp4", "blue.jpg", "green.jpg", "white.jpg" }, name => Assert.Single(printed, line => line.StartsWith("media ") && line.EndsWith(" (" + name + "): HTTP 200")));
+            Assert.All(new[] { "one.mp4", "two.mp4", "blue.jpg", "green.jpg", "white.jpg" }, name => Assert.Single(Printed(), line => line.StartsWith("media ") && line.EndsWith(" (" + name + "): HTTP 200")));
             Assert.Equal(10, Directory.GetFiles(app + "/terminal").Length);
             string[] playlists = Directory.GetFiles(app + "/terminal", "*.pls").Select(File.ReadAllText).ToArray();
             Assert.Equal(2, playlists.Length);
@@ -265,9 +265,15 @@ namespace SyriTor.Tests
 
         private bool Printed(string line)
         {
+            return Printed().Contains(line);
+        }
+
+        /// <summary>The terminals' lines so far, copied under the lock: their output goes on arriving.</summary>
+        private string[] Printed()
+        {
             lock (printed)
             {
-                return printed.Contains(line);
+                return printed.ToArray();
             }
         }
 
