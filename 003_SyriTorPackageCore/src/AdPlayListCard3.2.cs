@@ -1261,6 +1261,10 @@ namespace SyriTor.PackageCore
                                                                                                                 else
                                                                                                                 {
                                                                                                                     resourcePath = videoFolder + oldSignature + "." + Utilities.GetFileExtension(resourceNode.Attributes["name"].Value);
+                                                                                                                    // For landscape video the 5159 signature is the same
+                                                                                                                    // as the 110 signature. Portrait files get their own
+                                                                                                                    // signature in the second pass.
+                                                                                                                    bool landscapeVideo = !portrait && (resourceExtension.ToLower() == "mpeg" || resourceExtension.ToLower() == "mp4" || resourceExtension.ToLower() == "mpg" || resourceExtension.ToLower() == "wmv" || resourceExtension.ToLower().Equals("rmvb") || resourceExtension.ToLower().Equals("rm"));
                                                                                                                     if (File.Exists(resourcePath))
                                                                                                                     {
                                                                                                                         // Hashing is tried up to three times, one second
@@ -1299,10 +1303,7 @@ namespace SyriTor.PackageCore
                                                                                                                         }
                                                                                                                         resourceNode.Attributes["sw110Signature"].Value = newSignature;
                                                                                                                         Thread.Sleep(10);
-                                                                                                                        // For landscape video the 5159 signature is the same
-                                                                                                                        // as the 110 signature. Portrait files get their own
-                                                                                                                        // signature in the second pass.
-                                                                                                                        if (!portrait && (resourceExtension.ToLower() == "mpeg" || resourceExtension.ToLower() == "mp4" || resourceExtension.ToLower() == "mpg" || resourceExtension.ToLower() == "wmv" || resourceExtension.ToLower().Equals("rmvb") || resourceExtension.ToLower().Equals("rm")))
+                                                                                                                        if (landscapeVideo)
                                                                                                                         {
                                                                                                                             resourceNode.Attributes["sw5159Signature"].Value = newSignature;
                                                                                                                         }
@@ -1312,9 +1313,17 @@ namespace SyriTor.PackageCore
                                                                                                                     }
                                                                                                                     else
                                                                                                                     {
+                                                                                                                        // A later resource naming the same clip finds it already
+                                                                                                                        // renamed and takes what the first one got.
                                                                                                                         try
                                                                                                                         {
-                                                                                                                            resourceNode.Attributes["sw110Signature"].Value = signatureMap[signatureMap.IndexOf(oldSignature) + 1];
+                                                                                                                            newSignature = signatureMap[signatureMap.IndexOf(oldSignature) + 1];
+                                                                                                                            resourceNode.Attributes["sw110Signature"].Value = newSignature;
+                                                                                                                            if (landscapeVideo)
+                                                                                                                            {
+                                                                                                                                resourceNode.Attributes["sw5159Signature"].Value = newSignature;
+                                                                                                                            }
+                                                                                                                            resourceNode.Attributes["sw5159Size"].Value = Utilities.GetFileSize(videoFolder + newSignature + "." + Utilities.GetFileExtension(resourceNode.Attributes["name"].Value)).ToString();
                                                                                                                         }
                                                                                                                         catch
                                                                                                                         {

@@ -133,9 +133,11 @@ namespace SyriTor.Tests
 
             Assert.Equal(new[] { "Publish Success" }, Dialogs(Publish));
 
-            WaitFor(() => Printed("download done: 11 files in " + app + "/terminal"));
-            // both clips, and the three pictures' conversions under names of their own
-            Assert.All(new[] { "one.mp4", "two.mp4", "blue.jpg", "green.jpg", "white.jpg" }, name => Assert.Single(Printed(), line => line.StartsWith("media ") && line.EndsWith(" (" + name + "): HTTP 200")));
+            WaitFor(() => Printed("download done: 12 files in " + app + "/terminal"));
+            // both clips, one.mp4 for each programme, and the three pictures' conversions under
+            // names of their own
+            string[] names = { "one.mp4", "one.mp4", "two.mp4", "blue.jpg", "green.jpg", "white.jpg" };
+            Assert.All(names, name => Assert.Equal(names.Count(n => n == name), Printed().Count(line => line.StartsWith("media ") && line.EndsWith(" (" + name + "): HTTP 200"))));
             Assert.Equal(10, Directory.GetFiles(app + "/terminal").Length);
             string[] playlists = Directory.GetFiles(app + "/terminal", "*.pls").Select(File.ReadAllText).ToArray();
             Assert.Equal(2, playlists.Length);

@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using SyriTor.PackageCore;
@@ -153,11 +154,13 @@ namespace SyriTor.Tests
                 string file = app + "/media/" + picture + ".jpg";
                 Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(stick + "/MEDIA/IMAGE/" + MediaEncrypt.encrypt(file) + ".jpg"));
             }
-            // both clips converted, each named with its extension and its size in the playlist
-            string playlist = Directory.GetFiles(stick + "/MEDIA", "*.pls").Select(File.ReadAllText).Single(text => text.Contains("one.mp4"));
+            // both clips converted once, each named with its extension; every clip of both
+            // programmes, one.mp4 in each, named by one of them with its size
             string[] videos = Directory.GetFiles(stick + "/MEDIA/VIDEO", "*.mp4");
             Assert.Equal(2, videos.Length);
-            Assert.All(videos, video => Assert.Contains("sw5159Signature=\"" + Path.GetFileNameWithoutExtension(video) + "\" sw5159Size=\"" + new FileInfo(video).Length + "\"", playlist));
+            string[] clips = Directory.GetFiles(stick + "/MEDIA", "*.pls").SelectMany(pls => Regex.Matches(File.ReadAllText(pls), "name=\"\\w+\\.mp4\".*?sw5159Signature=\"(\\w*)\" sw5159Size=\"(\\d*)\"").Cast<Match>()).Select(clip => clip.Groups[1].Value + ".mp4 " + clip.Groups[2].Value).ToArray();
+            Assert.Equal(3, clips.Length);
+            Assert.All(clips, clip => Assert.Contains(clip, videos.Select(video => Path.GetFileName(video) + " " + new FileInfo(video).Length)));
             // red.jpg's conversion, and one of each of the three pictures
             Assert.Equal(4, Directory.GetFiles(stick + "/MEDIA/YUV", "*.yuv").Length);
         }
@@ -287,10 +290,10 @@ namespace SyriTor.Tests
 
         /// <summary>
         /// The editor as a new user leaves it on step 4, on a MainForm over app: from a 1920x1080
-        /// template of a background, a video area and two image areas, a programme showing red.jpg
-        /// saved, then one made on step 2 and never saved, its media picked in the file dialog:
-        /// one.mp4 and two.mp4 in the video area, blue.jpg and green.jpg in Image1, white.jpg in
-        /// Image2; Next; the saved one added with step 3's "+"; Next.
+        /// template of a background, a video area and two image areas, a programme of red.jpg and
+        /// one.mp4 saved, then one made on step 2 and never saved, its media picked in the file
+        /// dialog: one.mp4 and two.mp4 in the video area, blue.jpg and green.jpg in Image1,
+        /// white.jpg in Image2; Next; the saved one added with step 3's "+"; Next.
         /// </summary>
         internal static XUC_StepPage_Container OnStep4(string app)
         {
@@ -323,6 +326,7 @@ namespace SyriTor.Tests
             container.xuc_sp_edit.UpdateTemplate();
             MainForm.resourceFileList.Clear();
             MainForm.resourceFileList.Add(new ResourceFile { AreaType = "Image1", Name = "red.jpg", FileFullName = "red.jpg", TransMode = "5", Duration = "00:00:15" });
+            MainForm.resourceFileList.Add(new ResourceFile { AreaType = "Video", Name = "one.mp4", FileFullName = "one.mp4", TransMode = "0", Duration = "00:00:01" });
             container.xuc_sp_edit.AddSaveProgramMedia(app + "\\media");
             container.SaveProgram(app + "\\saved");
             container.xuc_sp_schedule.ClearDataForToStart();
