@@ -416,7 +416,7 @@ namespace SyriTor.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(shim));
             Assert.Equal("", Run("gcc", "-shared -fPIC -O2 -o \"" + shim + "\" \"" + source + "\" -ldl", null));
             string runner = AppDomain.CurrentDomain.GetAssemblies().Single(a => a.GetName().Name == "xunit.console").Location;
-            string output = Run("mono", "\"" + runner + "\" \"" + tests + "\" -noshadow -parallel none -method " + typeof(UsbCardTests).FullName + "." + test, shim);
+            string output = Run("mono", "\"" + runner + "\" \"" + tests + "\" -noshadow -noappdomain -parallel none -method " + typeof(UsbCardTests).FullName + "." + test, shim);
             Assert.True(output.Contains("Errors: 0, Failed: 0") && !output.Contains("Total: 0"), output);
             return false;
         }
