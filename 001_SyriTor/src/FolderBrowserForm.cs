@@ -265,7 +265,7 @@ namespace SyriTor
             catch (Exception exp)
             {
             }
-            if (null != pdis && pdis.Length > 0)
+            if (null != pdis)
             {
                 folderTable.Rows.Clear();
                 this.gridViewFolder.BeginUpdate();
@@ -282,8 +282,8 @@ namespace SyriTor
             }
             else
             {
-                // A folder with no subfolders, or one that cannot be listed, leaves the grid, the
-                // dropdown items and the path box as they were.
+                // A folder that cannot be listed leaves the grid, the dropdown items and the path
+                // box as they were.
                 return;
             }
 
@@ -356,7 +356,7 @@ namespace SyriTor
             {
 
             }
-            // Here an empty folder still clears the grid, unlike in the dropdown handler. Only a
+            // Here an empty folder still clears the grid, as in the dropdown handler. Only a
             // listing failure leaves it unchanged.
             if (null != pdis)
             {
