@@ -539,9 +539,9 @@ namespace SyriTor
                         {
                             // The signature is the name up to the first dot. "abc.pls" and
                             // "abc.jpg" both give "abc", so one kept signature keeps all its
-                            // files, and "a.b.jpg" gives "a". A name with no dot makes IndexOf
-                            // return -1 and Substring throw.
-                            string name = xFile.Name.Substring(0, xFile.Name.IndexOf("."));
+                            // files, and "a.b.jpg" gives "a". A name with no dot is taken whole.
+                            int dotIndex = xFile.Name.IndexOf(".");
+                            string name = dotIndex < 0 ? xFile.Name : xFile.Name.Substring(0, dotIndex);
                             if (!mediaList.Contains(name))
                             {
                                 System.IO.File.Delete(xFile.FullName);

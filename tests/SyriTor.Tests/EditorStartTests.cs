@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Resources;
 using Xunit;
 
@@ -93,11 +94,21 @@ namespace SyriTor.Tests
             Registered();
             Directory.CreateDirectory(app + "/FTPServer/MEDIA");
             Directory.CreateDirectory(app + "/FTPServer/SCHEDULE/old");
-            Sqlite("insert into Terminal(SN_MACHINE, Online, State) values ('T1', 1, 0)");
+            // T1 plays the programme "keep", which shows the picture "pic"; the rest of MEDIA goes,
+            // a file without an extension too
+            Directory.CreateDirectory(app + "/FTPServer/SCHEDULE/t1");
+            File.WriteAllText(app + "/FTPServer/SCHEDULE/t1/PlayList.SCH", "<Schedule><Programme><Signature>keep</Signature></Programme></Schedule>");
+            File.WriteAllText(app + "/FTPServer/MEDIA/keep.pls", "<TorranoPoster><Programme><AreaList><Resource sw110Signature=\"pic\"/></AreaList></Programme></TorranoPoster>");
+            foreach (string name in new[] { "pic.jpg", "old.jpg", "notes" })
+            {
+                File.WriteAllText(app + "/FTPServer/MEDIA/" + name, "");
+            }
+            Sqlite("insert into Terminal(SN_MACHINE, Online, State, SchPath) values ('T1', 1, 0, '" + app + "/FTPServer/SCHEDULE/t1')");
 
             Dictionary<string, string> first = Start("StartScenario");
             Assert.Equal("splash True True register False startPage True False oldSchedule False", first["start"]);
             Assert.Equal("2|1", Sqlite("select Online, State from Terminal"));
+            Assert.Equal(new[] { "keep.pls", "pic.jpg" }, Directory.GetFiles(app + "/FTPServer/MEDIA").Select(Path.GetFileName).OrderBy(name => name));
             Assert.Equal("True 2", first["trial"]);
             DateTime expires = DateTime.Parse(first["expires"].Substring(6));
             Assert.InRange((expires - DateTime.Now).TotalDays, 29.9, 30);
