@@ -165,7 +165,7 @@ namespace SyriTor
 
         /// <summary>
         /// Both buttons share this handler, and each button's Tag picks which localized caption is
-        /// drawn. If the Tag does not equal the looked-up string, no caption is drawn.
+        /// drawn. If the Tag is neither "Confirm" nor "Cancel", no caption is drawn.
         /// </summary>
         private void simpleButtonConfirm_Paint(object sender, PaintEventArgs e)
         {
@@ -175,7 +175,7 @@ namespace SyriTor
 
             SimpleButton button = sender as SimpleButton;
             string str = button.Tag.ToString();
-            if (str.Equals(MainForm.GetString("Template_Select.Confirm")))
+            if (str.Equals("Confirm"))
             {
                 // White is drawn one pixel right and down before the dark pass on top of it,
                 // giving a light edge. Swapping the two calls hides the darker text.
@@ -187,7 +187,7 @@ namespace SyriTor
                  new Font(MainForm.GetString("Template_Select.Youyuan"), 16, System.Drawing.FontStyle.Bold),
  new SolidBrush(Color.FromArgb(65, 65, 65)), new PointF(40, 8));
             }
-            else if (str.Equals(MainForm.GetString("Template_Select.Cancel")))
+            else if (str.Equals("Cancel"))
             {
                 g.DrawString(MainForm.GetString("Template_Select.Cancel"),
                   new Font(MainForm.GetString("Template_Select.Youyuan"), 16, System.Drawing.FontStyle.Bold),
