@@ -679,7 +679,7 @@ namespace SyriTor {
 									int index = 0;
 									int temptime = 0;
 									foreach (XmlNode xn in xnGroups.SelectNodes("pi")) {
-										if (index < nupo) {
+										if (index < nupo - 1) {
 											string transeMode1 = xn.Attributes["mode"].Value;
 											resource = new Resource();
 											resource.areaID = 1;
