@@ -460,6 +460,7 @@ namespace SyriTor
                 // "exit" is sent after the command so cmd.exe ends and WaitForExit can return.
                 p.StandardInput.WriteLine(commandText);
                 p.StandardInput.WriteLine("exit");
+                p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
                 p.Close();
                 p = null;
@@ -1474,13 +1475,16 @@ namespace SyriTor
             // backslash is kept: "Update\\a.dll" becomes download\a.dll. An existing file there is
             // overwritten.
             string tempFilePath = tempPath + filename.Substring(filename.LastIndexOf("\\"));
-            string fcontent = HttpGet(address);
-            using (StreamWriter writer = new StreamWriter(tempFilePath, false, System.Text.Encoding.UTF8))
+            try
             {
-                writer.Write(fcontent);
-
-                writer.Close();
-            } 
+                using (WebClient client = new WebClient())
+                {
+                    client.DownloadFile(address, tempFilePath);
+                }
+            }
+            catch (System.Net.WebException)
+            {
+            }
           
         }
 
