@@ -298,6 +298,8 @@ namespace SyriTor {
                                     // the hovered icon.
                                     if (popo2.X - IconControlList[i].oriLeft - oriSideLength / 2 < 0)
                                         IconControlList[j].con.Size = new Size(oriSideLength + (-(popo2.X - IconControlList[i].oriLeft - oriSideLength / 2) * scaleIndex / scaleLimit / 2), oriSideLength + (-(popo2.X - IconControlList[i].oriLeft - oriSideLength / 2) * scaleIndex / scaleLimit / 2));
+                                    else
+                                        IconControlList[j].con.Size = new Size(oriSideLength, oriSideLength);
 
                                     // Moves linearly from the rest position toward the packed
                                     // position, weighted by scaleIndex/scaleLimit.
@@ -347,6 +349,8 @@ namespace SyriTor {
                                     // the hovered icon.
                                     if (popo2.X - IconControlList[i].oriLeft - oriSideLength / 2 > 0)
                                         IconControlList[j].con.Size = new Size(oriSideLength + (popo2.X - IconControlList[i].oriLeft - oriSideLength / 2) * scaleIndex / scaleLimit / 2, oriSideLength + (popo2.X - IconControlList[i].oriLeft - oriSideLength / 2) * scaleIndex / scaleLimit / 2);
+                                    else
+                                        IconControlList[j].con.Size = new Size(oriSideLength, oriSideLength);
 
                                     IconControlList[j].con.Left = IconControlList[j].oriLeft - ((IconControlList[j].oriLeft - preRight) * scaleIndex / scaleLimit);
                                     IconControlList[j].con.Top = oriSideLength / 2 - (IconControlList[j].con.Height - oriSideLength) / 2;
@@ -384,6 +388,8 @@ namespace SyriTor {
                                     IconControlList[j].con.Left = oriSideLength / 2 - (IconControlList[j].con.Width - oriSideLength) / 2;
                                     if (popo2.Y - IconControlList[i].oriLeft - oriSideLength / 2 < 0)
                                         IconControlList[j].con.Size = new Size(oriSideLength + (-(popo2.Y - IconControlList[i].oriLeft - oriSideLength / 2) * scaleIndex / scaleLimit / 2), oriSideLength + (-(popo2.Y - IconControlList[i].oriLeft - oriSideLength / 2) * scaleIndex / scaleLimit / 2));
+                                    else
+                                        IconControlList[j].con.Size = new Size(oriSideLength, oriSideLength);
                                 }
                                 else if (j == i - 1) {
                                     int preBottom = 0;
@@ -422,6 +428,8 @@ namespace SyriTor {
                                     IconControlList[j].con.Left = oriSideLength / 2 - (IconControlList[j].con.Width - oriSideLength) / 2;
                                     if (popo2.Y - IconControlList[i].oriLeft - oriSideLength / 2 > 0)
                                         IconControlList[j].con.Size = new Size(oriSideLength + (popo2.Y - IconControlList[i].oriLeft - oriSideLength / 2) * scaleIndex / scaleLimit / 2, oriSideLength + (popo2.Y - IconControlList[i].oriLeft - oriSideLength / 2) * scaleIndex / scaleLimit / 2);
+                                    else
+                                        IconControlList[j].con.Size = new Size(oriSideLength, oriSideLength);
                                 }
                                 else {
                                     int preBottom = 0;
