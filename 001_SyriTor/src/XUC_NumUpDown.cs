@@ -92,7 +92,7 @@ namespace SyriTor
                 case "H":
                     int hour = 0;
                     if (!string.IsNullOrEmpty(te.Text.Trim()))
-                        hour = int.Parse(te.Text.Trim());
+                        int.TryParse(te.Text.Trim(), out hour);
                     // Out-of-range input is capped at the top, not wrapped: typing 75 gives "23".
                     if (hour > 23 || hour < 0)
                         hour = 23;
@@ -107,7 +107,7 @@ namespace SyriTor
                 case "M":
                     int minute = 0;
                     if (!string.IsNullOrEmpty(te.Text.Trim()))
-                        minute = int.Parse(te.Text.Trim());
+                        int.TryParse(te.Text.Trim(), out minute);
                     // The minute box has no MaxLength, so "599" is also capped to "59".
                     if (minute > 59 || minute < 0)
                         minute = 59;
