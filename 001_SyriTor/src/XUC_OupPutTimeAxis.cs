@@ -277,7 +277,21 @@ namespace SyriTor
 		{
 			if (this.dsTimeAxis != null)
 			{
+				Control[] oldControls = new Control[this.xtraScrollableControlSchedule.Controls.Count];
+				this.xtraScrollableControlSchedule.Controls.CopyTo(oldControls, 0);
+				this.peHover = null;
 				this.xtraScrollableControlSchedule.Controls.Clear();
+				foreach (Control oldControl in oldControls)
+				{
+					PictureEdit oldEdit = oldControl as PictureEdit;
+					if (oldEdit != null && oldEdit.Tag == null && oldEdit.Image != null)
+					{
+						Image oldImage = oldEdit.Image;
+						oldEdit.Image = null;
+						oldImage.Dispose();
+					}
+					oldControl.Dispose();
+				}
 				int num = 0;
 				for (int i = 0; i < this.dsTimeAxis.Tables.Count; i++)
 				{
