@@ -673,7 +673,7 @@ namespace SyriTor
 			PictureEdit pe = sender as PictureEdit;
 			if (pe.Parent != null)
 			{
-				if (pe.Parent.Name == "1920*1080" || pe.Parent.Name == "1366*768" || pe.Parent.Name == "1280*720")
+				if (pe.Parent.Name.StartsWith("1920*1080.") || pe.Parent.Name.StartsWith("1366*768.") || pe.Parent.Name.StartsWith("1280*720."))
 				{
 					Utilities.ScreenScale = "16:9";
 				}
@@ -719,7 +719,7 @@ namespace SyriTor
 				else if (editLeft < e.X && e.X < editRight && editTop < e.Y && e.Y < editBottom && !this.defaultTemplateList.Contains(pe.Properties.NullText))
 				{
 					string xmlpath = "";
-					if (TemplateProperty.Horizon)
+					if (this.isHPanelTopLevel)
 					{
 						xmlpath = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Horizontal\\" + pe.Tag.ToString().Trim() + ".Xml";
 					}
@@ -734,6 +734,8 @@ namespace SyriTor
 						return;
 					}
 					XUC_UserTemplate_Test.STRVALUE = strValue;
+					// The editor and the paths below follow the tab of the clicked tile.
+					TemplateProperty.Horizon = this.isHPanelTopLevel;
 					TemplateProperty.TemplateName = pe.Tag.ToString().Trim();
 					// The resolution is the parent tile's Name up to its first '.'. This assumes
 					// pe is a thumbnail inside its background tile.
@@ -791,7 +793,7 @@ namespace SyriTor
 				{
 					string previewPath = "";
 					int screenType;
-					if (TemplateProperty.Horizon)
+					if (this.isHPanelTopLevel)
 					{
 						previewPath = MainForm.m_AppPath + "\\SCENE\\" + MainForm.m_Trade + "\\Horizontal\\" + pe.Tag + "\\Preview.png";
 						screenType = 0;
