@@ -730,6 +730,8 @@ namespace SyriTor
             }
             else
             {
+                curAddLoopProCount = 0;
+                Utilities.dsLoop.Tables[0].Rows.Clear();
                 int controlCount = this.xtraScrollableControlLoop.Controls.Count;
                 for (int i = controlCount - 1; i >= 0; i--)
                 {
@@ -878,7 +880,7 @@ namespace SyriTor
                             // 1).
                             pe.Location = new Point(pe.Location.X + pe.Width + (int)(28 * widthScale + 0.5), pe.Location.Y);
                         }
-                        MainForm.plsDictionary.Add(item.Id, playlistName);
+                        MainForm.plsDictionary[item.Id] = playlistName;
                         MainForm m = this.FindForm() as MainForm;
                         m.xuc_sp_container.xuc_sp_output.UpdateLoopInfo();
                         MainForm.hasListSaved = false;
