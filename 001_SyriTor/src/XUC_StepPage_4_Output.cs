@@ -1246,6 +1246,8 @@ namespace SyriTor
           
             // The list is rebuilt from scratch on every call, including each timer tick, so check
             // marks set on terminal rows do not survive a refresh.
+            for (int i = this.xtraScrollableControlTerminal.Controls.Count - 1; i >= 0; i--)
+                this.xtraScrollableControlTerminal.Controls[i].Dispose();
             this.xtraScrollableControlTerminal.Controls.Clear();
             int index = 0;
             using (SQLiteConnection cnn = new SQLiteConnection("Data Source=" + SyriTor.PackageCore.Utilities.dataBasePath))
@@ -1729,7 +1731,7 @@ namespace SyriTor
         private void pictureEditSingelPro_MouseClick(object sender, MouseEventArgs e)
         {
             PictureEdit pictureEditTemplate = (PictureEdit)sender;
-            string strUrl = pictureEditTemplate.Tag.ToString();
+            string strUrl = Convert.ToString(pictureEditTemplate.Tag);
 
             if (e.Button == MouseButtons.Left)
             {
