@@ -84,10 +84,14 @@ namespace SyriTor
             // The tip label sits in the other panel but is set only here, so a page change must
             // repaint panelControlTop to refresh the tip.
             labelControlStepBarTip.Text = text;
-            SizeF sizeF = graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), new Font(MainForm.GetString("Template_Select.Youyuan"), 20f));
-            SizeF sizeF2 = graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), new Font(MainForm.GetString("Template_Select.Youyuan"), 20f));
-            SizeF sizeF3 = graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), new Font(MainForm.GetString("Template_Select.Youyuan"), 20f));
-            graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.OutputProgram"), new Font(MainForm.GetString("Template_Select.Youyuan"), 20f));
+            using (var font = new Font(MainForm.GetString("Template_Select.Youyuan"), 20f))
+            using (var blackBrush = new SolidBrush(Color.Black))
+            using (var whiteBrush = new SolidBrush(Color.White))
+            {
+            SizeF sizeF = graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font);
+            SizeF sizeF2 = graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font);
+            SizeF sizeF3 = graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font);
+            graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.OutputProgram"), font);
 
             if (leftOffset != 0)
             {
@@ -132,9 +136,9 @@ namespace SyriTor
             graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
             graphics.SmoothingMode = SmoothingMode.AntiAlias;
             //制作第一步文字阴影特效
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), new Font(MainForm.GetString("Template_Select.Youyuan"), 20f), new SolidBrush(Color.Black), new PointF(pictureEdit1.Right + 1,19F));
+            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font, blackBrush, new PointF(pictureEdit1.Right + 1,19F));
             //绘制第一步文字
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), new Font(MainForm.GetString("Template_Select.Youyuan"), 20f), new SolidBrush(Color.White), new PointF(pictureEdit1.Right, 18F));
+            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font, whiteBrush, new PointF(pictureEdit1.Right, 18F));
             //绘制第一步指示箭头
             int num = (int)(pictureEdit2.Right - pictureEdit1.Right - sizeF.Width - pictureEdit1.Width - Properties.Resources.stepArrow.Width) / 2;
             // The icons are children of panelControlTop, so their positions share this Graphics'
@@ -144,20 +148,21 @@ namespace SyriTor
             // 20) / 2 = 69, the arrow is drawn at 367, and 69 px remain on each side.
             graphics.DrawImage(Properties.Resources.stepArrow, new PointF(pictureEdit2.Location.X - num - Properties.Resources.stepArrow.Width, 24F));
             //绘制第二步文字
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.MakeProgram"), new Font(MainForm.GetString("Template_Select.Youyuan"), 20f), new SolidBrush(Color.Black), new PointF(pictureEdit2.Right + 1,19F));
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.MakeProgram"), new Font(MainForm.GetString("Template_Select.Youyuan"), 20f), new SolidBrush(Color.White), new PointF(pictureEdit2.Right, 18F));
+            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.MakeProgram"), font, blackBrush, new PointF(pictureEdit2.Right + 1,19F));
+            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.MakeProgram"), font, whiteBrush, new PointF(pictureEdit2.Right, 18F));
             //绘制第二步指示箭头
             num = (int)(pictureEdit3.Right - pictureEdit2.Right - sizeF2.Width - pictureEdit2.Width - Properties.Resources.stepArrow.Width) / 2;
             graphics.DrawImage(Properties.Resources.stepArrow, new PointF(pictureEdit3.Location.X - num - Properties.Resources.stepArrow.Width, 24F));
             //绘制第三步文字
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.ProgramScheduled"), new Font(MainForm.GetString("Template_Select.Youyuan"), 20f), new SolidBrush(Color.Black), new PointF(pictureEdit3.Right + 1,19F));
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.ProgramScheduled"), new Font(MainForm.GetString("Template_Select.Youyuan"), 20f), new SolidBrush(Color.White), new PointF(pictureEdit3.Right, 18F));
+            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.ProgramScheduled"), font, blackBrush, new PointF(pictureEdit3.Right + 1,19F));
+            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.ProgramScheduled"), font, whiteBrush, new PointF(pictureEdit3.Right, 18F));
             //绘制第三步指示箭头
             num = (int)(pictureEdit4.Right - pictureEdit3.Right - sizeF3.Width - pictureEdit3.Width - Properties.Resources.stepArrow.Width) / 2;
             graphics.DrawImage(Properties.Resources.stepArrow, new PointF(pictureEdit4.Location.X - num - Properties.Resources.stepArrow.Width, 24F));
             //绘制第四步文字
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.OutputProgram"), new Font(MainForm.GetString("Template_Select.Youyuan"), 20f), new SolidBrush(Color.Black), new PointF(pictureEdit4.Right + 1,19F));
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.OutputProgram"), new Font(MainForm.GetString("Template_Select.Youyuan"), 20f), new SolidBrush(Color.White), new PointF(pictureEdit4.Right, 18F));
+            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.OutputProgram"), font, blackBrush, new PointF(pictureEdit4.Right + 1,19F));
+            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.OutputProgram"), font, whiteBrush, new PointF(pictureEdit4.Right, 18F));
+            }
         }
 
         private void panelControlTip_Paint(object sender, PaintEventArgs e)
