@@ -271,7 +271,7 @@ namespace SyriTor
             DialogResult result = saveDialog.ShowDialog();
             if (result == DialogResult.OK)
             {
-                TemplateProperty.TemplateName = saveDialog.FileName;
+                TemplateProperty.TemplateName = Path.GetFileNameWithoutExtension(saveDialog.FileName);
                 System.Windows.Forms.MessageBox.Show(TemplateProperty.TemplateName);
             }
 
@@ -676,8 +676,8 @@ namespace SyriTor
             {
                 try
                 {
-                    // _xbut is the area last pressed with the mouse, set in MyMouseDown. The
-                    // Delete key acts on that area, not on the sender.
+                    // _xbut is set to the sender, so the Delete key acts on the focused area.
+                    this._xbut = sender as Xbutton;
                     this.pc_design.Controls.Remove(this._xbut);
                     _dicBut.Remove(this._xbut.Text);
                     // Any image name frees a slot under the four-image cap, so the image icon is
