@@ -271,6 +271,8 @@ namespace SyritorUpdate
                                         readByte = sr.Read(by, 0, 4096);
                                     else
                                         readByte = sr.Read(by, 0, bytes);
+                                    if (readByte <= 0)
+                                        throw new System.IO.EndOfStreamException();
 
                                     fs.Write(by, 0, readByte);
                                     fs.Flush();
@@ -332,7 +334,7 @@ namespace SyritorUpdate
             {
                 return 0;
             }
-            if (System.IO.File.Exists(sid)) //已下载部分
+            if (System.IO.File.Exists(sid) && new System.IO.FileInfo(sid).Length > 0) //已下载部分
             {
                 long startPoint = 0;
                 System.IO.FileStream stwrite = System.IO.File.OpenWrite(sid);
@@ -388,6 +390,8 @@ namespace SyritorUpdate
                                         readByte = sr.Read(by, 0, 4096);
                                     else
                                         readByte = sr.Read(by, 0, bytes);
+                                    if (readByte <= 0)
+                                        throw new System.IO.EndOfStreamException();
 
                                     stwrite.Write(by, 0, readByte);
                                     stwrite.Flush();
@@ -463,6 +467,19 @@ namespace SyritorUpdate
                     m_Download = false;
                     return 4;
                 }
+                finally
+                {
+                    if (stwrite != null)
+                    {
+                        stwrite.Close();
+                        stwrite = null;
+                    }
+                    if (webr != null)
+                    {
+                        webr.Close();
+                        webr = null;
+                    }
+                }
                 return 1;
             }
             else
@@ -520,6 +537,8 @@ namespace SyritorUpdate
                                         readByte = sr.Read(by, 0, 4096);
                                     else
                                         readByte = sr.Read(by, 0, bytes);
+                                    if (readByte <= 0)
+                                        throw new System.IO.EndOfStreamException();
                                     fs.Write(by, 0, readByte);
                                     fs.Flush();
                                     bytes -= readByte;
