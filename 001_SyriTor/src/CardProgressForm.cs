@@ -223,6 +223,12 @@ namespace SyriTor
             MessageBoxB msbro = new MessageBoxB(message, MainForm.GetString("Tips"), 0);
             if (msbro.ShowDialog() == DialogResult.OK)
             {
+                // Set before Close() so FormClosing lets the form close without prompting again.
+                // The writer is stopped before its encoder: once the encoder exits, the writer
+                // would carry on.
+                abort = true;
+                m_CardEngine.thrd.Abort();
+                m_CardEngine.thrd = null;
                 if (m_CardEngine.p != null)
                 {
                     m_CardEngine.p.Kill();
@@ -243,10 +249,6 @@ namespace SyriTor
                     m_CardEngine.p.Dispose();
                     
                 }
-                // Set before Close() so FormClosing lets the form close without prompting again.
-                abort = true;
-                m_CardEngine.thrd.Abort();
-                m_CardEngine.thrd = null;
                 btnCancel.Enabled = false;
 
                 m_Message = MainForm.GetString("CardProgressForm.Cancel");
@@ -264,14 +266,14 @@ namespace SyriTor
                 MessageBoxB msbro = new MessageBoxB(MainForm.GetString("CardProgressForm.CancelMessage"), MainForm.GetString("Tips"), 1);
                 if (msbro.ShowDialog() == DialogResult.OK)
                 {
+                    m_CardEngine.thrd.Abort();
+                    m_CardEngine.thrd = null;
                     if (m_CardEngine.p != null)
                     {
                         m_CardEngine.p.Kill();
                         m_CardEngine.p.Close();
                         m_CardEngine.p.Dispose();
                     }
-                    m_CardEngine.thrd.Abort();
-                    m_CardEngine.thrd = null;
                     btnCancel.Enabled = false;
 
                     m_Message = MainForm.GetString("CardProgressForm.Cancel");

@@ -90,10 +90,13 @@ namespace SyriTor.PackageCore
                     // Each "Duration" line is read by fixed offsets: characters 12-13, 15-16 and
                     // 18-19 hold hours, minutes and seconds, so "  Duration: 00:01:30.50" gives
                     // (0*60+1)*60+30 = 90 seconds. Fractions of a second are dropped.
-                    int mediaHH = Convert.ToInt32(output.Data.Substring(12, 2));
-                    int mediaMM = Convert.ToInt32(output.Data.Substring(15, 2));
-                    int mediaSS = Convert.ToInt32(output.Data.Substring(18, 2));
-                    mediaTime = (mediaHH * 60 + mediaMM) * 60 + mediaSS;
+                    int mediaHH, mediaMM, mediaSS;
+                    if (int.TryParse(output.Data.Substring(12, 2), out mediaHH)
+                        && int.TryParse(output.Data.Substring(15, 2), out mediaMM)
+                        && int.TryParse(output.Data.Substring(18, 2), out mediaSS))
+                    {
+                        mediaTime = (mediaHH * 60 + mediaMM) * 60 + mediaSS;
+                    }
                 }
                 if (output.Data.Contains("Stream #0.0") || output.Data.Contains("Stream #0:0"))
                 {
@@ -187,7 +190,7 @@ namespace SyriTor.PackageCore
             p.BeginOutputReadLine();
 
             // This loop busy-waits on flags set from the output handler and the timer. It ends
-            // only when both stream summaries appear or the output drive disappears.
+            // when both stream summaries appear, the output drive disappears or the encoder exits.
             do
             {
                 if (vCompleted && aCompleted)
@@ -195,6 +198,10 @@ namespace SyriTor.PackageCore
                     break;
                 }
                 else if (vCopyError)
+                {
+                    break;
+                }
+                else if (p.HasExited)
                 {
                     break;
                 }
@@ -229,9 +236,8 @@ namespace SyriTor.PackageCore
                     {
                         mediaTimePast = time;
                         // Progress is scaled by 100000 against mediaTime, so half of a 90 second
-                        // clip reports 45*100000/90 = 50000. A mediaTime of zero makes this divide
-                        // by zero.
-                        singleWorker.ReportProgress(mediaTimePast * 100000 / mediaTime);
+                        // clip reports 45*100000/90 = 50000. A mediaTime of zero reports nothing.
+                        if (mediaTime != 0) singleWorker.ReportProgress(mediaTimePast * 100000 / mediaTime);
                     }
                 }
                 if (output.Data.Contains("Video stream:"))

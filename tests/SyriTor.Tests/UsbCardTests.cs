@@ -134,6 +134,32 @@ namespace SyriTor.Tests
         }
 
         [Fact]
+        public void SaveToUsb_AClipTheEncoderCannotRead_EndsWithACopyError()
+        {
+            if (!UnderStick())
+            {
+                return;
+            }
+            Schedule(false, 2);
+            File.WriteAllText(app + "/prog/v.mp4", "not a clip");
+            // a writer still waiting on the encoder after half a minute is let go as a pulled
+            // stick lets it go, and the test fails
+            Stopwatch clock = Stopwatch.StartNew();
+            bool waiting = false;
+            Save(form =>
+            {
+                if (!waiting && clock.Elapsed.TotalSeconds > 30)
+                {
+                    waiting = true;
+                    typeof(AdPlayListCard3).GetField("vCopyError", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(TestApp.Field<AdPlayListCard3>(form, "m_CardEngine"), true);
+                }
+            });
+
+            Assert.False(waiting);
+            Assert.Equal(MainForm.GetString("CardProgressForm.Error") + Environment.NewLine + string.Format(MainForm.GetString("CardProgressForm.CopyError"), stick + "/"), messages.Single());
+        }
+
+        [Fact]
         public void SaveToUsb_TheProgrammeMadeOnStep2_AndOneAddedWithPlus_AreBothWritten()
         {
             if (!UnderStick())
