@@ -271,9 +271,9 @@ namespace SyriTor.PackageCore
                 }
 
                 string[] sArray, sBeginArray, sEndArray;
-                string[] sSeperator = { "->", "/" };
+                string[] sSeperator = { "->", "/", "-" };
 
-                // Spaces are removed and then the text is split on "->" and "/", with empty parts
+                // Spaces are removed and then the text is split on "->", "/" and "-", with empty parts
                 // dropped. For example "2024/01/05 -> 2024/02/05" gives six parts: 2024, 01, 05,
                 // 2024, 02, 05.
                 string new_value = value.Replace(" ", "");
@@ -502,10 +502,13 @@ namespace SyriTor.PackageCore
                 // default date values are kept.
                 if (dates != null && ends != null && dates.Length == 3 && ends.Length == 3)
                 {
-                    // A failed parse clears the date flag. TryParse has already written 0 to the
-                    // out variable that failed.
+                    // A failed parse clears the date flag and restores the default date values.
                     if (!int.TryParse(dates[0], out iYear) || !int.TryParse(dates[1], out iMonth) || !int.TryParse(dates[2], out iDay) || !int.TryParse(ends[0], out iEndyear) || !int.TryParse(ends[1], out iEndmohth) || !int.TryParse(ends[2], out iEndDay))
+                    {
                         m_IsDateAssigned = false;
+                        iYear = now.Year; iMonth = now.Month; iDay = now.Day;
+                        iEndyear = now.AddHours(1).Year; iEndmohth = now.AddHours(1).Month; iEndDay = now.AddHours(1).Day;
+                    }
                 }
             }
             if (m_IsTimeAssigned)
