@@ -65,7 +65,7 @@ namespace SyriTor.Tests
         internal static string Database(string folder)
         {
             string testDll = new Uri(typeof(PackageCoreTestFiles).Assembly.CodeBase).LocalPath;
-            string shipped = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testDll), "../../../../001_SyriTor/data/SyriTor.db"));
+            string shipped = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testDll), "../../../../SyriTor/data/SyriTor.db"));
             File.Copy(shipped, folder + "\\SyriTor.db");
             // xunit runs a shadow copy of the assemblies, and Mono looks for the SQLite engine
             // beside the copy of System.Data.SQLite.dll, not beside the build output.

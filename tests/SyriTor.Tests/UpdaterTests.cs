@@ -127,7 +127,7 @@ namespace SyriTor.Tests
         public void FromTheBuiltProgramFolder_NewFilesAndFoldersInstall_AndLaterOnlyAChangedFileIsOffered()
         {
             // The program folder as the one build command leaves it, the updater and Update\Update.xml beside the editor.
-            string built = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(UpdaterTests).Assembly.Location), "../../../../001_SyriTor/bin/Release"));
+            string built = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(UpdaterTests).Assembly.Location), "../../../../SyriTor/bin/Release"));
             Assert.True(File.Exists(built + "/SyritorUpdate.exe") && File.Exists(built + "/SyritorUpdate.exe.config"));
             Directory.Delete(app, true);
             foreach (string file in Directory.GetFiles(built, "*", SearchOption.AllDirectories))
