@@ -239,7 +239,7 @@ namespace SyriTor
             // The form has no border, so moving it starts from the title panel. Capture is
             // released first so the message sent to this window can take over the mouse press.
             win32.ReleaseCapture();
-            win32.SendMessage(this.Handle, 0x0112, 0xF012, 0);
+            win32.SendMessage(this.Handle, win32.WM_SYSCOMMAND, win32.SC_MOVE | win32.HTCAPTION, 0);
         }
 
         /// <summary>

@@ -120,9 +120,9 @@ namespace SyriTor
             // The panel holds mouse capture after the button press, so it is released first and
             // the system move loop can take the mouse.
             win32.ReleaseCapture();
-            // 0x0112 is WM_SYSCOMMAND and 0xF012 is SC_MOVE combined with the caption hit-test
-            // code, so the window moves as if its missing title bar were dragged.
-            win32.SendMessage(this.Handle, 0x0112, 0xF012, 0);
+            // SC_MOVE combined with the caption hit-test code moves the window as if its missing
+            // title bar were dragged.
+            win32.SendMessage(this.Handle, win32.WM_SYSCOMMAND, win32.SC_MOVE | win32.HTCAPTION, 0);
         }
 
         private void peOK_MouseClick(object sender, MouseEventArgs e)

@@ -94,7 +94,7 @@ namespace SyriTor
             win32.ReleaseCapture();
             // Sends WM_SYSCOMMAND with a move-by-caption code so Windows drags the borderless
             // form. ReleaseCapture first so the panel does not keep the mouse.
-            win32.SendMessage(base.Handle, 0x112, 0xf012, 0);
+            win32.SendMessage(base.Handle, win32.WM_SYSCOMMAND, win32.SC_MOVE | win32.HTCAPTION, 0);
         }
 
         private void panelControl1_Paint(object sender, PaintEventArgs e)

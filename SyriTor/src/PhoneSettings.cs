@@ -107,7 +107,7 @@ namespace SyriTor
         private void panel1_MouseDown(object sender, MouseEventArgs e)
         {
             win32.ReleaseCapture();
-            win32.SendMessage(this.Handle, 0x0112, 0xF012, 0);
+            win32.SendMessage(this.Handle, win32.WM_SYSCOMMAND, win32.SC_MOVE | win32.HTCAPTION, 0);
         }
 
         private void pictureEdit1_MouseEnter(object sender, EventArgs e)

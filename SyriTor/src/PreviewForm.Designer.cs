@@ -1974,7 +1974,7 @@ namespace SyriTor {
 
 		private void panelControl1_MouseDown(object sender, MouseEventArgs e) {
 			win32.ReleaseCapture();
-			win32.SendMessage(this.Handle, 0x112, 0xf012, 0);//使控件在拖动控件后仍能自动向下执行流程，并对该控件执行其他操作
+			win32.SendMessage(this.Handle, win32.WM_SYSCOMMAND, win32.SC_MOVE | win32.HTCAPTION, 0);//使控件在拖动控件后仍能自动向下执行流程，并对该控件执行其他操作
 		}
 
 		protected override void Dispose(bool disposing) {

@@ -610,10 +610,10 @@ namespace SyriTor
 
         private void panel2_MouseDown(object sender, MouseEventArgs e)
         {
-            // Releasing capture, then sending WM_SYSCOMMAND (0x112) with 0xF012, lets the
+            // Releasing capture, then sending WM_SYSCOMMAND with SC_MOVE | HTCAPTION, lets the
             // borderless form be dragged by its title panel.
             win32.ReleaseCapture();
-            win32.SendMessage(Handle, 0x112, 0xF012, 0);
+            win32.SendMessage(Handle, win32.WM_SYSCOMMAND, win32.SC_MOVE | win32.HTCAPTION, 0);
         }
 
 

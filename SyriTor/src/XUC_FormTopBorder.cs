@@ -44,12 +44,12 @@ namespace SyriTor
 
         private void XUC_FormTopBorder_MouseDown(object sender, MouseEventArgs e)
         {
-            // Releasing capture, then sending WM_SYSCOMMAND (0x112) with 0xF012, drags the
+            // Releasing capture, then sending WM_SYSCOMMAND with SC_MOVE | HTCAPTION, drags the
             // borderless window by this strip.
             if (e.Button == MouseButtons.Left && this.ParentForm != null)
             {
                 win32.ReleaseCapture();
-                win32.SendMessage(this.ParentForm.Handle, 0x112, 0xF012, 0);
+                win32.SendMessage(this.ParentForm.Handle, win32.WM_SYSCOMMAND, win32.SC_MOVE | win32.HTCAPTION, 0);
             }
         }
 

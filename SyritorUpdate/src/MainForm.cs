@@ -1260,7 +1260,7 @@ namespace SyritorUpdate
         private void panelControl1_MouseDown(object sender, MouseEventArgs e)
         {
             win32.ReleaseCapture();
-            win32.SendMessage(this.Handle, 0x0112, 0xF012, 0);
+            win32.SendMessage(this.Handle, win32.WM_SYSCOMMAND, win32.SC_MOVE | win32.HTCAPTION, 0);
         }
 
         private void MainForm_Paint(object sender, PaintEventArgs e)
@@ -1354,7 +1354,7 @@ namespace SyritorUpdate
         private void panel2_MouseDown(object sender, MouseEventArgs e)
         {
             win32.ReleaseCapture();
-            win32.SendMessage(this.Handle, 0x0112, 0xF012, 0);
+            win32.SendMessage(this.Handle, win32.WM_SYSCOMMAND, win32.SC_MOVE | win32.HTCAPTION, 0);
         }
 
         private void ButtonNext_MouseClick(object sender, MouseEventArgs e)
