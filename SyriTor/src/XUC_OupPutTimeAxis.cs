@@ -181,7 +181,7 @@ namespace SyriTor
 
 		public void UpdateSize()
 		{
-			double num = 1.0;
+			double heightRatio = 1.0;
 			this.initOrUpdate++;
 			// The first call only records the baseline size, so both scales come out as exactly
 			// 1.0.
@@ -209,10 +209,10 @@ namespace SyriTor
 				this.newHeight = XUC_StepPage_Container.SINGLE_PAGE_HEIGHT - 48;
 				this.widthScale = (double)(this.newWidth * 1000 / this.oldWidth) * 0.001;
 				this.widthScale = ((this.widthScale > 1.0) ? this.widthScale : 1.0);
-				// num keeps the unclamped height ratio. Existing children can therefore shrink
+				// heightRatio stays unclamped. Existing children can therefore shrink
 				// when the page gets smaller, while heightScale, used for newly built controls,
 				// never drops below 1.0.
-				num = this.heightScale = (double)(this.newHeight * 1000 / this.oldHeight) * 0.001;
+				heightRatio = this.heightScale = (double)(this.newHeight * 1000 / this.oldHeight) * 0.001;
 				this.heightScale = ((this.heightScale > 1.0) ? this.heightScale : 1.0);
 				this.oldWidth = this.newWidth;
 				this.oldHeight = this.newHeight;
@@ -223,7 +223,7 @@ namespace SyriTor
 			{
 				// Adding 0.5 before the cast rounds the non-negative coordinates to the nearest
 				// pixel instead of truncating.
-				control.Bounds = new Rectangle(new Point((int)((double)control.Location.X * num + 0.5), (int)((double)control.Location.Y * num + 0.5)), new Size((int)((double)control.Width * num + 0.5), (int)((double)control.Height * num + 0.5)));
+				control.Bounds = new Rectangle(new Point((int)((double)control.Location.X * heightRatio + 0.5), (int)((double)control.Location.Y * heightRatio + 0.5)), new Size((int)((double)control.Width * heightRatio + 0.5), (int)((double)control.Height * heightRatio + 0.5)));
 				if (control is XUC_AddPro)
 				{
 					(control as XUC_AddPro).UpdateSizeLocation("Vertical", null, null);
@@ -231,7 +231,7 @@ namespace SyriTor
 			}
 			foreach (Control control2 in this.panelControlTimeTotal.Controls)
 			{
-				control2.Location = new Point(control2.Location.X, (int)((double)control2.Location.Y * num + 0.5));
+				control2.Location = new Point(control2.Location.X, (int)((double)control2.Location.Y * heightRatio + 0.5));
 			}
 			if (base.Tag.ToString() == "1")
 			{
@@ -292,70 +292,70 @@ namespace SyriTor
 					}
 					oldControl.Dispose();
 				}
-				int num = 0;
+				int rowCount = 0;
 				for (int i = 0; i < this.dsTimeAxis.Tables.Count; i++)
 				{
-					num = this.dsTimeAxis.Tables[i].Rows.Count;
+					rowCount = this.dsTimeAxis.Tables[i].Rows.Count;
 					// Items start at row 1, so a table holding only its header row gets no
 					// thumbnails.
-					if (num > 1)
+					if (rowCount > 1)
 					{
 						int.Parse(this.dsTimeAxis.Tables[i].Rows[0]["Position"].ToString());
-						int num2 = 0;
-						for (int j = 1; j < num; j++)
+						int gap = 0;
+						for (int j = 1; j < rowCount; j++)
 						{
-							string text = this.dsTimeAxis.Tables[i].Rows[j]["PicPath"].ToString();
-							PictureEdit pictureEdit = new PictureEdit();
-							pictureEdit.Properties.NullText = this.dsTimeAxis.Tables[i].Rows[j]["ScheduleItermID"].ToString();
-							pictureEdit.Properties.ShowMenu = false;
-							pictureEdit.Paint += new PaintEventHandler(this.proAdd_Paint);
-							pictureEdit.MouseHover += new EventHandler(this.proAdd_MouseHover);
-							pictureEdit.MouseLeave += new EventHandler(this.proAdd_MouseLeave);
-							pictureEdit.MouseMove += new MouseEventHandler(this.proAdd_MouseMove);
-							pictureEdit.MouseClick += new MouseEventHandler(this.proAdd_MouseClick);
-							pictureEdit.BackColor = Color.Transparent;
-							pictureEdit.Properties.AllowFocused = false;
+							string picPath = this.dsTimeAxis.Tables[i].Rows[j]["PicPath"].ToString();
+							PictureEdit thumb = new PictureEdit();
+							thumb.Properties.NullText = this.dsTimeAxis.Tables[i].Rows[j]["ScheduleItermID"].ToString();
+							thumb.Properties.ShowMenu = false;
+							thumb.Paint += new PaintEventHandler(this.proAdd_Paint);
+							thumb.MouseHover += new EventHandler(this.proAdd_MouseHover);
+							thumb.MouseLeave += new EventHandler(this.proAdd_MouseLeave);
+							thumb.MouseMove += new MouseEventHandler(this.proAdd_MouseMove);
+							thumb.MouseClick += new MouseEventHandler(this.proAdd_MouseClick);
+							thumb.BackColor = Color.Transparent;
+							thumb.Properties.AllowFocused = false;
 							if (TemplateProperty.Horizon)
 							{
-								pictureEdit.Size = new Size((int)(78.0 * this.widthScale), (int)(43.0 * this.heightScale));
+								thumb.Size = new Size((int)(78.0 * this.widthScale), (int)(43.0 * this.heightScale));
 							}
 							else
 							{
-								pictureEdit.Size = new Size((int)(36.0 * this.widthScale), (int)(52.0 * this.heightScale));
+								thumb.Size = new Size((int)(36.0 * this.widthScale), (int)(52.0 * this.heightScale));
 							}
-							this.xtraScrollableControlSchedule.Controls.Add(pictureEdit);
-							pictureEdit.BorderStyle = BorderStyles.NoBorder;
-							pictureEdit.Properties.SizeMode = PictureSizeMode.Clip;
+							this.xtraScrollableControlSchedule.Controls.Add(thumb);
+							thumb.BorderStyle = BorderStyles.NoBorder;
+							thumb.Properties.SizeMode = PictureSizeMode.Clip;
 							if (j == 1)
 							{
-								num2 = 0;
+								gap = 0;
 							}
 							else
 							{
 								// The gap only affects items after the first. At scale 1.0 in
 								// vertical mode (width 36, gap 20), items sit at x 2, 58, 114.
-								num2 = (int)(20.0 * this.widthScale);
+								gap = (int)(20.0 * this.widthScale);
 							}
-							pictureEdit.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 46 + (j - 1) * (pictureEdit.Width + num2), (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)(XUC_OupPutTimeAxis.timePointRadious * 3) + (double)(XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale));
-							if (!string.IsNullOrEmpty(text) && File.Exists(text))
+							thumb.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 46 + (j - 1) * (thumb.Width + gap), (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)(XUC_OupPutTimeAxis.timePointRadious * 3) + (double)(XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale));
+							if (!string.IsNullOrEmpty(picPath) && File.Exists(picPath))
 							{
-								pictureEdit.Image = Image.FromFile(text.Replace('\\', Path.DirectorySeparatorChar));
+								thumb.Image = Image.FromFile(picPath.Replace('\\', Path.DirectorySeparatorChar));
 							}
 							// Arrows go between items, never after the last one. Arrow x = 2 + j *
 							// width + (j - 1) * gap puts it at the right edge of item j, and its
 							// width of 20 equals the gap.
-							if (j != num - 1)
+							if (j != rowCount - 1)
 							{
-								PictureEdit pictureEdit2 = new PictureEdit();
-								pictureEdit2.Tag = "arrowHead" + this.curAddProCount.ToString();
-								pictureEdit2.Properties.AllowFocused = false;
-								pictureEdit2.BackColor = Color.Transparent;
-								pictureEdit2.Size = new Size((int)(20.0 * this.widthScale), (int)(18.0 * this.heightScale));
-								this.xtraScrollableControlSchedule.Controls.Add(pictureEdit2);
-								pictureEdit2.BorderStyle = BorderStyles.NoBorder;
-								pictureEdit2.Properties.SizeMode = PictureSizeMode.Clip;
-								pictureEdit2.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 46 + j * pictureEdit.Width + (j - 1) * num2, pictureEdit.Height / 2 + (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)(XUC_OupPutTimeAxis.timePointRadious * 2) + (double)(XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale));
-								pictureEdit2.Image = Resources.loopArrow;
+								PictureEdit arrow = new PictureEdit();
+								arrow.Tag = "arrowHead" + this.curAddProCount.ToString();
+								arrow.Properties.AllowFocused = false;
+								arrow.BackColor = Color.Transparent;
+								arrow.Size = new Size((int)(20.0 * this.widthScale), (int)(18.0 * this.heightScale));
+								this.xtraScrollableControlSchedule.Controls.Add(arrow);
+								arrow.BorderStyle = BorderStyles.NoBorder;
+								arrow.Properties.SizeMode = PictureSizeMode.Clip;
+								arrow.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 46 + j * thumb.Width + (j - 1) * gap, thumb.Height / 2 + (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)(XUC_OupPutTimeAxis.timePointRadious * 2) + (double)(XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale));
+								arrow.Image = Resources.loopArrow;
 							}
 						}
 					}
@@ -370,31 +370,31 @@ namespace SyriTor
 			graphics.SmoothingMode = SmoothingMode.AntiAlias;
 			graphics.CompositingQuality = CompositingQuality.HighQuality;
 			graphics.DrawImage(Resources.timeAxisVertical, XUC_OupPutTimeAxis.timeAxisX, XUC_OupPutTimeAxis.timeAxisY, Resources.timeAxisVertical.Width, this.panelControlTimeAxis.Height - XUC_OupPutTimeAxis.timeAxisY * 2);
-			int num = 0;
+			int rowCount = 0;
 			if (this.dsTimeAxis != null)
 			{
 				for (int i = 0; i < this.dsTimeAxis.Tables.Count; i++)
 				{
-					num = this.dsTimeAxis.Tables[i].Rows.Count;
-					if (num > 0)
+					rowCount = this.dsTimeAxis.Tables[i].Rows.Count;
+					if (rowCount > 0)
 					{
 						// Slot rows are placed by their 1-based Position, not by table index.
-						int num2 = int.Parse(this.dsTimeAxis.Tables[i].Rows[0]["Position"].ToString());
-						string text = this.dsTimeAxis.Tables[i].Rows[0]["StartTime"].ToString();
-						string text2 = this.dsTimeAxis.Tables[i].Rows[0]["EndTime"].ToString();
+						int position = int.Parse(this.dsTimeAxis.Tables[i].Rows[0]["Position"].ToString());
+						string startTime = this.dsTimeAxis.Tables[i].Rows[0]["StartTime"].ToString();
+						string endTime = this.dsTimeAxis.Tables[i].Rows[0]["EndTime"].ToString();
 						// Only the first slot draws its start time. Every later start coincides
 						// with the previous slot's end time: (29 + 60 * (p - 1)) equals the end y
 						// of slot p - 1.
-						if (num2 == 1)
+						if (position == 1)
 						{
-							graphics.DrawString(text, this.timeFont, this.timeHeadBrush, (float)(XUC_OupPutTimeAxis.timeAxisX - XUC_OupPutTimeAxis.timePointRadious * 6), (float)((int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)XUC_OupPutTimeAxis.timePointRadious + (double)(XUC_OupPutTimeAxis.timeAxisPer * (num2 - 1))) * this.heightScale)));
+							graphics.DrawString(startTime, this.timeFont, this.timeHeadBrush, (float)(XUC_OupPutTimeAxis.timeAxisX - XUC_OupPutTimeAxis.timePointRadious * 6), (float)((int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)XUC_OupPutTimeAxis.timePointRadious + (double)(XUC_OupPutTimeAxis.timeAxisPer * (position - 1))) * this.heightScale)));
 						}
-						graphics.DrawString(text2, this.timeFont, this.timeBrush, (float)(XUC_OupPutTimeAxis.timeAxisX - XUC_OupPutTimeAxis.timePointRadious * 6), (float)((int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)XUC_OupPutTimeAxis.timePointRadious + (double)(XUC_OupPutTimeAxis.timeAxisPer * num2)) * this.heightScale)));
-						if (num > 1)
+						graphics.DrawString(endTime, this.timeFont, this.timeBrush, (float)(XUC_OupPutTimeAxis.timeAxisX - XUC_OupPutTimeAxis.timePointRadious * 6), (float)((int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)XUC_OupPutTimeAxis.timePointRadious + (double)(XUC_OupPutTimeAxis.timeAxisPer * position)) * this.heightScale)));
+						if (rowCount > 1)
 						{
 							// The axis segment is drawn only for slots that have at least one item
 							// row.
-							graphics.DrawImage(Resources.timeAxisPerVertical, XUC_OupPutTimeAxis.timeAxisX, (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)(XUC_OupPutTimeAxis.timePointRadious * 2) + (double)(XUC_OupPutTimeAxis.timeAxisPer * (num2 - 1))) * this.heightScale), Resources.timeAxisPerVertical.Width, (int)((double)XUC_OupPutTimeAxis.timeAxisPer * this.heightScale));
+							graphics.DrawImage(Resources.timeAxisPerVertical, XUC_OupPutTimeAxis.timeAxisX, (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)(XUC_OupPutTimeAxis.timePointRadious * 2) + (double)(XUC_OupPutTimeAxis.timeAxisPer * (position - 1))) * this.heightScale), Resources.timeAxisPerVertical.Width, (int)((double)XUC_OupPutTimeAxis.timeAxisPer * this.heightScale));
 						}
 					}
 				}
