@@ -20,7 +20,7 @@ namespace SyriTor.PackageCore
         private BackgroundWorker myWorker;
         private BackgroundWorker singleWorker;
         /// <summary>
-        /// key text mixed into ADPKey.BIN; its value is not in the first commit
+        /// key text mixed into ADPKey.BIN; its value is not part of this source
         /// </summary>
         private static string AdKey = string.Empty;
 

@@ -35,7 +35,7 @@ namespace SyriTor.Tests
     }
 
     /// <summary>
-    /// The updater (002) against the update-server stand-in. The updater works beside its exe
+    /// The updater (SyritorUpdate) against the update-server stand-in. The updater works beside its exe
     /// (Application.StartupPath, which Mono takes from the command line), so each test points the
     /// command line at a temp program folder holding version 1.0, and the server serves 1.1:
     /// SyriTor.exe and Plugins\a.dll changed, readme.txt the same, New.dat new.
