@@ -418,12 +418,12 @@ namespace SyriTor
 			Graphics graphics = e.Graphics;
 			if (pictureEdit == this.peHover)
 			{
-				int num = (pictureEdit.Width - (int)(20.0 * this.heightScale)) / 2;
-				int num2 = (pictureEdit.Height - (int)(20.0 * this.heightScale)) / 2;
+				int iconLeft = (pictureEdit.Width - (int)(20.0 * this.heightScale)) / 2;
+				int iconTop = (pictureEdit.Height - (int)(20.0 * this.heightScale)) / 2;
 				// A 150-alpha black mask with a centred play icon marks the hovered thumbnail. The
 				// icon size follows heightScale.
 				graphics.FillRectangle(new SolidBrush(Color.FromArgb(150, 0, 0, 0)), new Rectangle(0, 0, pictureEdit.Width - 1, pictureEdit.Height - 1));
-				Rectangle destRect = new Rectangle(new Point(num, num2), new Size((int)(20.0 * this.heightScale), (int)(20.0 * this.heightScale)));
+				Rectangle destRect = new Rectangle(new Point(iconLeft, iconTop), new Size((int)(20.0 * this.heightScale), (int)(20.0 * this.heightScale)));
 				graphics.DrawImage(Resources.maskPlay, destRect);
 			}
 		}
@@ -463,11 +463,11 @@ namespace SyriTor
 			{
 				// The clickable play area is a fixed 30 x 30 square at the centre and does not
 				// follow heightScale, unlike the drawn icon.
-				int num = (pictureEdit.Width - this.previewPlayWH) / 2;
-				int num2 = (pictureEdit.Height - this.previewPlayWH) / 2;
-				int num3 = num + this.previewPlayWH;
-				int num4 = num2 + this.previewPlayWH;
-				if (num < e.X && e.X < num3 && num2 < e.Y && e.Y < num4)
+				int playLeft = (pictureEdit.Width - this.previewPlayWH) / 2;
+				int playTop = (pictureEdit.Height - this.previewPlayWH) / 2;
+				int playRight = playLeft + this.previewPlayWH;
+				int playBottom = playTop + this.previewPlayWH;
+				if (playLeft < e.X && e.X < playRight && playTop < e.Y && e.Y < playBottom)
 				{
 					ScheduleItem scheduleItem = null;
 					foreach (ScheduleItem current in MainForm.scheduleItemLoadList)
@@ -480,13 +480,13 @@ namespace SyriTor
 							break;
 						}
 					}
-					bool flag = false;
+					bool createdOk = false;
 					if (scheduleItem != null)
 					{
-						PreviewForm previewForm = new PreviewForm(scheduleItem, MainForm.m_DataSet, out flag);
+						PreviewForm previewForm = new PreviewForm(scheduleItem, MainForm.m_DataSet, out createdOk);
 						// The preview opens only when the PreviewForm constructor reports success
-						// through the out flag.
-						if (flag)
+						// through createdOk.
+						if (createdOk)
 						{
 							previewForm.ShowDialog(this);
 							// Toggling TopMost on and off brings the owning form back to the front

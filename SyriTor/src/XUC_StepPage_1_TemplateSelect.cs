@@ -405,10 +405,10 @@ namespace SyriTor
 					break;
 				}
 			}
-			// Only Location changes here; the Controls collection keeps its load order. num counts
-			// visible tiles only, so hidden resolutions leave no gap. Example: the 5th visible
-			// tile gets column (5 - 1) % 3 = 1 and row (5 - 1) / 3 = 1.
-			int num = 0;
+			// Only Location changes here; the Controls collection keeps its load order.
+			// shownHorizontal counts visible tiles only, so hidden resolutions leave no gap.
+			// Example: the 5th visible tile gets column (5 - 1) % 3 = 1 and row (5 - 1) / 3 = 1.
+			int shownHorizontal = 0;
 			foreach (Control c2 in listControls)
 			{
 				// On a 749-pixel page: (749 - 120) / 3 = 209 wide, 209 * 1080 / 1920 = 117.56,
@@ -423,14 +423,14 @@ namespace SyriTor
 					// Utilities.HResolution; all other tiles are hidden.
 					if (Utilities.HResolution.Contains(resolution))
 					{
-						num++;
+						shownHorizontal++;
 						c2.Visible = true;
 						c2.Width = width;
 						c2.Height = height + 30;
 						// Horizontal columns step by width + 2 * padSize, and rows by tile height
 						// + padSize. Example: tile 209x147 in column 1, row 1 sits at (20 + 249,
 						// 20 + 167).
-						c2.Location = new System.Drawing.Point(padSize + (num - 1) % 3 * (c2.Width + padSize * 2), padSize + (num - 1) / 3 * (c2.Height + padSize));
+						c2.Location = new System.Drawing.Point(padSize + (shownHorizontal - 1) % 3 * (c2.Width + padSize * 2), padSize + (shownHorizontal - 1) / 3 * (c2.Height + padSize));
 						foreach (Control c3 in c2.Controls)
 						{
 							if (c3 is PictureEdit)
@@ -481,7 +481,7 @@ namespace SyriTor
 					break;
 				}
 			}
-			int num2 = 0;
+			int shownVertical = 0;
 			foreach (Control c5 in listControls1)
 			{
 				int j2 = c5.Name.IndexOf(".");
@@ -489,7 +489,7 @@ namespace SyriTor
 				// Portrait tiles are filtered against Utilities.VResolution.
 				if (Utilities.VResolution.Contains(resolution2))
 				{
-					num2++;
+					shownVertical++;
 					c5.Visible = true;
 					// On a 749-pixel page: (749 - 120) / 4 = 157 wide, 157 * 1920 / 1080 = 279.1,
 					// truncated to 279 high. Portrait grids have four columns and step by width +
@@ -500,7 +500,7 @@ namespace SyriTor
 					{
 						c5.Width = width2;
 						c5.Height = height2 + 30;
-						c5.Location = new System.Drawing.Point(padSize + (num2 - 1) % 4 * (c5.Width + padSize), padSize + (num2 - 1) / 4 * (c5.Height + padSize));
+						c5.Location = new System.Drawing.Point(padSize + (shownVertical - 1) % 4 * (c5.Width + padSize), padSize + (shownVertical - 1) / 4 * (c5.Height + padSize));
 						foreach (Control c6 in c5.Controls)
 						{
 							if (c6 is PictureEdit)

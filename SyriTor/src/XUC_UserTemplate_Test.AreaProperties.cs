@@ -111,16 +111,16 @@ namespace SyriTor
                 return;
             }
             int x = Convert.ToInt32(tb.Text.Trim());
-            bool flag = true;
+            bool isHeight = true;
             // Only a box named txt_W sets width. Every other name, including txt_H, is treated as
             // height.
             switch (tb.Name.Trim())
             {
                 case "txt_H":
-                    flag = true;
+                    isHeight = true;
                     break;
                 case "txt_W":
-                    flag = false;
+                    isHeight = false;
                     break;
                 default:
                     break;
@@ -136,7 +136,7 @@ namespace SyriTor
                     // otherwise. The other axis only has to be even.
                     if (HorV)
                     {
-                        if (flag)//高度取偶数
+                        if (isHeight)//高度取偶数
                         {
                             // Snaps to even. While loading (isOpen) it rounds up, otherwise down,
                             // e.g. 1081 becomes 1082 on load and 1080 when typed. This ends after
@@ -178,7 +178,7 @@ namespace SyriTor
                     }
                     else
                     {
-                        if (flag)//高度取4的倍数
+                        if (isHeight)//高度取4的倍数
                         {
                             while (x % 4 != 0)
                             {
@@ -218,7 +218,7 @@ namespace SyriTor
                 case "4":   //时间
                     // Heights snap up to 32, 64 or 128, e.g. 40 becomes 64. Above 128 neither the
                     // area nor the text box is changed.
-                    if (flag)//高度情况
+                    if (isHeight)//高度情况
                     {
                         if (x <= 32)
                         {
@@ -276,7 +276,7 @@ namespace SyriTor
                 case "8"://静态文本
                     // Tag 8 snaps both axes up to 32, 64, 128 or 256. Larger values leave the area
                     // unchanged.
-                    if (flag)//高度情况
+                    if (isHeight)//高度情况
                     {
                         if (x <= 32)
                         {
@@ -333,7 +333,7 @@ namespace SyriTor
                     break;
                 // Tag 18 takes the typed value as is, with no snapping.
                 case "18":  //背景区域宽度无需判断值
-                    if (flag)//高度情况
+                    if (isHeight)//高度情况
                     {
                         bt.Height = (int)(x / proportion);
                         bt.Xheight = x;
