@@ -193,8 +193,8 @@ namespace SyriTor
 				this.newHeight = this.oldHeight;
 				// The integer division truncates the ratio to three decimals before scaling. For
 				// example, 1000 * 1000 / 660 = 1515, which gives 1.515.
-				this.widthScale = (double)(this.newWidth * 1000 / this.oldWidth) * 0.001;
-				this.heightScale = (double)(this.newHeight * 1000 / this.oldHeight) * 0.001;
+				this.widthScale = (this.newWidth * 1000 / this.oldWidth) * 0.001;
+				this.heightScale = (this.newHeight * 1000 / this.oldHeight) * 0.001;
 			}
 			else
 			{
@@ -207,12 +207,12 @@ namespace SyriTor
 				}
 				this.newWidth = XUC_StepPage_Container.SINGLE_PAGE_WIDTH - 320;
 				this.newHeight = XUC_StepPage_Container.SINGLE_PAGE_HEIGHT - 48;
-				this.widthScale = (double)(this.newWidth * 1000 / this.oldWidth) * 0.001;
+				this.widthScale = (this.newWidth * 1000 / this.oldWidth) * 0.001;
 				this.widthScale = ((this.widthScale > 1.0) ? this.widthScale : 1.0);
 				// heightRatio stays unclamped. Existing children can therefore shrink
 				// when the page gets smaller, while heightScale, used for newly built controls,
 				// never drops below 1.0.
-				heightRatio = this.heightScale = (double)(this.newHeight * 1000 / this.oldHeight) * 0.001;
+				heightRatio = this.heightScale = (this.newHeight * 1000 / this.oldHeight) * 0.001;
 				this.heightScale = ((this.heightScale > 1.0) ? this.heightScale : 1.0);
 				this.oldWidth = this.newWidth;
 				this.oldHeight = this.newHeight;
@@ -223,7 +223,7 @@ namespace SyriTor
 			{
 				// Adding 0.5 before the cast rounds the non-negative coordinates to the nearest
 				// pixel instead of truncating.
-				control.Bounds = new Rectangle(new Point((int)((double)control.Location.X * heightRatio + 0.5), (int)((double)control.Location.Y * heightRatio + 0.5)), new Size((int)((double)control.Width * heightRatio + 0.5), (int)((double)control.Height * heightRatio + 0.5)));
+				control.Bounds = new Rectangle(new Point((int)(control.Location.X * heightRatio + 0.5), (int)(control.Location.Y * heightRatio + 0.5)), new Size((int)(control.Width * heightRatio + 0.5), (int)(control.Height * heightRatio + 0.5)));
 				if (control is XUC_AddPro)
 				{
 					(control as XUC_AddPro).UpdateSizeLocation("Vertical", null, null);
@@ -231,7 +231,7 @@ namespace SyriTor
 			}
 			foreach (Control control2 in this.panelControlTimeTotal.Controls)
 			{
-				control2.Location = new Point(control2.Location.X, (int)((double)control2.Location.Y * heightRatio + 0.5));
+				control2.Location = new Point(control2.Location.X, (int)(control2.Location.Y * heightRatio + 0.5));
 			}
 			if (base.Tag.ToString() == "1")
 			{
@@ -256,7 +256,7 @@ namespace SyriTor
 					this.panelControlTimeTotal.Controls.Add(pictureEdit);
 					// Icon y = (22 + 21 + 60 * i) * heightScale. At scale 1.0 that is 43 for the
 					// first slot and 103 for the second.
-					pictureEdit.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 40, (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)(XUC_OupPutTimeAxis.timePointRadious * 3) + (double)(XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale));
+					pictureEdit.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 40, (int)((XUC_OupPutTimeAxis.timeOriginalPoint + (XUC_OupPutTimeAxis.timePointRadious * 3) + (XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale));
 					pictureEdit.Image = Resources.timer;
 					LabelControl labelControl = new LabelControl();
 					labelControl.Tag = this.dsTimeAxis.Tables[i].TableName;
@@ -268,7 +268,7 @@ namespace SyriTor
 					this.panelControlTimeTotal.Controls.Add(labelControl);
 					// Label y = (22 + 28 + 60 * i) * heightScale + 20, so at scale 1.0 the first
 					// label sits at y 70, just below its icon.
-					labelControl.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 46, (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)(XUC_OupPutTimeAxis.timePointRadious * 4) + (double)(XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale) + pictureEdit.Width);
+					labelControl.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 46, (int)((XUC_OupPutTimeAxis.timeOriginalPoint + (XUC_OupPutTimeAxis.timePointRadious * 4) + (XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale) + pictureEdit.Width);
 				}
 			}
 		}
@@ -336,7 +336,7 @@ namespace SyriTor
 								// vertical mode (width 36, gap 20), items sit at x 2, 58, 114.
 								gap = (int)(20.0 * this.widthScale);
 							}
-							thumb.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 46 + (j - 1) * (thumb.Width + gap), (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)(XUC_OupPutTimeAxis.timePointRadious * 3) + (double)(XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale));
+							thumb.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 46 + (j - 1) * (thumb.Width + gap), (int)((XUC_OupPutTimeAxis.timeOriginalPoint + (XUC_OupPutTimeAxis.timePointRadious * 3) + (XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale));
 							if (!string.IsNullOrEmpty(picPath) && File.Exists(picPath))
 							{
 								thumb.Image = Image.FromFile(picPath.Replace('\\', Path.DirectorySeparatorChar));
@@ -354,7 +354,7 @@ namespace SyriTor
 								this.xtraScrollableControlSchedule.Controls.Add(arrow);
 								arrow.BorderStyle = BorderStyles.NoBorder;
 								arrow.Properties.SizeMode = PictureSizeMode.Clip;
-								arrow.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 46 + j * thumb.Width + (j - 1) * gap, thumb.Height / 2 + (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)(XUC_OupPutTimeAxis.timePointRadious * 2) + (double)(XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale));
+								arrow.Location = new Point(XUC_OupPutTimeAxis.timeAxisX - 46 + j * thumb.Width + (j - 1) * gap, thumb.Height / 2 + (int)((XUC_OupPutTimeAxis.timeOriginalPoint + (XUC_OupPutTimeAxis.timePointRadious * 2) + (XUC_OupPutTimeAxis.timeAxisPer * i)) * this.heightScale));
 								arrow.Image = Resources.loopArrow;
 							}
 						}
@@ -387,26 +387,26 @@ namespace SyriTor
 						// of slot p - 1.
 						if (position == 1)
 						{
-							graphics.DrawString(startTime, this.timeFont, this.timeHeadBrush, (float)(XUC_OupPutTimeAxis.timeAxisX - XUC_OupPutTimeAxis.timePointRadious * 6), (float)((int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)XUC_OupPutTimeAxis.timePointRadious + (double)(XUC_OupPutTimeAxis.timeAxisPer * (position - 1))) * this.heightScale)));
+							graphics.DrawString(startTime, this.timeFont, this.timeHeadBrush, (float)(XUC_OupPutTimeAxis.timeAxisX - XUC_OupPutTimeAxis.timePointRadious * 6), (float)((int)((XUC_OupPutTimeAxis.timeOriginalPoint + XUC_OupPutTimeAxis.timePointRadious + (XUC_OupPutTimeAxis.timeAxisPer * (position - 1))) * this.heightScale)));
 						}
-						graphics.DrawString(endTime, this.timeFont, this.timeBrush, (float)(XUC_OupPutTimeAxis.timeAxisX - XUC_OupPutTimeAxis.timePointRadious * 6), (float)((int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)XUC_OupPutTimeAxis.timePointRadious + (double)(XUC_OupPutTimeAxis.timeAxisPer * position)) * this.heightScale)));
+						graphics.DrawString(endTime, this.timeFont, this.timeBrush, (float)(XUC_OupPutTimeAxis.timeAxisX - XUC_OupPutTimeAxis.timePointRadious * 6), (float)((int)((XUC_OupPutTimeAxis.timeOriginalPoint + XUC_OupPutTimeAxis.timePointRadious + (XUC_OupPutTimeAxis.timeAxisPer * position)) * this.heightScale)));
 						if (rowCount > 1)
 						{
 							// The axis segment is drawn only for slots that have at least one item
 							// row.
-							graphics.DrawImage(Resources.timeAxisPerVertical, XUC_OupPutTimeAxis.timeAxisX, (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)(XUC_OupPutTimeAxis.timePointRadious * 2) + (double)(XUC_OupPutTimeAxis.timeAxisPer * (position - 1))) * this.heightScale), Resources.timeAxisPerVertical.Width, (int)((double)XUC_OupPutTimeAxis.timeAxisPer * this.heightScale));
+							graphics.DrawImage(Resources.timeAxisPerVertical, XUC_OupPutTimeAxis.timeAxisX, (int)((XUC_OupPutTimeAxis.timeOriginalPoint + (XUC_OupPutTimeAxis.timePointRadious * 2) + (XUC_OupPutTimeAxis.timeAxisPer * (position - 1))) * this.heightScale), Resources.timeAxisPerVertical.Width, (int)(XUC_OupPutTimeAxis.timeAxisPer * this.heightScale));
 						}
 					}
 				}
 			}
-			graphics.DrawImage(Resources.splitVertical, XUC_OupPutTimeAxis.timeAxisX - 2, (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)XUC_OupPutTimeAxis.timePointRadious) * this.heightScale));
+			graphics.DrawImage(Resources.splitVertical, XUC_OupPutTimeAxis.timeAxisX - 2, (int)((XUC_OupPutTimeAxis.timeOriginalPoint + XUC_OupPutTimeAxis.timePointRadious) * this.heightScale));
 			if (this.dsTimeAxis != null)
 			{
 				for (int j = 0; j < this.dsTimeAxis.Tables.Count; j++)
 				{
 					// Split markers use the table index while the time labels use Position, so the
 					// two line up only when Positions run 1..n in table order.
-					int y = (int)(((double)XUC_OupPutTimeAxis.timeOriginalPoint + (double)XUC_OupPutTimeAxis.timePointRadious + (double)(XUC_OupPutTimeAxis.timeAxisPer * (j + 1))) * this.heightScale);
+					int y = (int)((XUC_OupPutTimeAxis.timeOriginalPoint + XUC_OupPutTimeAxis.timePointRadious + (XUC_OupPutTimeAxis.timeAxisPer * (j + 1))) * this.heightScale);
 					graphics.DrawImage(Resources.splitVertical, XUC_OupPutTimeAxis.timeAxisX - 2, y);
 				}
 			}

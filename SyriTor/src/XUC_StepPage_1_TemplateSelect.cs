@@ -264,7 +264,7 @@ namespace SyriTor
 					// Sized from xsc_H.Width as it is during Init. TemplatesRefresh resizes from
 					// SINGLE_PAGE_WIDTH later.
 					bgPe.Width = (this.xsc_H.Width - this.padSize * 6) / 3;
-					bgPe.Height = (int)((double)bgPe.Width * 1080.0 / 1920.0) + 30;
+					bgPe.Height = (int)(bgPe.Width * 1080.0 / 1920.0) + 30;
 					bgPe.Cursor = Cursors.Hand;
 					bgPe.Properties.AllowFocused = false;
 					bgPe.Properties.ShowMenu = false;
@@ -292,7 +292,7 @@ namespace SyriTor
 					bgPe.Controls.Add(label);
 					pe.Location = new System.Drawing.Point(0, 0);
 					pe.Width = (this.xsc_H.Width - this.padSize * 6) / 3;
-					pe.Height = (int)((double)pe.Width * 1080.0 / 1920.0);
+					pe.Height = (int)(pe.Width * 1080.0 / 1920.0);
 					pe.MouseHover += pe_MouseHover;
 					pe.MouseLeave += pe_MouseLeave;
 					pe.Paint += pe_Paint;
@@ -336,7 +336,7 @@ namespace SyriTor
 					PictureEdit bgPe2 = new PictureEdit();
 					bgPe2.Properties.AllowFocused = false;
 					bgPe2.Width = (this.xsc_V.Width - this.padSize * 6) / 4;
-					bgPe2.Height = (int)((double)pe2.Width * 1920.0 / 1080.0) + 30;
+					bgPe2.Height = (int)(pe2.Width * 1920.0 / 1080.0) + 30;
 					bgPe2.Cursor = Cursors.Hand;
 					bgPe2.Properties.AllowFocused = false;
 					bgPe2.Properties.ShowMenu = false;
@@ -356,7 +356,7 @@ namespace SyriTor
 					bgPe2.Controls.Add(label2);
 					pe2.Location = new System.Drawing.Point(0, 0);
 					pe2.Width = (this.xsc_V.Width - this.padSize * 6) / 4;
-					pe2.Height = (int)((double)pe2.Width * 1920.0 / 1080.0);
+					pe2.Height = (int)(pe2.Width * 1920.0 / 1080.0);
 					pe2.MouseHover += pe_MouseHover;
 					pe2.MouseLeave += pe_MouseLeave;
 					pe2.Paint += pe_Paint;
@@ -414,7 +414,7 @@ namespace SyriTor
 				// On a 749-pixel page: (749 - 120) / 3 = 209 wide, 209 * 1080 / 1920 = 117.56,
 				// truncated to 117 high. The tile adds 30 for the resolution label, giving 147.
 				int width = (XUC_StepPage_Container.SINGLE_PAGE_WIDTH - this.padSize * 6) / 3;
-				int height = (int)((double)width * 1080.0 / 1920.0);
+				int height = (int)(width * 1080.0 / 1920.0);
 				if (c2 is PictureEdit)
 				{
 					int i2 = c2.Name.IndexOf(".");
@@ -495,7 +495,7 @@ namespace SyriTor
 					// truncated to 279 high. Portrait grids have four columns and step by width +
 					// padSize.
 					int width2 = (XUC_StepPage_Container.SINGLE_PAGE_WIDTH - this.padSize * 6) / 4;
-					int height2 = (int)((double)width2 * 1920.0 / 1080.0);
+					int height2 = (int)(width2 * 1920.0 / 1080.0);
 					if (c5 is PictureEdit)
 					{
 						c5.Width = width2;
