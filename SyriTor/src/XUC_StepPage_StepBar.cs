@@ -88,80 +88,80 @@ namespace SyriTor
             using (var blackBrush = new SolidBrush(Color.Black))
             using (var whiteBrush = new SolidBrush(Color.White))
             {
-            SizeF sizeF = graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font);
-            SizeF sizeF2 = graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font);
-            SizeF sizeF3 = graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font);
-            graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.OutputProgram"), font);
+                SizeF sizeF = graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font);
+                SizeF sizeF2 = graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font);
+                SizeF sizeF3 = graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font);
+                graphics.MeasureString(MainForm.GetString("XUC_StepPage_StepBar.OutputProgram"), font);
 
-            if (leftOffset != 0)
-            {
-                // 采用多光晕叠加的方式增强光晕(光晕的越集中，颜色越深)
+                if (leftOffset != 0)
+                {
+                    // 采用多光晕叠加的方式增强光晕(光晕的越集中，颜色越深)
 
-                // 第一层光晕
-                var lineGradientBrush = new LinearGradientBrush(new Rectangle(leftOffset, 0, 310, 15),
-                    Color.Transparent,
-                    Color.FromArgb(100, 160, 200),
-                    LinearGradientMode.Horizontal);
-                // The bell shape puts the full colour in the middle of the 310 px band and fades
-                // to transparent at both ends.
-                lineGradientBrush.SetSigmaBellShape(.5f);
-                graphics.FillRectangle(lineGradientBrush, leftOffset, 0, 310, 15);
+                    // 第一层光晕
+                    var lineGradientBrush = new LinearGradientBrush(new Rectangle(leftOffset, 0, 310, 15),
+                        Color.Transparent,
+                        Color.FromArgb(100, 160, 200),
+                        LinearGradientMode.Horizontal);
+                    // The bell shape puts the full colour in the middle of the 310 px band and fades
+                    // to transparent at both ends.
+                    lineGradientBrush.SetSigmaBellShape(.5f);
+                    graphics.FillRectangle(lineGradientBrush, leftOffset, 0, 310, 15);
 
-                // 第二层光晕
-                var lineGradientBrush2 = new LinearGradientBrush(new Rectangle(leftOffset, 15, 310, 45),
-                    Color.Transparent,
-                    Color.FromArgb(50, 95, 150),
-                    LinearGradientMode.Horizontal);
-                lineGradientBrush2.SetSigmaBellShape(.5f);
-                // With the first band this fills rows 0 to 60, the whole height of
-                // panelControlTop.
-                graphics.FillRectangle(lineGradientBrush2, leftOffset, 15, 310, 45);
+                    // 第二层光晕
+                    var lineGradientBrush2 = new LinearGradientBrush(new Rectangle(leftOffset, 15, 310, 45),
+                        Color.Transparent,
+                        Color.FromArgb(50, 95, 150),
+                        LinearGradientMode.Horizontal);
+                    lineGradientBrush2.SetSigmaBellShape(.5f);
+                    // With the first band this fills rows 0 to 60, the whole height of
+                    // panelControlTop.
+                    graphics.FillRectangle(lineGradientBrush2, leftOffset, 15, 310, 45);
 
-                // 装饰小光环
-                var gpath = new GraphicsPath();
-                // This ellipse and the FillEllipse below must keep the same box (offset 85, 120 by
-                // 50), or the gradient will not match the filled shape. Its centre lies on the
-                // panel's bottom edge, so only the upper half shows.
-                gpath.AddEllipse(leftOffset + (210 - 125), 35, 120, 50);
-                var pGraphicsPath = new PathGradientBrush(gpath);
-                pGraphicsPath.CenterPoint = new PointF(leftOffset + 150, 60);
-                pGraphicsPath.CenterColor = Color.FromArgb(125, 200, 200);
-                var colors = new Color[] { Color.Transparent };
-                pGraphicsPath.SurroundColors = colors;
-                e.Graphics.FillEllipse(pGraphicsPath, leftOffset + 85, 35, 120, 50);
-            }
+                    // 装饰小光环
+                    var gpath = new GraphicsPath();
+                    // This ellipse and the FillEllipse below must keep the same box (offset 85, 120 by
+                    // 50), or the gradient will not match the filled shape. Its centre lies on the
+                    // panel's bottom edge, so only the upper half shows.
+                    gpath.AddEllipse(leftOffset + (210 - 125), 35, 120, 50);
+                    var pGraphicsPath = new PathGradientBrush(gpath);
+                    pGraphicsPath.CenterPoint = new PointF(leftOffset + 150, 60);
+                    pGraphicsPath.CenterColor = Color.FromArgb(125, 200, 200);
+                    var colors = new Color[] { Color.Transparent };
+                    pGraphicsPath.SurroundColors = colors;
+                    e.Graphics.FillEllipse(pGraphicsPath, leftOffset + 85, 35, 120, 50);
+                }
 
-            // Each step label is drawn twice, first in black 1 px right and down, then in white on
-            // top. Swapping the order would hide the white text under its shadow.
-            graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-            graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            //制作第一步文字阴影特效
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font, blackBrush, new PointF(pictureEdit1.Right + 1,19F));
-            //绘制第一步文字
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font, whiteBrush, new PointF(pictureEdit1.Right, 18F));
-            //绘制第一步指示箭头
-            int num = (int)(pictureEdit2.Right - pictureEdit1.Right - sizeF.Width - pictureEdit1.Width - Properties.Resources.stepArrow.Width) / 2;
-            // The icons are children of panelControlTop, so their positions share this Graphics'
-            // coordinates. num is half the room left between the previous icon plus a sizeF text
-            // width and the next icon, after the arrow. The arrow ends num before the next icon.
-            // With icons at 157 and 456, width 41, text 100 and arrow 20: num = (299 - 100 - 41 -
-            // 20) / 2 = 69, the arrow is drawn at 367, and 69 px remain on each side.
-            graphics.DrawImage(Properties.Resources.stepArrow, new PointF(pictureEdit2.Location.X - num - Properties.Resources.stepArrow.Width, 24F));
-            //绘制第二步文字
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.MakeProgram"), font, blackBrush, new PointF(pictureEdit2.Right + 1,19F));
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.MakeProgram"), font, whiteBrush, new PointF(pictureEdit2.Right, 18F));
-            //绘制第二步指示箭头
-            num = (int)(pictureEdit3.Right - pictureEdit2.Right - sizeF2.Width - pictureEdit2.Width - Properties.Resources.stepArrow.Width) / 2;
-            graphics.DrawImage(Properties.Resources.stepArrow, new PointF(pictureEdit3.Location.X - num - Properties.Resources.stepArrow.Width, 24F));
-            //绘制第三步文字
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.ProgramScheduled"), font, blackBrush, new PointF(pictureEdit3.Right + 1,19F));
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.ProgramScheduled"), font, whiteBrush, new PointF(pictureEdit3.Right, 18F));
-            //绘制第三步指示箭头
-            num = (int)(pictureEdit4.Right - pictureEdit3.Right - sizeF3.Width - pictureEdit3.Width - Properties.Resources.stepArrow.Width) / 2;
-            graphics.DrawImage(Properties.Resources.stepArrow, new PointF(pictureEdit4.Location.X - num - Properties.Resources.stepArrow.Width, 24F));
-            //绘制第四步文字
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.OutputProgram"), font, blackBrush, new PointF(pictureEdit4.Right + 1,19F));
-            graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.OutputProgram"), font, whiteBrush, new PointF(pictureEdit4.Right, 18F));
+                // Each step label is drawn twice, first in black 1 px right and down, then in white on
+                // top. Swapping the order would hide the white text under its shadow.
+                graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+                graphics.SmoothingMode = SmoothingMode.AntiAlias;
+                //制作第一步文字阴影特效
+                graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font, blackBrush, new PointF(pictureEdit1.Right + 1,19F));
+                //绘制第一步文字
+                graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.SelectTemplate"), font, whiteBrush, new PointF(pictureEdit1.Right, 18F));
+                //绘制第一步指示箭头
+                int num = (int)(pictureEdit2.Right - pictureEdit1.Right - sizeF.Width - pictureEdit1.Width - Properties.Resources.stepArrow.Width) / 2;
+                // The icons are children of panelControlTop, so their positions share this Graphics'
+                // coordinates. num is half the room left between the previous icon plus a sizeF text
+                // width and the next icon, after the arrow. The arrow ends num before the next icon.
+                // With icons at 157 and 456, width 41, text 100 and arrow 20: num = (299 - 100 - 41 -
+                // 20) / 2 = 69, the arrow is drawn at 367, and 69 px remain on each side.
+                graphics.DrawImage(Properties.Resources.stepArrow, new PointF(pictureEdit2.Location.X - num - Properties.Resources.stepArrow.Width, 24F));
+                //绘制第二步文字
+                graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.MakeProgram"), font, blackBrush, new PointF(pictureEdit2.Right + 1,19F));
+                graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.MakeProgram"), font, whiteBrush, new PointF(pictureEdit2.Right, 18F));
+                //绘制第二步指示箭头
+                num = (int)(pictureEdit3.Right - pictureEdit2.Right - sizeF2.Width - pictureEdit2.Width - Properties.Resources.stepArrow.Width) / 2;
+                graphics.DrawImage(Properties.Resources.stepArrow, new PointF(pictureEdit3.Location.X - num - Properties.Resources.stepArrow.Width, 24F));
+                //绘制第三步文字
+                graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.ProgramScheduled"), font, blackBrush, new PointF(pictureEdit3.Right + 1,19F));
+                graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.ProgramScheduled"), font, whiteBrush, new PointF(pictureEdit3.Right, 18F));
+                //绘制第三步指示箭头
+                num = (int)(pictureEdit4.Right - pictureEdit3.Right - sizeF3.Width - pictureEdit3.Width - Properties.Resources.stepArrow.Width) / 2;
+                graphics.DrawImage(Properties.Resources.stepArrow, new PointF(pictureEdit4.Location.X - num - Properties.Resources.stepArrow.Width, 24F));
+                //绘制第四步文字
+                graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.OutputProgram"), font, blackBrush, new PointF(pictureEdit4.Right + 1,19F));
+                graphics.DrawString(MainForm.GetString("XUC_StepPage_StepBar.OutputProgram"), font, whiteBrush, new PointF(pictureEdit4.Right, 18F));
             }
         }
 
