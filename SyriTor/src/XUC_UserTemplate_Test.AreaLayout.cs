@@ -769,17 +769,17 @@ namespace SyriTor
                 if (txt_X.Text.Trim() == "")
                     return;
                 if (pc_design == null || _xbut == null) return;
-                // When X plus the width would pass the template width, an error is shown on the
-                // field and the box is not moved.
-                if (int.Parse(txt_X.Text) + int.Parse(txt_W.Text) > _template.Width)
-                {
-                    string error = MainForm.GetString("XUC_UserTemplate_Test.AreaInputError");
-                    errorProvider1.Clear();
-                    errorProvider1.SetError(txt_X, error);
-                    return;
-                }
                 try
                 {
+                    // When X plus the width would pass the template width, an error is shown on the
+                    // field and the box is not moved.
+                    if (int.Parse(txt_X.Text) + int.Parse(txt_W.Text) > _template.Width)
+                    {
+                        string error = MainForm.GetString("XUC_UserTemplate_Test.AreaInputError");
+                        errorProvider1.Clear();
+                        errorProvider1.SetError(txt_X, error);
+                        return;
+                    }
                     int x = Convert.ToInt32(txt_X.Text.Trim());
                     // A value that would put the box past the panel's right edge is clamped to
                     // that edge, and the stored X is recomputed from the clamped screen position.
@@ -862,16 +862,16 @@ namespace SyriTor
                 if (txt_Y.Text.Trim() == "")
                     return;
                 if (pc_design == null || _xbut == null) return;
-                // Same bound as for X, using Y plus the height against the template height.
-                if (int.Parse(txt_Y.Text) + int.Parse(txt_H.Text) > _template.Height)
-                {
-                    string error = MainForm.GetString("XUC_UserTemplate_Test.AreaInputError");
-                    errorProvider1.Clear();
-                    errorProvider1.SetError(txt_Y, error);
-                    return;
-                }
                 try
                 {
+                    // Same bound as for X, using Y plus the height against the template height.
+                    if (int.Parse(txt_Y.Text) + int.Parse(txt_H.Text) > _template.Height)
+                    {
+                        string error = MainForm.GetString("XUC_UserTemplate_Test.AreaInputError");
+                        errorProvider1.Clear();
+                        errorProvider1.SetError(txt_Y, error);
+                        return;
+                    }
                     int y = Convert.ToInt32(txt_Y.Text.Trim());
                     // Clamped to the bottom edge the same way X is clamped to the right edge.
                     if (y / proportion >= pc_design.Height - _xbut.Height)
@@ -942,16 +942,16 @@ namespace SyriTor
                 if (string.IsNullOrEmpty(txt_W.Text.Trim()))
                     return;
                 if (pc_design == null || _xbut == null) return;
-                // The new width is checked against the template width using the current X.
-                if (int.Parse(txt_X.Text) + int.Parse(txt_W.Text) > _template.Width)
-                {
-                    string error = MainForm.GetString("XUC_UserTemplate_Test.AreaInputError");
-                    errorProvider1.Clear();
-                    errorProvider1.SetError(txt_W, error);
-                    return;
-                }
                 try
                 {
+                    // The new width is checked against the template width using the current X.
+                    if (int.Parse(txt_X.Text) + int.Parse(txt_W.Text) > _template.Width)
+                    {
+                        string error = MainForm.GetString("XUC_UserTemplate_Test.AreaInputError");
+                        errorProvider1.Clear();
+                        errorProvider1.SetError(txt_W, error);
+                        return;
+                    }
                     TextEdit txt = sender as TextEdit;
                     SureTexts(ref _xbut, ref txt);
                     txt_WP.Text = ((_xbut.Xwidth * 100) / _template.Width).ToString();

@@ -41,18 +41,18 @@ namespace SyriTor
                 {
                     //判断文本框值有没有超出编辑区范围
                     string str = null;
-                    // Top plus height is checked against the template height before anything
-                    // changes. If it is too large, only the error is shown and the area keeps its
-                    // size.
-                    if ((int.Parse(txt_Y.Text) + int.Parse(txt_H.Text)) > _template.Height)
-                    {
-                        str = MainForm.GetString("XUC_UserTemplate_Test.AreaInputError");
-                        errorProvider1.Clear();
-                        errorProvider1.SetError(txt_H, str);
-                        return;
-                    }
                     try
                     {
+                        // Top plus height is checked against the template height before anything
+                        // changes. If it is too large, only the error is shown and the area keeps
+                        // its size.
+                        if ((int.Parse(txt_Y.Text) + int.Parse(txt_H.Text)) > _template.Height)
+                        {
+                            str = MainForm.GetString("XUC_UserTemplate_Test.AreaInputError");
+                            errorProvider1.Clear();
+                            errorProvider1.SetError(txt_H, str);
+                            return;
+                        }
                         TextEdit text = sender as TextEdit;
                         SureTexts(ref _xbut, ref text);
                         // The integer percentage of the template height is truncated, e.g. 270 *

@@ -328,10 +328,20 @@ namespace SyriTor.Tests
                 TestApp.Call(d, "pe_Save_Click", null, EventArgs.Empty);
                 Type(d, video, "txt_W", 5000);
                 error = TestApp.Field<ErrorProvider>(d, "errorProvider1").GetError(TestApp.Field<TextEdit>(d, "txt_W"));
+                // Enter in X with W emptied, and in H with Y emptied: the message, and the boxes
+                // show the area again.
+                foreach (string[] boxes in new[] { new[] { "txt_W", "txt_X" }, new[] { "txt_Y", "txt_H" } })
+                {
+                    Drag(d, video, video.Width / 2, video.Height / 2, 0, 0);
+                    TestApp.Field<TextEdit>(d, boxes[0]).Text = "";
+                    Reply<Form>(box => { shown.Add(TestApp.Field<string>(box, "msgbox_text")); box.Close(); });
+                    TestApp.Call(d, boxes[1] + "_KeyPress", TestApp.Field<TextEdit>(d, boxes[1]), new KeyPressEventArgs('\r'));
+                    Assert.NotEqual("", TestApp.Field<TextEdit>(d, boxes[0]).Text);
+                }
                 d.ParentForm.Close();
             });
             TestApp.Call(Page, "peAddTemplate_Click", null, EventArgs.Empty);
-            Assert.Equal(new[] { "Template_Select.NameEmpty", "XUC_UserTemplate_Test.AddBgFirst", "XUC_UserTemplate_Test.NoVideo", "XUC_UserTemplate_Test.OverLapped" }.Select(MainForm.GetString), shown);
+            Assert.Equal(new[] { "Template_Select.NameEmpty", "XUC_UserTemplate_Test.AddBgFirst", "XUC_UserTemplate_Test.NoVideo", "XUC_UserTemplate_Test.OverLapped", "XUC_UserTemplate_Test.TextEnterTips", "XUC_UserTemplate_Test.TextEnterTips" }.Select(MainForm.GetString), shown);
             Assert.Equal(MainForm.GetString("XUC_UserTemplate_Test.AreaInputError"), error);
             Assert.Empty(Directory.GetFileSystemEntries(Scene("Horizontal")).Where(f => !f.EndsWith(".gitkeep")));
             Assert.Null(Tile(Page.xsc_H, "Shop"));
