@@ -316,14 +316,16 @@ namespace SyriTor
                         {
                             if (file.ToLower().EndsWith(".jpg") || file.ToLower().EndsWith(".jpeg") || file.ToLower().EndsWith(".bmp") || file.ToLower().EndsWith(".png") || file.ToLower().EndsWith(".gif"))
                             {
-                                Image image = Image.FromFile(file);
-                                // Images over 36,000,000 pixels (6000 x 6000) are skipped. A file
-                                // that fails to load shows the same message and is skipped as
-                                // well.
-                                if (image.Width * image.Height > 6000 * 6000)
+                                using (Image image = Image.FromFile(file))
                                 {
-                                    MessageBox.Show(MainForm.GetString("Template_Select.LargeImageTips"), file, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                                    continue;
+                                    // Images over 36,000,000 pixels (6000 x 6000) are skipped. A
+                                    // file that fails to load shows the same message and is
+                                    // skipped as well.
+                                    if (image.Width * image.Height > 6000 * 6000)
+                                    {
+                                        MessageBox.Show(MainForm.GetString("Template_Select.LargeImageTips"), file, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                        continue;
+                                    }
                                 }
                             }
                         }
@@ -483,7 +485,7 @@ namespace SyriTor
                         if (ctlImageFile is XUC_MediaFilePanel && (ctlImageFile as XUC_MediaFilePanel).Tag.ToString().Equals("0"))
                         {
                             string bgImageFile = (ctlImageFile as XUC_MediaFilePanel).imageFileFullName;
-                            if (bgImageFile.EndsWith(".jpg") || bgImageFile.EndsWith(".jpeg") || bgImageFile.EndsWith(".bmp") || bgImageFile.EndsWith(".png") || bgImageFile.EndsWith(".gif"))
+                            if (bgImageFile.ToLower().EndsWith(".jpg") || bgImageFile.ToLower().EndsWith(".jpeg") || bgImageFile.ToLower().EndsWith(".bmp") || bgImageFile.ToLower().EndsWith(".png") || bgImageFile.ToLower().EndsWith(".gif"))
                             {
                                 mf.xuc_sp_container.xuc_sp_edit.UpdateMediaShow(areaType, 0, Image.FromFile(bgImageFile));
                             }
@@ -544,7 +546,7 @@ namespace SyriTor
                     if (ctlImageFile is XUC_MediaFilePanel && (ctlImageFile as XUC_MediaFilePanel).Tag.ToString().Equals("0"))
                     {
                         string bgImageFile = (ctlImageFile as XUC_MediaFilePanel).imageFileFullName;
-                        if (bgImageFile.EndsWith(".jpg") || bgImageFile.EndsWith(".jpeg") || bgImageFile.EndsWith(".bmp") || bgImageFile.EndsWith(".png") || bgImageFile.EndsWith(".gif"))
+                        if (bgImageFile.ToLower().EndsWith(".jpg") || bgImageFile.ToLower().EndsWith(".jpeg") || bgImageFile.ToLower().EndsWith(".bmp") || bgImageFile.ToLower().EndsWith(".png") || bgImageFile.ToLower().EndsWith(".gif"))
                         {
                             mf.xuc_sp_container.xuc_sp_edit.UpdateMediaShow(areaType, 0, Image.FromFile(bgImageFile));
                         }
@@ -759,11 +761,12 @@ namespace SyriTor
                             xuc_mfpMoving.Tag = Convert.ToInt32(xuc_mfpMoving.Tag) + 1;
                         }
                     }
-                    // The two entries in addControlList are swapped to follow the move. DelMedia
-                    // walks this list by position.
-                    control = addControlList[nextIndex];
-                    addControlList[nextIndex] = addControlList[currentIndex];
-                    addControlList[currentIndex] = control;
+                    // The dragged panel's entry in addControlList moves to its new Tag's place
+                    // (Tag + 1, after panelAdd), as the panels it passed moved one step.
+                    // DelMedia walks this list by position.
+                    control = addControlList[currentIndex];
+                    addControlList.RemoveAt(currentIndex);
+                    addControlList.Insert(Convert.ToInt32(xuc_mfpMoving.Tag) + 1, control);
                 }
                 xuc_Next = null;
             }
@@ -1311,7 +1314,7 @@ namespace SyriTor
                         if (ctlImageFile is XUC_MediaFilePanel && ctlImageFile.Tag.ToString().Equals("0"))
                         {
                             string bgImageFile = (ctlImageFile as XUC_MediaFilePanel).imageFileFullName;
-                            if (bgImageFile.EndsWith(".jpg") || bgImageFile.EndsWith(".jpeg") || bgImageFile.EndsWith(".bmp") || bgImageFile.EndsWith(".png") || bgImageFile.EndsWith(".gif"))
+                            if (bgImageFile.ToLower().EndsWith(".jpg") || bgImageFile.ToLower().EndsWith(".jpeg") || bgImageFile.ToLower().EndsWith(".bmp") || bgImageFile.ToLower().EndsWith(".png") || bgImageFile.ToLower().EndsWith(".gif"))
                             {
                                 mf.xuc_sp_container.xuc_sp_edit.UpdateMediaShow(areaType, 0, Image.FromFile(bgImageFile));
                             }
@@ -1526,11 +1529,13 @@ namespace SyriTor
                     {
                         if (File.Exists(file))
                         {
-                            Image image = Image.FromFile(file.Replace('\\', Path.DirectorySeparatorChar));
-                            if (image.Width * image.Height > 6000 * 6000)
+                            using (Image image = Image.FromFile(file.Replace('\\', Path.DirectorySeparatorChar)))
                             {
-                                MessageBox.Show(MainForm.GetString("Template_Select.LargeImageTips"), resourceFile.FileFullName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                                continue;
+                                if (image.Width * image.Height > 6000 * 6000)
+                                {
+                                    MessageBox.Show(MainForm.GetString("Template_Select.LargeImageTips"), resourceFile.FileFullName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    continue;
+                                }
                             }
                         }
                     }

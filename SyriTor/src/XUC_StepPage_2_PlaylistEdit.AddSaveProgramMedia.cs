@@ -34,9 +34,7 @@ namespace SyriTor
                     if (file.AreaType.Equals(item.Tag.ToString()))
                     {
                         string filepath = oppositePath + "\\" +file.Name;
-                        // The extension test is case-sensitive, so a name ending ".JPG" gets a
-                        // generated preview instead.
-                        if (filepath.EndsWith(".jpg") || filepath.EndsWith(".jpeg") || filepath.EndsWith(".bmp") || filepath.EndsWith(".png") || filepath.EndsWith(".gif"))
+                        if (filepath.ToLower().EndsWith(".jpg") || filepath.ToLower().EndsWith(".jpeg") || filepath.ToLower().EndsWith(".bmp") || filepath.ToLower().EndsWith(".png") || filepath.ToLower().EndsWith(".gif"))
                         {
                             UpdateMediaShow(item.Tag.ToString(), 0, Image.FromFile(filepath.Replace('\\', System.IO.Path.DirectorySeparatorChar)));
                             // Only the first file matching this area sets its preview; both

@@ -256,6 +256,24 @@ namespace SyriTor.Tests
             Assert.Equal(5, Table("vid").Rows[0]["transferMode"]);
             Assert.Equal("00:00:42", TestApp.Field<string>(video, "mediaTotalTime"));
             Assert.Equal(new Size(100, 100), Shown("Video"));
+
+            // The last row dragged straight onto the first stops next to it; the first is then
+            // deleted. Rows and panels stay in step, and the new first, a picture named in upper
+            // case, is shown as a picture.
+            PackageCoreTestFiles.Jpeg(media + "4.JPG", 400, 100);
+            PackageCoreTestFiles.Jpeg(media + "5.JPG", 500, 100);
+            Add("Video", "4.JPG", "5.JPG");
+            moving = All<XUC_MediaFilePanel>(video).First(p => 3.Equals(p.Tag)).panelControlMain;
+            Control first = All<XUC_MediaFilePanel>(video).First(p => 0.Equals(p.Tag));
+            TestApp.Call(video, "xuc_mediaFilePanel_MouseDown", moving, Left(20, 20));
+            Point onFirst = moving.PointToClient(moving.Parent.Parent.PointToScreen(new Point(40, first.Top + 40)));
+            TestApp.Call(video, "xuc_mediaFilePanel_MouseMove", moving, Left(onFirst.X, onFirst.Y, 0));
+            TestApp.Call(video, "xuc_mediaFilePanel_MouseUp", moving, Left(20, 20));
+            answers.Enqueue(box => box.DialogResult = DialogResult.OK);
+            ClickRow(video, 0, 135, 15);
+            Assert.Equal(new[] { "1 5.JPG 00:00:30", "2 2.jpg 00:00:30", "3 4.JPG 00:00:30" }, Rows("vid"));
+            Assert.Equal(new[] { "0 5.JPG", "1 2.jpg", "2 4.JPG" }, All<XUC_MediaFilePanel>(video).Where(p => p.imageFileFullName != "").OrderBy(p => p.Top).Select(p => p.Tag + " " + Path.GetFileName(p.imageFileFullName)));
+            Assert.Equal(new Size(500, 100), Shown("Video"));
         }
 
         [Fact]
