@@ -183,7 +183,8 @@ namespace SyriTor
             , string tempStartTime, string tempEndTime)
         {
             // Rebuilds one programme into the axis from a loaded schedule. A programme whose start
-            // equals the last slot's start joins that slot; any other start opens a new slot. The
+            // equals the last slot's start joins that slot; any other start opens a new slot while
+            // the axis holds fewer than seven, with a filler slot before it only when both fit. The
             // dictionary entry is removed first so that Add below cannot meet an existing key. The
             // entry is written before the thumbnail check, so it is set even when nothing is added
             // to the axis.
@@ -200,7 +201,7 @@ namespace SyriTor
             string thumbPath = Utilities.GetFilePath(plsFullName) + @"\" + thumbSig + ".png";
             if (!XtraForm.Equals(thumbPath, "") && File.Exists(thumbPath))
             {
-                if (curAddTimeAxisCount <= 7)
+                if (curAddTimeAxisCount < 7 || _dsTimeAxis.Tables[_dsTimeAxis.Tables.Count - 1].Rows[0]["StartTime"].ToString() == tempStartTime)
                 {
                     int timeRowCount = _dsTimeAxis.Tables.Count;
 
@@ -220,7 +221,7 @@ namespace SyriTor
                             // A gap between the last slot's end and the new start is filled with
                             // an empty slot first. Example: last slot 08:00–10:00 and new start
                             // 12:00 adds 10:00–12:00, then 12:00 onward.
-                            if (EndCount != tempStartTime)
+                            if (EndCount != tempStartTime && curAddTimeAxisCount < 6)
                             {
                                 MainForm.hasListSaved = false;
                                 //插入一个新的空白时间
@@ -1454,9 +1455,13 @@ namespace SyriTor
                                 }
                             }
 
-                            // The counter only feeds the "|M" part of new tags. Full tags stay
-                            // distinct across slots because of the "TimeAxisN" prefix.
-                            curAddProCount--;
+                            // The counter only feeds the "|M" part of new tags. It steps back
+                            // only when the removed control carried its last value, so a new
+                            // programme never takes an M that a programme of any slot still has.
+                            if (clNow.Tag.ToString().EndsWith("|" + curAddProCount.ToString()))
+                            {
+                                curAddProCount--;
+                            }
                             //删除对应的内存的中的播放列表
                             for (int i = 0; i < MainForm.scheduleItemLoadList.Count; i++)
                             {
