@@ -421,13 +421,13 @@ namespace SyriTor.PackageCore
                                                                     image.Save(rotatedPath.Replace('\\', Path.DirectorySeparatorChar));
                                                                     string signature = MediaEncrypt.encrypt(rotatedPath);
                                                                     // The target name is the signature of the rotated
-                                                                    // file's content. If a file with that name already
-                                                                    // exists, the rotated copy stays under its original
-                                                                    // name.
+                                                                    // file's content; it is written unless a file of that
+                                                                    // name exists. The rotated copy stays under its
+                                                                    // original name, where the package pass signs it.
                                                                     string targetPath = impImageFolder + signature + "." + Utilities.GetFileExtension(videoPath);
                                                                     if (!File.Exists(targetPath))
                                                                     {
-                                                                        File.Move(rotatedPath, targetPath);
+                                                                        File.Copy(rotatedPath, targetPath);
                                                                     }
                                                                     singleWorker.ReportProgress(100000);
                                                                     progressValueGrown += progressValuePer;
@@ -494,7 +494,7 @@ namespace SyriTor.PackageCore
                                                                         string targetPath = impImageFolder + "\\" + signature + "." + Utilities.GetFileExtension(videoPath);
                                                                         if (!File.Exists(targetPath))
                                                                         {
-                                                                            File.Move(rotatedPath, targetPath);
+                                                                            File.Copy(rotatedPath, targetPath);
                                                                         }
                                                                         singleWorker.ReportProgress(100000);
                                                                         progressValueGrown += progressValuePer;
@@ -1210,11 +1210,15 @@ namespace SyriTor.PackageCore
                                                                                                                                     SQLiteCommand command = connection.CreateCommand();
                                                                                                                                     command.CommandText = "select Fid from Media where Sig=@Sig";
                                                                                                                                     command.Parameters.AddWithValue("@Sig", resourceNode.Attributes["sw110Signature"].Value);
+                                                                                                                                    // A row that has this signature already is updated with these values instead of
+                                                                                                                                    // getting a second row.
+                                                                                                                                    bool recorded = false;
                                                                                                                                     SQLiteDataReader reader = command.ExecuteReader();
                                                                                                                                     bool found = false;
                                                                                                                                     while (reader.Read())
                                                                                                                                     {
                                                                                                                                         resourceNode.Attributes["fid"].Value = reader.GetValue(0).ToString();
+                                                                                                                                        recorded = true;
                                                                                                                                         found = true;
                                                                                                                                     }
                                                                                                                                     reader.Close();
@@ -1240,6 +1244,10 @@ namespace SyriTor.PackageCore
                                                                                                                                         command.Parameters.AddWithValue("@Path5159", mediaPath5159);
                                                                                                                                         command.Parameters.AddWithValue("@LastModify", lastModify);
                                                                                                                                         command.Parameters.AddWithValue("@RefCount", 1);
+                                                                                                                                        if (recorded)
+                                                                                                                                        {
+                                                                                                                                            command.CommandText = "update Media set Sig5159=@Sig5159,Path=@Path,Path5159=@Path5159,LastModify=@LastModify where Sig=@Sig";
+                                                                                                                                        }
                                                                                                                                         command.ExecuteNonQuery();
                                                                                                                                         command.Parameters.Clear();
                                                                                                                                         command.CommandText = "select Fid from Media where Sig=@Sig";
@@ -1338,11 +1346,15 @@ namespace SyriTor.PackageCore
                                                                                                                         SQLiteCommand command = connection.CreateCommand();
                                                                                                                         command.CommandText = "select Fid from Media where Sig=@Sig";
                                                                                                                         command.Parameters.AddWithValue("@Sig", resourceNode.Attributes["sw110Signature"].Value);
+                                                                                                                        // A row that has this signature already is updated with these values instead of
+                                                                                                                        // getting a second row.
+                                                                                                                        bool recorded = false;
                                                                                                                         SQLiteDataReader reader = command.ExecuteReader();
                                                                                                                         bool found = false;
                                                                                                                         while (reader.Read())
                                                                                                                         {
                                                                                                                             resourceNode.Attributes["fid"].Value = reader.GetValue(0).ToString();
+                                                                                                                            recorded = true;
                                                                                                                             found = true;
                                                                                                                         }
                                                                                                                         reader.Close();
@@ -1365,6 +1377,10 @@ namespace SyriTor.PackageCore
                                                                                                                             command.Parameters.AddWithValue("@Path5159", mediaPath5159);
                                                                                                                             command.Parameters.AddWithValue("@LastModify", lastModify);
                                                                                                                             command.Parameters.AddWithValue("@RefCount", 1);
+                                                                                                                            if (recorded)
+                                                                                                                            {
+                                                                                                                                command.CommandText = "update Media set Sig5159=@Sig5159,Path=@Path,Path5159=@Path5159,LastModify=@LastModify where Sig=@Sig";
+                                                                                                                            }
                                                                                                                             command.ExecuteNonQuery();
                                                                                                                             command.Parameters.Clear();
                                                                                                                             command.CommandText = "select Fid from Media where Sig=@Sig";
@@ -1410,10 +1426,14 @@ namespace SyriTor.PackageCore
                                                                                                                         SQLiteCommand command = connection.CreateCommand();
                                                                                                                         command.CommandText = "select Fid from Media where Sig=@Sig";
                                                                                                                         command.Parameters.AddWithValue("@Sig", logoNode.Attributes["sw110Signature"].Value);
+                                                                                                                        // A row that has this signature already is updated with these values instead of
+                                                                                                                        // getting a second row.
+                                                                                                                        bool recorded = false;
                                                                                                                         SQLiteDataReader reader = command.ExecuteReader();
                                                                                                                         while (reader.Read())
                                                                                                                         {
                                                                                                                             logoNode.Attributes["fid"].Value = reader.GetValue(0).ToString();
+                                                                                                                            recorded = true;
                                                                                                                         }
                                                                                                                         reader.Close();
                                                                                                                         reader.Dispose();
@@ -1433,6 +1453,10 @@ namespace SyriTor.PackageCore
                                                                                                                         command.Parameters.AddWithValue("@Path5159", mediaPath5159);
                                                                                                                         command.Parameters.AddWithValue("@LastModify", lastModify);
                                                                                                                         command.Parameters.AddWithValue("@RefCount", 1);
+                                                                                                                        if (recorded)
+                                                                                                                        {
+                                                                                                                            command.CommandText = "update Media set Sig5159=@Sig5159,Path=@Path,Path5159=@Path5159,LastModify=@LastModify where Sig=@Sig";
+                                                                                                                        }
                                                                                                                         command.ExecuteNonQuery();
                                                                                                                         command.Parameters.Clear();
                                                                                                                         command.CommandText = "select Fid from Media where Sig=@Sig";
@@ -1864,10 +1888,14 @@ namespace SyriTor.PackageCore
                                                                                                                     SQLiteCommand command = connection.CreateCommand();
                                                                                                                     command.CommandText = "select Fid from Media where Sig=@Sig";
                                                                                                                     command.Parameters.AddWithValue("@Sig", resourceNode.Attributes["sw110Signature"].Value);
+                                                                                                                    // A row that has this signature already is updated with these values instead of
+                                                                                                                    // getting a second row.
+                                                                                                                    bool recorded = false;
                                                                                                                     SQLiteDataReader reader = command.ExecuteReader();
                                                                                                                     while (reader.Read())
                                                                                                                     {
                                                                                                                         resourceNode.Attributes["fid"].Value = reader.GetValue(0).ToString();
+                                                                                                                        recorded = true;
                                                                                                                     }
                                                                                                                     reader.Close();
                                                                                                                     reader.Dispose();
@@ -1887,6 +1915,10 @@ namespace SyriTor.PackageCore
                                                                                                                     command.Parameters.AddWithValue("@Path5159", mediaPath5159);
                                                                                                                     command.Parameters.AddWithValue("@LastModify", lastModify);
                                                                                                                     command.Parameters.AddWithValue("@RefCount", 1);
+                                                                                                                    if (recorded)
+                                                                                                                    {
+                                                                                                                        command.CommandText = "update Media set Sig5159=@Sig5159,Path=@Path,Path5159=@Path5159,LastModify=@LastModify where Sig=@Sig";
+                                                                                                                    }
                                                                                                                     command.ExecuteNonQuery();
                                                                                                                     command.Parameters.Clear();
                                                                                                                     command.CommandText = "select Fid from Media where Sig=@Sig";
@@ -1945,8 +1977,7 @@ namespace SyriTor.PackageCore
                                                                         programmeNode.Attributes["name"].Value = plsSignature + ".pls";
                                                                         File.Copy(plsPath, plsTarget, true);
                                                                         // plsSize keeps the size of the last playlist
-                                                                        // written. It is the value put into every Size
-                                                                        // element below.
+                                                                        // written.
                                                                         plsSize = Utilities.GetFileSize(plsTarget).ToString();
                                                                         string existingFid = "";
                                                                         if (bePublish)
@@ -2015,7 +2046,7 @@ namespace SyriTor.PackageCore
                                                 }
                                             }
                                             // In publish mode every programme's Size is set to the
-                                            // same plsSize value.
+                                            // size of its playlist in MEDIA, the file its name names.
                                             if (bePublish)
                                             {
                                                 XmlDocument sizeDocument = new XmlDocument();
@@ -2032,7 +2063,7 @@ namespace SyriTor.PackageCore
                                                                 {
                                                                     if (sizeNode.Name.Equals("Size"))
                                                                     {
-                                                                        sizeNode.InnerText = plsSize;
+                                                                        sizeNode.InnerText = Utilities.GetFileSize(mediaFolder + programmeNode.Attributes["name"].Value).ToString();
                                                                     }
                                                                 }
                                                             }

@@ -760,6 +760,7 @@ namespace SyriTor.PackageCore
                 firstPlaneStream.Close();
                 secondPlaneStream.Close();
                 yuvWriter.Close();
+                yuvWriter = null;
             }
             catch
             {
@@ -797,7 +798,10 @@ namespace SyriTor.PackageCore
                 }
                 if (yuvWriter != null)
                 {
+                    // The output was opened but not finished (a header check failed or a step
+                    // threw), so it goes: the cache check above would return it next time.
                     yuvWriter.Close();
+                    File.Delete(Application.StartupPath + @"\buffer\" + fileName);
                 }
                 if (File.Exists(bmpTempPath))
                 {

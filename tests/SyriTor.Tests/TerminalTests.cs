@@ -11,6 +11,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using DevExpress.XtraEditors;
 using SyriTor.PackageCore;
 using Xunit;
@@ -142,6 +143,11 @@ namespace SyriTor.Tests
             string[] playlists = Directory.GetFiles(app + "/terminal", "*.pls").Select(File.ReadAllText).ToArray();
             Assert.Equal(2, playlists.Length);
             Assert.All(new[] { "red.jpg", "blue.jpg" }, picture => Assert.Contains(playlists, playlist => playlist.Contains("name=\"" + picture + "\"")));
+            // one Media row for each signature, and each programme's Size is its own playlist's
+            Assert.Equal("0", Sql("select count(*) - count(distinct Sig) from Media"));
+            XmlDocument schedule = new XmlDocument();
+            schedule.Load(Directory.GetDirectories(app + "/FTPServer/SCHEDULE").Single() + "/PlayList.SCH");
+            Assert.All(schedule.SelectNodes("/Schedule/Programme").Cast<XmlElement>(), programme => Assert.Equal(new FileInfo(app + "/FTPServer/MEDIA/" + programme.GetAttribute("name")).Length.ToString(), programme["Size"].InnerText));
         }
 
         [Fact]
