@@ -157,7 +157,7 @@ namespace SyriTor
                 // The file is overwritten on every confirmation; nothing from an earlier save is
                 // merged in.
                 string path = Application.StartupPath + @"\buffer\clientParameter.cfg";
-                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(path, false, Encoding.Default))
+                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(path, false, new UTF8Encoding(false)))
                 {
                     sw.WriteLine("<?xml version=\"1.0\" encoding=\"" + Encoding.UTF8.BodyName + "\"?>");
                     sw.WriteLine("<ClientParameterConfig>");
