@@ -1210,15 +1210,11 @@ namespace SyriTor.PackageCore
                                                                                                                                     SQLiteCommand command = connection.CreateCommand();
                                                                                                                                     command.CommandText = "select Fid from Media where Sig=@Sig";
                                                                                                                                     command.Parameters.AddWithValue("@Sig", resourceNode.Attributes["sw110Signature"].Value);
-                                                                                                                                    // A row that has this signature already is updated with these values instead of
-                                                                                                                                    // getting a second row.
-                                                                                                                                    bool recorded = false;
                                                                                                                                     SQLiteDataReader reader = command.ExecuteReader();
                                                                                                                                     bool found = false;
                                                                                                                                     while (reader.Read())
                                                                                                                                     {
                                                                                                                                         resourceNode.Attributes["fid"].Value = reader.GetValue(0).ToString();
-                                                                                                                                        recorded = true;
                                                                                                                                         found = true;
                                                                                                                                     }
                                                                                                                                     reader.Close();
@@ -1244,10 +1240,6 @@ namespace SyriTor.PackageCore
                                                                                                                                         command.Parameters.AddWithValue("@Path5159", mediaPath5159);
                                                                                                                                         command.Parameters.AddWithValue("@LastModify", lastModify);
                                                                                                                                         command.Parameters.AddWithValue("@RefCount", 1);
-                                                                                                                                        if (recorded)
-                                                                                                                                        {
-                                                                                                                                            command.CommandText = "update Media set Sig5159=@Sig5159,Path=@Path,Path5159=@Path5159,LastModify=@LastModify where Sig=@Sig";
-                                                                                                                                        }
                                                                                                                                         command.ExecuteNonQuery();
                                                                                                                                         command.Parameters.Clear();
                                                                                                                                         command.CommandText = "select Fid from Media where Sig=@Sig";
@@ -1346,15 +1338,11 @@ namespace SyriTor.PackageCore
                                                                                                                         SQLiteCommand command = connection.CreateCommand();
                                                                                                                         command.CommandText = "select Fid from Media where Sig=@Sig";
                                                                                                                         command.Parameters.AddWithValue("@Sig", resourceNode.Attributes["sw110Signature"].Value);
-                                                                                                                        // A row that has this signature already is updated with these values instead of
-                                                                                                                        // getting a second row.
-                                                                                                                        bool recorded = false;
                                                                                                                         SQLiteDataReader reader = command.ExecuteReader();
                                                                                                                         bool found = false;
                                                                                                                         while (reader.Read())
                                                                                                                         {
                                                                                                                             resourceNode.Attributes["fid"].Value = reader.GetValue(0).ToString();
-                                                                                                                            recorded = true;
                                                                                                                             found = true;
                                                                                                                         }
                                                                                                                         reader.Close();
@@ -1377,10 +1365,6 @@ namespace SyriTor.PackageCore
                                                                                                                             command.Parameters.AddWithValue("@Path5159", mediaPath5159);
                                                                                                                             command.Parameters.AddWithValue("@LastModify", lastModify);
                                                                                                                             command.Parameters.AddWithValue("@RefCount", 1);
-                                                                                                                            if (recorded)
-                                                                                                                            {
-                                                                                                                                command.CommandText = "update Media set Sig5159=@Sig5159,Path=@Path,Path5159=@Path5159,LastModify=@LastModify where Sig=@Sig";
-                                                                                                                            }
                                                                                                                             command.ExecuteNonQuery();
                                                                                                                             command.Parameters.Clear();
                                                                                                                             command.CommandText = "select Fid from Media where Sig=@Sig";
@@ -1428,12 +1412,12 @@ namespace SyriTor.PackageCore
                                                                                                                         command.Parameters.AddWithValue("@Sig", logoNode.Attributes["sw110Signature"].Value);
                                                                                                                         // A row that has this signature already is updated with these values instead of
                                                                                                                         // getting a second row.
-                                                                                                                        bool recorded = false;
+                                                                                                                        bool found = false;
                                                                                                                         SQLiteDataReader reader = command.ExecuteReader();
                                                                                                                         while (reader.Read())
                                                                                                                         {
                                                                                                                             logoNode.Attributes["fid"].Value = reader.GetValue(0).ToString();
-                                                                                                                            recorded = true;
+                                                                                                                            found = true;
                                                                                                                         }
                                                                                                                         reader.Close();
                                                                                                                         reader.Dispose();
@@ -1453,7 +1437,7 @@ namespace SyriTor.PackageCore
                                                                                                                         command.Parameters.AddWithValue("@Path5159", mediaPath5159);
                                                                                                                         command.Parameters.AddWithValue("@LastModify", lastModify);
                                                                                                                         command.Parameters.AddWithValue("@RefCount", 1);
-                                                                                                                        if (recorded)
+                                                                                                                        if (found)
                                                                                                                         {
                                                                                                                             command.CommandText = "update Media set Sig5159=@Sig5159,Path=@Path,Path5159=@Path5159,LastModify=@LastModify where Sig=@Sig";
                                                                                                                         }
@@ -1890,12 +1874,12 @@ namespace SyriTor.PackageCore
                                                                                                                     command.Parameters.AddWithValue("@Sig", resourceNode.Attributes["sw110Signature"].Value);
                                                                                                                     // A row that has this signature already is updated with these values instead of
                                                                                                                     // getting a second row.
-                                                                                                                    bool recorded = false;
+                                                                                                                    bool found = false;
                                                                                                                     SQLiteDataReader reader = command.ExecuteReader();
                                                                                                                     while (reader.Read())
                                                                                                                     {
                                                                                                                         resourceNode.Attributes["fid"].Value = reader.GetValue(0).ToString();
-                                                                                                                        recorded = true;
+                                                                                                                        found = true;
                                                                                                                     }
                                                                                                                     reader.Close();
                                                                                                                     reader.Dispose();
@@ -1915,7 +1899,7 @@ namespace SyriTor.PackageCore
                                                                                                                     command.Parameters.AddWithValue("@Path5159", mediaPath5159);
                                                                                                                     command.Parameters.AddWithValue("@LastModify", lastModify);
                                                                                                                     command.Parameters.AddWithValue("@RefCount", 1);
-                                                                                                                    if (recorded)
+                                                                                                                    if (found)
                                                                                                                     {
                                                                                                                         command.CommandText = "update Media set Sig5159=@Sig5159,Path=@Path,Path5159=@Path5159,LastModify=@LastModify where Sig=@Sig";
                                                                                                                     }
