@@ -625,15 +625,11 @@ namespace SyriTor
                 Control control = null;
                 if (xuc_Next != xuc_mfpMoving)
                 {
-                    int nextIndex = 0, currentIndex = 0;
+                    int currentIndex = 0;
                     // Index 0 of addControlList is panelAdd, so the search starts at 1.
                     for (int i = 1; i < addControlList.Count; i++)
                     {
-                        if (xuc_Next.Tag.ToString().Equals(addControlList[i].Tag.ToString()))
-                        {
-                            nextIndex = i;
-                        }
-                        else if (xuc_mfpMoving.Tag.ToString().Equals(addControlList[i].Tag.ToString()))
+                        if (xuc_mfpMoving.Tag.ToString().Equals(addControlList[i].Tag.ToString()))
                         {
                             currentIndex = i;
                         }
